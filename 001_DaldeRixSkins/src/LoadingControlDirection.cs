@@ -1,0 +1,11 @@
+namespace DaldeRix.Skins
+{
+	/// <summary>
+	/// LeftToRight has value zero and is therefore the default direction.
+	/// </summary>
+	public enum LoadingControlDirection
+	{
+		LeftToRight,
+		RightToLeft
+	}
+}

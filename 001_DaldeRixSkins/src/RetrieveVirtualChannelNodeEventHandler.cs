@@ -1,0 +1,7 @@
+namespace DaldeRix.Skins
+{
+	/// <summary>
+	/// Takes RetrieveVirtualChannelNodeEventArgs; handlers get no separate return value.
+	/// </summary>
+	public delegate void RetrieveVirtualChannelNodeEventHandler(object sender, RetrieveVirtualChannelNodeEventArgs e);
+}

@@ -1,0 +1,11 @@
+namespace DaldeRix.Skins
+{
+    /// <summary>
+    /// Rectangle has value zero and is the default shape.
+    /// </summary>
+    public enum ScrollBarShape
+    {
+        Rectangle,
+        Round
+    }
+}

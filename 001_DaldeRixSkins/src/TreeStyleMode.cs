@@ -1,0 +1,11 @@
+namespace DaldeRix.Skins
+{
+	/// <summary>
+	/// Classic has value zero and is therefore the default tree style.
+	/// </summary>
+	public enum TreeStyleMode
+	{
+		Classic,
+		Custom
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+
+namespace MinoBex {
+  /// <summary>
+  /// Record control bound to one graph; every call uses the owner's current id, so a later
+  /// CGraph.Set redirects it.
+  /// </summary>
+  public class CRecord {
+    CGraph m_Owner;
+    internal CRecord(CGraph v) {
+      m_Owner = v;
+    }
+    public bool IsRecording() {
+      return Module1.Record_IsRecording(m_Owner.GetID());
+    }
+    public bool Stop() {
+      return Module1.Record_Stop(m_Owner.GetID());
+    }
+
+    public class CRecordSettings {
+      /// <summary>
+      /// Encoder choice and rates for transcoding one source type.
+      /// </summary>
+      public struct CTranscoderParams {
+        public CDsFilterID m_VideoEncoder;
+        public int m_VideoBitrate;
+        public int m_VideoQuality;
+        public int m_NewWidth, m_NewHeight;
+        public bool m_bResize;
+        public CDsFilterID m_AudioEncoder;
+        public int m_AudioBitrate;
+      }
+
+      /// <summary>
+      /// A separate output format and transcoder set for each source type.
+      /// </summary>
+      public ERecordFormat m_Mpeg2TvChannels;
+      public ERecordFormat m_h264TvChannels;
+      public ERecordFormat m_RadioChannels;
+      public ERecordFormat m_InternetTV;
+      public ERecordFormat m_InternetRadio;
+
+      public CTranscoderParams m_Mpeg2TvTranscoderParams;
+      public CTranscoderParams m_h264TvTranscoderParams;
+      public CTranscoderParams m_RadioTranscoderParams;
+      public CTranscoderParams m_InternetTvTranscoderParams;
+      public CTranscoderParams m_InternetRadioTranscoderParams;
+
+      public string m_Directory1;
+      public string m_Directory2;
+      public string m_Directory3;
+      /// <summary>
+      /// Split limits apply only when the matching m_bDo flag is set.
+      /// </summary>
+      public long m_SplitBySize;
+      public bool m_bDoSplitBySize;
+      public TimeSpan m_SplitByTime;
+      public bool m_bDoSplitByTime;
+      public TimeSpan m_MinFileRec;
+      public bool m_bDoMinFileRec2;
+      public bool m_bAllAudioStreams;
+      public bool m_bSubtitles;
+    }
+    public class CRecordStatus {
+      public TimeSpan m_Elapsed;
+      public long m_FreeOnDisk;
+      public long m_FileSize;
+      public string m_FileName;
+    }
+  }
+}
