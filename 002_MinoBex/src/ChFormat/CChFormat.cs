@@ -55,7 +55,7 @@ namespace ChFormat {
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsChannels() {
             bool ret;
-            if (this.m_TreeType2 == ETreeType.ttChannels) {
+            if (this.m_TreeType2 == ETreeType.Channels) {
                 ret = true;
             }else {
                 ret = false;
@@ -76,7 +76,7 @@ namespace ChFormat {
         }
     }
 
-    public class List {
+    public partial class List {
         /// <summary>
         /// A path longer than four characters that ends in ".dat" or ".cdt", in any case, is taken
         /// as the file itself. Anything else counts as a folder and gets "Channels.dat" appended

@@ -42,10 +42,11 @@ namespace ChFormat
     public enum ETreeType
     {
         /// <summary>
-        /// Value 1 is not defined; None is -1.
+        /// None is -1.
         /// </summary>
         None = -1,
         Universal = 0,
+        Channels = 1,
         String = 2,
         YouTube = 3
     }

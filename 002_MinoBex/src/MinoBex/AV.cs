@@ -1,6 +1,7 @@
 namespace MinoBex
 {
     using System;
+    using System.Collections.Specialized;
     using System.Drawing;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
@@ -31,6 +32,9 @@ namespace MinoBex
             public int m_Volume;
             [MarshalAs(UnmanagedType.U1)]
             public bool m_Mute;
+            public ESoundCOntrol m_SoundControl;
+            public int m_LeftRightBorder;
+            public int m_TopBottomBorder;
 
             [MarshalAs(UnmanagedType.U1)]
             public bool m_bUseAudioProcessor;
@@ -141,7 +145,7 @@ namespace MinoBex
             VRT_Current = -1,
             VRT_Empty = -1,
         }
-        private enum ESoundCOntrol
+        public enum ESoundCOntrol
         {
             SB_CARD,
             SAT_CARD,
@@ -178,6 +182,143 @@ namespace MinoBex
         public static void SetVolume2(int v, [MarshalAs(UnmanagedType.U1)] bool mute)
         {
             Module1.AV_SetVolume(v, mute);
+        }
+
+        public unsafe static int GetVolume()
+        {
+            int v;
+            bool mute;
+            Module1.AV_GetVolume(&v, &mute);
+            return v;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe static bool GetMute()
+        {
+            int v;
+            bool mute;
+            Module1.AV_GetVolume(&v, &mute);
+            return mute;
+        }
+
+        public static CSettings GetSettings()
+        {
+            return GetSettings(false);
+        }
+
+        /// <summary>
+        /// The engine's built-in settings; nothing is applied until SetSettings.
+        /// </summary>
+        public static CSettings GetDefaultSettings()
+        {
+            return GetSettings(true);
+        }
+
+        private unsafe static CSettings GetSettings(bool bDefault)
+        {
+            CSettings s = new CSettings();
+            TAVSettings st;
+            st.m_Managed = EngineFormat.Alloc(s);
+            Module1.AV_GetSettings(&st, bDefault);
+            EngineFormat.Free(st.m_Managed);
+            return s;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe static bool SetSettings(CSettings s)
+        {
+            TAVSettings st;
+            st.m_Managed = EngineFormat.Alloc(s);
+            bool ret = Module1.AV_SetSettings(&st);
+            EngineFormat.Free(st.m_Managed);
+            return ret;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe static bool SetPictureParams(int brightness, int contrast, int saturation)
+        {
+            TPictureColorParams p;
+            p.m_Brightness = brightness;
+            p.m_Contrast = contrast;
+            p.m_Saturation = saturation;
+            return Module1.AV_SetPictureColorParams2(&p);
+        }
+
+        /// <summary>
+        /// Plays the stream at index in the channel's m_LngStreams: an audio stream, or with
+        /// bSubtitle a subtitle stream.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe static bool SetAudioChannel(CChannel ch, int index, [MarshalAs(UnmanagedType.U1)] bool bSubtitle)
+        {
+            TChannel tc;
+            tc.m_Managed = EngineFormat.Alloc(ch);
+            bool ret = Module1.AV_SetChannelSubStream((sbyte)index, &tc, (int)(bSubtitle ? EStreamTypes.Subtitle : EStreamTypes.Audio));
+            EngineFormat.Free(tc.m_Managed);
+            return ret;
+        }
+
+        /// <summary>
+        /// The state of the current graph's channel, or null when the engine gives none.
+        /// </summary>
+        public unsafe static CGraph.CMediaChannelStatus GetChannelStatus()
+        {
+            TMediaChannelStatus st;
+            if (!Module1.AV_GetChannelStatus(0L, &st))
+            {
+                return null;
+            }
+            CGraph.CMediaChannelStatus ret = new CGraph.CMediaChannelStatus();
+            ret.m_bCrypted = st.m_bCrypted != 0;
+            ret.m_bNoKey = st.m_bNoKey != 0;
+            ret.m_bTrafficPressent = st.m_bTrafficPressent != 0;
+            return ret;
+        }
+
+        /// <summary>
+        /// The audio output lines of all devices, name to line id, at most count of them (a
+        /// negative count: all).
+        /// </summary>
+        public unsafe static ListDictionary EnumLinesOnAllDevices(int count)
+        {
+            ListDictionary ret = new ListDictionary();
+            if (count < 0)
+            {
+                count = Module1.AV_GetFilterList(null, 0);
+            }
+            TStringItem[] items = new TStringItem[count];
+            fixed (TStringItem* p = items)
+            {
+                count = Module1.AV_GetFilterList(p, count);
+                for (int i = 0; i < count; i++)
+                {
+                    ret[new string(p[i].m_Name)] = (uint)p[i].m_Tag.ToInt64();
+                }
+            }
+            return ret;
+        }
+
+        public unsafe static CMediaProperties GetMediaProperties()
+        {
+            CMediaProperties ret = new CMediaProperties();
+            TMediaProperties2 p;
+            p.m_Managed = EngineFormat.Alloc(ret);
+            Module1.AV_GetMediaProperties(&p);
+            EngineFormat.Free(p.m_Managed);
+            return ret;
+        }
+
+        public unsafe static CBuffersStatus GetBufferInfo()
+        {
+            TBuffersStatus st = new TBuffersStatus();
+            Module1.AV_GetBufferInfo(&st);
+            CBuffersStatus ret = new CBuffersStatus();
+            ret.m_Cache = st.m_Cache;
+            ret.m_CacheErrors = st.m_CacheErrors;
+            ret.m_MultiplexorErrors = st.m_MultiplexorErrors;
+            ret.m_bIsSyncRecord = st.m_bIsSyncRecord != 0;
+            ret.m_bIsDisabledVideoDecoder = st.m_bIsDisabledVideoDecoder != 0;
+            return ret;
         }
 
         public static string GetFilterName(EDsFilterType type, ValueType b)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Specialized;
 using ChListFormat;
 using System.Runtime.InteropServices;
 
@@ -53,6 +54,34 @@ namespace MinoBex
 		};		
 
 		//===========================================
+		[return:MarshalAs(UnmanagedType.U1)]
+		public unsafe bool ShowDialog()
+		//===========================================
+		{
+			// The counter is raised around the modal native dialog, as for the current device.
+			TShowDevDialogParams p;
+			m_ID.ToEngineFormat(&p.m_DeviceID);
+			++Engine.m_ShowWindowCounter;
+			bool bSuccess = Module1.Device_ShowDialog(&p);
+			--Engine.m_ShowWindowCounter;
+			return bSuccess;
+		}
+
+		//===========================================
+		public StringCollection GetCapsAsStringCollection()
+		//===========================================
+		{
+			// The names of the capability bits set in m_Caps.
+			StringCollection ret = new StringCollection();
+			foreach (EDeviceCaps c in Enum.GetValues(typeof(EDeviceCaps)))
+			{
+				if (c != EDeviceCaps.None && (m_Caps & c) == c)
+					ret.Add(c.ToString());
+			}
+			return ret;
+		}
+
+		//===========================================
 		public static unsafe CDeviceInfo GetCurrentDevice2()
 		//===========================================
 		{
@@ -63,8 +92,8 @@ namespace MinoBex
 			// native side must write no more than that.
 			fixed(int* info = new int[100])
 			{
-				Module1.Dev_GetCurrentDeviceInfo(info);
-				ret = new CDeviceInfo(info);
+				Module1.Engine_GetDeviceOfGraph(0, (TDeviceID*)info);
+				ret = new CDeviceInfo((TDeviceID*)info);
 			}
 			return ret;
 		}

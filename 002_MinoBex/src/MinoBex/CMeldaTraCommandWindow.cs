@@ -1,10 +1,27 @@
 namespace MinoBex {
     using System;
     using System.Runtime.InteropServices;
+    using System.Windows.Forms;
     
     public partial class CMeldaTraCommandWindow : IDisposable {
         internal unsafe HWND__* m_hHwnd;
         internal static bool m_bSecondCopyPressent;
+
+        /// <summary>
+        /// The hidden message window that received command lines from a second copy of the program
+        /// is a native window this build does not have: none is created, so no second copy is
+        /// detected and commands arrive only through ParseCommandLine.
+        /// </summary>
+        public unsafe CMeldaTraCommandWindow(Control owner) {
+            this.m_hHwnd = null;
+        }
+
+        /// <summary>
+        /// Destroys the message window; there is none.
+        /// </summary>
+        internal unsafe void pa() {
+            this.m_hHwnd = null;
+        }
 
         /// <summary>
         /// Each token after a '/' runs as one command, with the text up to the next '/' kept as is,

@@ -4,7 +4,7 @@ using ChListFormat;
 
 namespace MinoBex
 {
-    public class CModuleInfo  
+    public partial class CModuleInfo  
     {		
 
 		//===========================================

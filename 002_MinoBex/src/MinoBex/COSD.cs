@@ -18,15 +18,15 @@ namespace MinoBex {
     /// Hides the window before deleting it.
     /// </summary>
     public unsafe void Destroy(long id) {
-      Module1.OSD_SetWindowVisible(id, false);
-      Module1.OSD_DeleteWindow(id);
+      Module1.OSD_SetWindowVisible((void*)id, false);
+      Module1.OSD_DeleteWindow((void*)id);
     }
     public unsafe bool Draw(long id, Bitmap gr) {
       // GetHbitmap creates a new GDI bitmap on every call.
-      return Module1.OSD_SetBitmap(id, (HBITMAP__*)(void*)gr.GetHbitmap());
+      return Module1.OSD_SetBitmap((void*)id, (HBITMAP__*)(void*)gr.GetHbitmap());
     }
     public unsafe void Show(long id, bool visible) {
-      Module1.OSD_SetWindowVisible(id, visible);
+      Module1.OSD_SetWindowVisible((void*)id, visible);
     }
 
     public class OSDWindowParams {

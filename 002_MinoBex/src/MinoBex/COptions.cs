@@ -24,5 +24,28 @@ namespace MinoBex
         public TimeSpan m_PositionerDelayPerDegree;
 
         //===========================================
+        /// <summary>
+        /// Fills this object with the engine's options.
+        /// </summary>
+        public unsafe bool Get()
+        {
+            TOptions2 p;
+            p.m_Managed = EngineFormat.Alloc(this);
+            bool ret = Module1.Engine_GetOptions(&p);
+            EngineFormat.Free(p.m_Managed);
+            return ret;
+        }
+
+        //===========================================
+        public unsafe bool Set()
+        {
+            TOptions2 p;
+            p.m_Managed = EngineFormat.Alloc(this);
+            bool ret = Module1.Engine_SetOptions(&p);
+            EngineFormat.Free(p.m_Managed);
+            return ret;
+        }
+
+        //===========================================
     }
 }

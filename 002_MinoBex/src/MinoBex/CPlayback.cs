@@ -15,6 +15,7 @@ namespace MinoBex
             public DateTime m_ViewTime;
             public DateTime m_RecordTime;
             public int m_BufferUsed;
+            public bool m_bIsFilePlayback;
 
             /// <summary>
             /// All four times start at DateTime.MinValue and buffer use starts at zero, whatever
@@ -28,6 +29,43 @@ namespace MinoBex
                 this.m_ViewTime = DateTime.MinValue;
                 this.m_BufferUsed = 0;
             }
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe static bool Play(string fileName)
+        {
+            fixed (char* p = fileName)
+            {
+                return Module1.Playback_Play(p);
+            }
+        }
+
+        /// <summary>
+        /// For file playback (m_bIsFilePlayback) the times carry byte offsets as file times.
+        /// </summary>
+        public unsafe static CTimeShiftStatus NavGetTimeShiftStatus()
+        {
+            TTimeShiftStatus st = new TTimeShiftStatus();
+            Module1.Playback_Nav_GetTimeShiftStatus(&st);
+            CTimeShiftStatus ret = new CTimeShiftStatus(true);
+            ret.m_BeginTime = ConvertToDateTime(&st.m_BeginTime);
+            ret.m_EndTime = ConvertToDateTime(&st.m_EndTime);
+            ret.m_ViewTime = ConvertToDateTime(&st.m_ViewTime);
+            ret.m_RecordTime = ConvertToDateTime(&st.m_RecordTime);
+            ret.m_BufferUsed = st.m_BufferUsed;
+            ret.m_bIsFilePlayback = Module1.Playback_IsFile();
+            return ret;
+        }
+
+        /// <summary>
+        /// Moves the view position by the given seconds, back when negative.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe static bool NavChangePosition(int seconds)
+        {
+            TTimeSpan t;
+            Module1.TimeSpanConstruct(&t, TimeSpan.FromSeconds(seconds).Ticks);
+            return Module1.Playback_Nav_ChangePosition(t);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]

@@ -16,6 +16,51 @@ namespace MinoBex {
     public bool Stop() {
       return Module1.Record_Stop(m_Owner.GetID());
     }
+    public unsafe bool Start(string fileName) {
+      fixed (char* p = fileName) {
+        return Module1.Record_Start(m_Owner.GetID(), p);
+      }
+    }
+    public unsafe CRecordStatus GetStatus() {
+      TRecordStatus st;
+      Module1.RecordStatusConstruct(&st);
+      Module1.Record_GetStatus(m_Owner.GetID(), &st);
+      CRecordStatus ret = new CRecordStatus();
+      ret.m_Elapsed = TimeSpan.FromTicks(Module1.TimeSpanGetValue(&st.m_Elapsed));
+      ret.m_FreeOnDisk = st.m_FreeOnDisk;
+      ret.m_FileSize = st.m_FileSize;
+      ret.m_FileName = new string(st.m_FileName);
+      return ret;
+    }
+    public static unsafe CRecordSettings GetSettings() {
+      CRecordSettings s = new CRecordSettings();
+      TRecordSettings st;
+      st.m_Managed = EngineFormat.Alloc(s);
+      Module1.Record_GetSettings(&st);
+      EngineFormat.Free(st.m_Managed);
+      return s;
+    }
+    public static unsafe bool SetSettings(CRecordSettings s) {
+      TRecordSettings st;
+      st.m_Managed = EngineFormat.Alloc(s);
+      bool ret = Module1.Record_SetSettings(&st);
+      EngineFormat.Free(st.m_Managed);
+      return ret;
+    }
+    /// <summary>
+    /// The folder new recordings go to.
+    /// </summary>
+    public static unsafe string GetCurrentDirectory() {
+      char* buf = stackalloc char[260];
+      buf[0] = '\0';
+      Module1.Record_GetCurrentDirectory(buf, 260);
+      return new string(buf);
+    }
+    public static unsafe bool SetCurrentDirectory(string dir) {
+      fixed (char* p = dir) {
+        return Module1.Record_SetCurrentDirectory(p);
+      }
+    }
 
     public class CRecordSettings {
       /// <summary>

@@ -1,6 +1,5 @@
 using Melroria.Engine.GraphApi;
 using ChListFormat;
-using TAVSettings;
 
             
 namespace MinoBex

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 namespace MinoBex {
   public class DeliverySystemInfo {
@@ -82,6 +83,49 @@ namespace MinoBex {
       }
       m_pEnvironment = null;
       ReleaseSharedMemory();
+    }
+    /// <summary>
+    /// Stops what the engine runs on the item's device, then creates the scanner environment with a
+    /// result buffer for 1024 channels (freed by ReleaseSharedMemory).
+    /// </summary>
+    public unsafe bool CreateEnvironment(CDiseqTreeItem item) {
+      TCreateScannerEnvironmentParams p = new TCreateScannerEnvironmentParams();
+      item.m_DeviceID.ToEngineFormat(&p.m_DeviceID);
+      Module1.Scanner_StopProccessesBeforScanner(&p.m_DeviceID);
+      m_BufferSize = sizeof(TCreateScannerEnvironmentParams.TChannelsBuffer) + 1023 * sizeof(TChannel);
+      m_pBuffer = (TCreateScannerEnvironmentParams.TChannelsBuffer*)Module1.@new((ulong)m_BufferSize);
+      p.m_pBuffer = m_pBuffer;
+      p.m_BufferSize = m_BufferSize;
+      p.m_DiseqTreeItem = EngineFormat.Alloc(item);
+      p.m_bExclusiveMode = (byte)(m_bExclusiveMode ? 1 : 0);
+      p.m_bSingleServiceMode = (byte)(m_bSingleServiceMode ? 1 : 0);
+      m_pEnvironment = Module1.Scanner_CreateEnvironment(&p);
+      EngineFormat.Free(p.m_DiseqTreeItem);
+      return m_pEnvironment != null;
+    }
+    /// <summary>
+    /// Scans the transponder. Each service found replaces the entry of list with the same channel
+    /// id, or is added at the end. True when any service was found.
+    /// </summary>
+    public unsafe bool ScanTrasponder(CTransponderInfo tp, ArrayList list) {
+      TTransponderInfo4 ti;
+      fixed (char* url = tp.m_Url, name = tp.m_ChName) {
+        tp.ToEngineFormat(&ti, url, name);
+        m_ResultChannelCount = Module1.Scanner_ScanTrasponder(m_pEnvironment, &ti, m_bAsyncMode);
+      }
+      TChannel* found = &m_pBuffer->m_Channels;
+      for (int i = 0; i < m_ResultChannelCount; i++) {
+        CChannel ch = new CChannel((ChListFormat.TChannelInfoStruct*)&found[i]);
+        EngineFormat.Free(found[i].m_Managed);
+        int j = 0;
+        while (j < list.Count && ((CChannel)list[j]).m_ID.CompareID(ch.m_ID) != 0)
+          j++;
+        if (j < list.Count)
+          list[j] = ch;
+        else
+          list.Add(ch);
+      }
+      return m_ResultChannelCount > 0;
     }
     /// <summary>
     /// Signals the environment but does not free it; DestroyEnvironment is still needed afterwards.

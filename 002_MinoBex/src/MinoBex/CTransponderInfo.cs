@@ -1,6 +1,5 @@
 using ChListFormat;
 using System;
-using TAVSettings;
 using System.Runtime.InteropServices;
 
 
@@ -11,7 +10,7 @@ namespace MinoBex
     /// Tuning parameters of one transponder, plus helpers that turn the engine enums into display
     /// text and back.
     /// </summary>
-    public class CTransponderInfo
+    public partial class CTransponderInfo
     {
 
 		//===========================================
@@ -25,6 +24,7 @@ namespace MinoBex
 		public string m_Url;
 		public ERollOffValues m_RollOff;
 		public EPilotValues m_Pilot;
+		public bool m_bDVB_S2;
 		//===========================================
 		
 		

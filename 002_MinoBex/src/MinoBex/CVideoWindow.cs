@@ -1,5 +1,6 @@
 using System;
-using TAVSettings;
+using System.Drawing;
+using System.Windows.Forms;
 using ChListFormat;
 using System.Runtime.InteropServices;
 
@@ -18,6 +19,14 @@ namespace MinoBex
 		internal object m_Tag;
 		public String m_DefaultCaption;
 		public COSD m_OSD;
+
+		/// <summary>
+		/// Mouse and key input on the video surface, raised by the engine's video window.
+		/// </summary>
+		public static MouseEventHandler OnMouseDown;
+		public static MouseEventHandler OnMouseUp;
+		public static MouseEventHandler OnMouseDoubleClick;
+		public static KeyEventHandler OnKeyDown;
 				
 		//===========================================
 		public CVideoWindow(CGraph graph)//public methods
@@ -39,6 +48,50 @@ namespace MinoBex
 		//===========================================
 		{
 			
+		}
+
+		//===========================================
+		[return:MarshalAs(UnmanagedType.U1)]
+		public unsafe bool Create(Rectangle rc, Control parent)
+		//===========================================
+		{
+			// The engine puts the video surface into the parent window at rc (client coordinates).
+			m_Parent = parent.Handle;
+			TCreateVideoWindowParams p;
+			p.m_Graph = m_GraphID.GetID();
+			p.m_Parent = (HWND__*)m_Parent.ToPointer();
+			p.m_Rect = ToRect(rc);
+			return Module1.VideoWindow_Create(&p);
+		}
+
+		//===========================================
+		[return:MarshalAs(UnmanagedType.U1)]
+		public unsafe bool MoveWindow(Rectangle rc)
+		//===========================================
+		{
+			tagRECT r = ToRect(rc);
+			return Module1.VideoWindow_MoveWindow(m_GraphID.GetID(), &r);
+		}
+
+		//===========================================
+		[return:MarshalAs(UnmanagedType.U1)]
+		public unsafe bool CreateScreenShot(string fileName)
+		//===========================================
+		{
+			fixed (char* p = fileName)
+			{
+				return Module1.VideoWindow_CreateScreenShot(m_GraphID.GetID(), p);
+			}
+		}
+
+		private static tagRECT ToRect(Rectangle rc)
+		{
+			tagRECT r;
+			r.left = rc.Left;
+			r.top = rc.Top;
+			r.right = rc.Right;
+			r.bottom = rc.Bottom;
+			return r;
 		}
 
 		//===========================================

@@ -130,6 +130,18 @@ namespace MinoBex {
     public bool IsEmpty() {
       return m_SID == 0;
     }
+    /// <summary>
+    /// Orders by SID, then the transponder halves, then the device; 0 when the ids are equal.
+    /// </summary>
+    public int CompareID(CChannelID id) {
+      if (m_SID != id.m_SID)
+        return m_SID.CompareTo(id.m_SID);
+      if (m_TransponderIDLow != id.m_TransponderIDLow)
+        return m_TransponderIDLow.CompareTo(id.m_TransponderIDLow);
+      if (m_TransponderIDHi != id.m_TransponderIDHi)
+        return m_TransponderIDHi.CompareTo(id.m_TransponderIDHi);
+      return m_DevID.Compare2(id.m_DevID);
+    }
     public void SetEmpty() {
       m_SID = 0;
     }

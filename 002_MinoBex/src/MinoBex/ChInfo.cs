@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Globalization;
 using System.Runtime.InteropServices;
 
 namespace MinoBex {
@@ -22,6 +25,66 @@ namespace MinoBex {
     }
     public bool Compare(CLanguageID v) {
       return m_ID == v.m_ID;
+    }
+
+    /// <summary>
+    /// The three-letter ISO 639 code, one byte per letter from the low byte up ("eng"); "" when
+    /// none is set.
+    /// </summary>
+    public string GetLanguageID() {
+      string s = "";
+      for (uint v = m_ID; (v & 0xff) != 0; v >>= 8)
+        s += (char)(v & 0xff);
+      return s;
+    }
+    /// <summary>
+    /// The English name of the language, or def when the code is not a known language.
+    /// </summary>
+    public string GetLanguage(string def) {
+      string id = GetLanguageID();
+      foreach (string[] l in Languages()) {
+        if (l[0] == id)
+          return l[1];
+      }
+      return def;
+    }
+    /// <summary>
+    /// Sets the code of the language with this English name (ignoring case); an unknown name
+    /// leaves the id unchanged.
+    /// </summary>
+    public void SetByLanguage(string language) {
+      foreach (string[] l in Languages()) {
+        if (string.Compare(l[1], language, StringComparison.OrdinalIgnoreCase) == 0) {
+          m_ID = (uint)(l[0][0] | (l[0][1] << 8) | (l[0][2] << 16));
+          return;
+        }
+      }
+    }
+    /// <summary>
+    /// Every known language as "[code] Name", for example "[eng] English".
+    /// </summary>
+    public static StringCollection GetList() {
+      StringCollection ret = new StringCollection();
+      foreach (string[] l in Languages())
+        ret.Add(string.Format("[{0}] {1}", l[0], l[1]));
+      return ret;
+    }
+    static string[][] m_Languages;
+    /// <summary>
+    /// Code and English name of each neutral culture, one entry per code, by name.
+    /// </summary>
+    static string[][] Languages() {
+      if (m_Languages == null) {
+        List<string[]> l = new List<string[]>();
+        foreach (CultureInfo ci in CultureInfo.GetCultures(CultureTypes.NeutralCultures)) {
+          string code = ci.ThreeLetterISOLanguageName;
+          if (ci.Name.Length > 0 && code.Length == 3 && !l.Exists(x => x[0] == code))
+            l.Add(new string[] { code, ci.EnglishName });
+        }
+        l.Sort((x, y) => string.Compare(x[1], y[1], StringComparison.OrdinalIgnoreCase));
+        m_Languages = l.ToArray();
+      }
+      return m_Languages;
     }
   }
 
@@ -73,6 +136,9 @@ namespace MinoBex {
     public uint GetProviderID() {
       return m_LanguageID.UIntValue;
     }
+    public bool IsAudioStream() {
+      return m_StreamType == EStreamTypes.Audio;
+    }
   }
 
   public partial class CChannel : IDisposable {
@@ -80,6 +146,10 @@ namespace MinoBex {
     public string m_Caption;
     public string m_ProviderName;
     public string m_NetworkName;
+    /// <summary>
+    /// The service name as broadcast (SDT); m_Caption is the name shown, which the user may change.
+    /// </summary>
+    public string m_ServiceLabel;
     public ushort m_VideoPID;
     public ushort m_TeletextPID;
     public CLanguageID m_TeletextLng;
@@ -145,6 +215,7 @@ namespace MinoBex {
       m_LngStreams = null;
       m_ProviderName = null;
       m_Url = null;
+      m_ServiceLabel = null;
     }
     /// <summary>
     /// Copies tuning and stream data but not user-set fields such as ratio, zoom, letterbox or
@@ -159,6 +230,7 @@ namespace MinoBex {
       }
       m_ProviderName = channel.m_ProviderName;
       m_NetworkName = channel.m_NetworkName;
+      m_ServiceLabel = channel.m_ServiceLabel;
       m_VideoPID = channel.m_VideoPID;
       m_TeletextPID = channel.m_TeletextPID;
       m_TeletextLng = channel.m_TeletextLng;

@@ -32,6 +32,7 @@ namespace MinoBex
         public delegate void CSimpleEvent();
         public delegate void CSimpleGraphEvent(CGraph graph);
         public delegate void CUpdateTunerState(CGraph graph, CSignalInfo signalInfo);
+        public delegate void CEpgLineUpdate([MarshalAs(UnmanagedType.U1)] bool IsShow, [MarshalAs(UnmanagedType.U1)] bool IsCurrent);
         internal static IActionListInfo m_pActionListInfo;
         /// <summary>
         /// Greater than zero while an engine dialog or menu opened through this bridge is up. Each
@@ -72,6 +73,11 @@ namespace MinoBex
         public static CMosaicImageReceive OnMosaicImageReceive;
         public static CRequstLcdInfo OnRequstLcdInfo;
         public static CSimpleGraphEvent OnTimeShiftOverfill;
+        /// <summary>
+        /// The engine shows (IsShow) or hides the programme line of the current (IsCurrent) or
+        /// another graph; Modules.Epg_GetLine gives its text.
+        /// </summary>
+        public static CEpgLineUpdate OnEpgLineUpdate;
 
         static Engine() {
             m_MainWindow = IntPtr.Zero;
@@ -86,6 +92,82 @@ namespace MinoBex
         public static IActionListInfo GetActionListInfo() {
             IActionListInfo ret = m_pActionListInfo;
             return ret;
+        }
+
+        /// <summary>
+        /// The main window becomes the window IsEngineWindowsShow stops at, and the thread the
+        /// engine's cross-thread events run on; then the engine starts.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe static bool Start(CStartParams sp) {
+            m_MainWindow = sp.m_MainWindow.Handle;
+            m_pSyncControl = new CControlSyncController(sp.m_MainWindow);
+            TStartParams p;
+            p.m_bNoGraphMode = (byte)(sp.m_bNoGraphMode ? 1 : 0);
+            p.m_bNoRecreateGraphMode = (byte)(sp.m_bNoRecreateGraphMode ? 1 : 0);
+            p.m_bDebugMode = (byte)(sp.m_bDebugMode ? 1 : 0);
+            p.m_MainWindow = (HWND__*)m_MainWindow.ToPointer();
+            p.m_LngVersion = sp.m_LngVersion;
+            return Module1.Engine_Start(&p);
+        }
+
+        /// <summary>
+        /// Tunes the current graph to the channel through the DiSEqC item; (null, null) stops it.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe static bool SetChannel(CChannel ch, CDiseqTreeItem di) {
+            TSetChannelParams p;
+            Module1.SetChannelParamsConstruct(&p);
+            p.m_Channel.m_Managed = EngineFormat.Alloc(ch);
+            p.m_DiseqTreeItem = EngineFormat.Alloc(di);
+            bool ret = Module1.Engine_SetChannel(&p);
+            EngineFormat.Free(p.m_Channel.m_Managed);
+            EngineFormat.Free(p.m_DiseqTreeItem);
+            return ret;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe static bool SetTransponder(CTransponderInfo tp, CDiseqTreeItem di) {
+            TSetTransponderParams p;
+            bool ret;
+            fixed (char* url = tp.m_Url, name = tp.m_ChName) {
+                tp.ToEngineFormat(&p.m_Transponder, url, name);
+                p.m_DiseqTreeItem = EngineFormat.Alloc(di);
+                ret = Module1.Engine_SetTransponder(&p);
+                EngineFormat.Free(p.m_DiseqTreeItem);
+            }
+            return ret;
+        }
+
+        /// <summary>
+        /// What the engine reports about itself, its registration state included.
+        /// </summary>
+        public unsafe static CAboutEngine About() {
+            CAboutEngine about = new CAboutEngine();
+            TAboutEngine p;
+            p.m_Managed = EngineFormat.Alloc(about);
+            Module1.Engine_About(&p);
+            EngineFormat.Free(p.m_Managed);
+            return about;
+        }
+
+        /// <summary>
+        /// Runs the engine's cross-thread events on the thread of the given control.
+        /// </summary>
+        private class CControlSyncController : ISyncController {
+            private Control m_Control;
+
+            public CControlSyncController(Control c) {
+                m_Control = c;
+            }
+
+            public void SyncController_BeginInvoke(Delegate method, object[] args) {
+                m_Control.BeginInvoke(method, args);
+            }
+
+            public void SyncController_Invoke(Delegate method, object[] args) {
+                m_Control.Invoke(method, args);
+            }
         }
 
         public static void Stop() {
@@ -140,7 +222,7 @@ namespace MinoBex
                 ret = false;
             }else {
                 ++m_ShowWindowCounter;
-                Module1.TrackPopupMenu(menu, 0x40, x, y, 0, (HWND__*)wnd.ToPointer(), 0L);
+                Module1.TrackPopupMenu(menu, 0x40, x, y, 0, (HWND__*)wnd.ToPointer(), null);
                 --m_ShowWindowCounter;
                 ret = true;
             }
@@ -178,7 +260,7 @@ namespace MinoBex
         public unsafe static IntPtr SendWmUser(IntPtr wParam, IntPtr lParam) {
             // 0x400 is WM_USER. Both arguments pass through as raw pointers, and the result comes
             // back as an IntPtr.
-            long p = (long)Module1.Engine_SendModuleMessage(0x400, wParam.ToPointer(), lParam.ToPointer());
+            long p = (long)Module1.Engine_SendModuleMessage(0x400, (ulong)wParam.ToInt64(), (ulong)lParam.ToInt64());
             return (IntPtr)p;
         }
 

@@ -20,7 +20,7 @@ namespace MinoBex
         }
     }
 
-    public class CIMenu
+    public partial class CIMenu
     {
         public bool m_bIsMenu;
         public string m_Header;

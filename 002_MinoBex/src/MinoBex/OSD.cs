@@ -10,7 +10,7 @@ namespace MinoBex
         /// <summary>получить максимальное число canvas окон</summary>
         public static int GetMaxWindowCount()
         {
-            return Module1.OSD_Canvas_GetMaxWindowCount();
+            return Module1.OSD_GetMaxWindowCount(0);
         }
 
         /// <summary>удалить окно. После возврата из функции модуль его уже не рисует!</summary>

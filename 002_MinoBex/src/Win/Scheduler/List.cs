@@ -15,6 +15,7 @@ namespace Win.Scheduler
         public static CDoRemainderEvent OnDoRemainder;
         public static CSetChannelEvent OnSetChannel;
         public static CSimpleEvent OnUpdateSchedulerList;
+        internal static unsafe ObviVia.IObviVia* schedulerInstance;
 
         /// <summary>
         /// Destroys the native scheduler and clears the handle, so a second call does nothing and a
@@ -22,18 +23,18 @@ namespace Win.Scheduler
         /// </summary>
         public static unsafe void Done()
         {
-            if (NativeApi.schedulerInstance != null)
+            if (schedulerInstance != null)
             {
-                NativeApi.IProgScheduler_DestroyInstance(NativeApi.schedulerInstance);
+                Module1.IObviVia_DestroyInstance(schedulerInstance);
                 // Cleared after destroying so the old native instance is never passed to the
                 // engine again.
-                NativeApi.schedulerInstance = null;
+                schedulerInstance = null;
             }
         }
 
         public static void LeaveControl()
         {
-            NativeApi.IProgScheduler_LeaveControl();
+            Module1.IObviVia_LeaveControl();
         }
 
         /// <summary>

@@ -29,7 +29,7 @@ namespace Win.Scheduler
         /// Fills the item from a native scheduler record; the native code reads the result through
         /// ok.
         /// </summary>
-        internal unsafe Item(ProgScheduler.SItem* it, bool* ok)
+        internal unsafe Item(ObviVia.SItem* it, bool* ok)
         {
             this.FromUnmanaged(it, ok);
         }

@@ -1,0 +1,102 @@
+// Stand-in for the hidden members of the C++/CLI module class that Module1.cs refers to: the MSVC CRT's
+// managed start-up state (<CrtImplementationDetails>, under the decompiler's names) and two native
+// helpers of the channel callbacks. This build has no native code, so no native initializer or atexit
+// entry ever exists; the lock object and the channel list work as in the CRT and the engine glue.
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+using MinoBex;
+
+internal partial class Module1
+{
+	/// <summary>No native DllMain or vcclrit entry point runs here: uint.MaxValue is "no reason recorded".</summary>
+	internal static uint __native_dllmain_reason = uint.MaxValue;
+	internal static uint __native_vcclrit_reason = uint.MaxValue;
+	internal static __enative_startup_state __native_startup_state;
+
+	/// <summary>Per-process and native initialization done (ck, cn), native part started from the cctor (cs), live domains (co).</summary>
+	internal static bool ck;
+	internal static bool cn;
+	internal static bool cs;
+	internal static int co;
+
+	/// <summary>The encoded atexit list (begin, end, capacity).</summary>
+	internal unsafe static delegate*<void>* da;
+	internal unsafe static delegate*<void>* db;
+	internal static ulong cz;
+
+	/// <summary>Whether the image has per-process (ix) or native (iy) initializers: none without native code.</summary>
+	internal static bool ix()
+	{
+		return false;
+	}
+
+	internal static bool iy()
+	{
+		return false;
+	}
+
+	/// <summary>Default-domain initialization (ja), the remaining language support start-up (jo) and default-domain teardown (jr) have no native part to run.</summary>
+	internal static void ja()
+	{
+	}
+
+	internal unsafe static void jo(d.LanguageSupport* b)
+	{
+	}
+
+	internal static void jr()
+	{
+	}
+
+	/// <summary>Runs the native atexit lists; nothing registers one in this build.</summary>
+	internal static void _app_exit_callback()
+	{
+	}
+
+	internal static void _exit_callback()
+	{
+	}
+
+	/// <summary>Stores the lock object in lockHandle as a GCHandle.</summary>
+	internal unsafe static void kc(object value)
+	{
+		lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+	}
+
+	/// <summary>The lock object, or null while none exists.</summary>
+	internal unsafe static object kd()
+	{
+		return (lockHandle == null) ? null : GCHandle.FromIntPtr(new IntPtr(lockHandle)).Target;
+	}
+
+	/// <summary>Releases the lock object.</summary>
+	internal unsafe static void ke()
+	{
+		if (lockHandle != null)
+		{
+			GCHandle.FromIntPtr(new IntPtr(lockHandle)).Free();
+			lockHandle = null;
+		}
+	}
+
+	/// <summary>TChannel constructor: an empty channel.</summary>
+	internal unsafe static TChannel* kq(TChannel* b)
+	{
+		b->m_Managed = IntPtr.Zero;
+		return b;
+	}
+
+	/// <summary>
+	/// Writes the channels of list into result_list and returns their count; each entry gets a
+	/// handle to its CChannel, which the engine frees when done.
+	/// </summary>
+	internal unsafe static int lr(CFromEngineBackApi* b, ArrayList list, TChannel* result_list)
+	{
+		for (int i = 0; i < list.Count; i++)
+		{
+			result_list[i].m_Managed = GCHandle.ToIntPtr(GCHandle.Alloc((CChannel)list[i]));
+		}
+		return list.Count;
+	}
+}
