@@ -9,7 +9,7 @@ namespace DaldeRix.Skins
 	/// HitPanel
 	/// </summary>
 	[ToolboxBitmap(typeof(HitPanel), "HitPanel.bmp")]	
-	public class HitPanel :  Control, ISkinObject, ISkinComponent, ISkinPaintControl
+	public class HitPanel :  Control, ISkinObject, ISkinComponent, ISkinPaintControl, IDisposable
 	{
 		#region Constructors and destructor
 		/// <summary>

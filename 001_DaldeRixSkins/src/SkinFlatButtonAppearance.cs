@@ -1,141 +1,179 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
+using System.Drawing;
+using System.ComponentModel;
 
 namespace DaldeRix.Skins
 {
-	#region SkinFlatButtonAppearance class
-
 	/// <summary>
-	/// Represents a skin item of design of flat button.
+	/// Skin flat button appearance class.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class SkinFlatButtonAppearance : ISkinObject
 	{
-		#region Private members
+        #region SkinFlatButtonAppearance
 
-		private FlatButtonAppearance _flat;
+        /// <summary>FlatButtonAppearance</summary>
+        private FlatButtonAppearance _flat;
 
-		#endregion
-
-		#region Internal constructors
-
-		/// <summary>
-		/// Creates <see cref="SkinFlatButtonAppearance"/>.
-		/// </summary>
-		/// <param name="flat">An instanace of <see cref="FlatButtonAppearance"/>.</param>
-		internal SkinFlatButtonAppearance(FlatButtonAppearance flat)
+        /// <summary>
+        /// Internal constructor.
+        /// </summary>
+        /// <param name="flat">flat button appearance</param>
+        internal SkinFlatButtonAppearance(FlatButtonAppearance flat)
 		{
+			// Holds no state of its own. Every property reads and writes flat directly, so changes
+			// apply to the wrapped appearance at once.
 			_flat = flat;
 		}
 
-		#endregion
-
-		#region Properties
-
 		/// <summary>
-		/// Gets or sets a border color appearance of flat button.
+		///     Border color of the button.
 		/// </summary>
-		public System.Drawing.Color BorderColor
+		public Color BorderColor
 		{
-			get { return _flat.BorderColor; }
-			set { _flat.BorderColor = value; }
+			get
+			{
+				return _flat.BorderColor;
+			}
+			set
+			{
+				_flat.BorderColor = value;
+            }
 		}
 
 		/// <summary>
-		/// Gets or sets a border color size of flat button.
+		///     Border size of the button in pixels.
 		/// </summary>
 		public int BorderSize
 		{
-			get { return _flat.BorderSize; }
-			set { _flat.BorderSize = value; }
+			get
+			{
+				return _flat.BorderSize;
+			}
+			set
+			{
+				_flat.BorderSize = value;
+			}
+
 		}
 
 		/// <summary>
-		/// Gets or sets a checked background color appearance of flat button.
+		///     Button background color when the button is in the checked state.
 		/// </summary>
-		public System.Drawing.Color CheckedBackColor
+		public Color CheckedBackColor
 		{
-			get { return _flat.CheckedBackColor; }
-			set { _flat.CheckedBackColor = value; }
+			get
+			{
+				return _flat.CheckedBackColor;
+			}
+			set
+			{
+				_flat.CheckedBackColor = value;
+            }
 		}
 
 		/// <summary>
-		/// Gets or sets a moude down background color appearance of flat button.
+		///     Button background color to display when the user clicks the control
+		///     with the mouse.
 		/// </summary>
-		public System.Drawing.Color MouseDownBackColor
+		public Color MouseDownBackColor
 		{
-			get { return _flat.MouseDownBackColor; }
-			set { _flat.MouseDownBackColor = value; }
+			get
+			{
+				return _flat.MouseDownBackColor;
+			}
+			set
+			{
+				_flat.MouseDownBackColor = value;
+			}
+
 		}
 
 		/// <summary>
-		/// Gets or sets a moude over background color appearance of flat button.
+		///     Color of the background of a control when the mouse pointer is positioned over it.
 		/// </summary>
-		public System.Drawing.Color MouseOverBackColor
+		public Color MouseOverBackColor
 		{
-			get { return _flat.MouseOverBackColor; }
-			set { _flat.MouseOverBackColor = value; }
+			get
+			{
+				return _flat.MouseOverBackColor;
+            }
+			set
+			{
+				_flat.MouseOverBackColor = value;
+			}
+
 		}
 
-		#endregion
+        #endregion
 
-		#region Skinning
+        //-------
 
-		/// <summary>
-		/// Gets a <see cref="SkinObject"/> wiche represents a current instance of class.
-		/// </summary>
-		/// <returns>A <see cref="SkinObject"/></returns>
-		public SkinObject GetSkinObject()
-		{
-			SkinObjectCollection col = SkinObject.GetSkinProperties(this.GetType(), this);
-			return new SkinItemsObject(null, this.GetType(), col);
-		}
+        #region ISkinObject メンバ
 
-		/// <summary>
-		/// Sets skininng object.
-		/// </summary>
-		/// <param name="skinObject">An instanace of <see cref="SkinObject"/>.</param>
-		public void SetSkinObject(SkinObject skinObject)
-		{
-			SkiningEventArgs e = new SkiningEventArgs();
-			OnSkining(e);
-			if (e.Cancel)
-				return;
+        /// <summary> SkinObject
+        /// </summary>
+        public SkinObject GetSkinObject()
+        {
+            SkinObjectCollection properties = SkinObject.GetSkinProperties(this.GetType(), this);
+            // The returned object wraps the property collection read for this type and instance,
+            // with no name.
+            return new SkinItemsObject(null, this.GetType(), properties);
+        }
 
-			if (skinObject != null)
-				SkinObject.SetSkinProperties(this.GetType(), this, ((SkinItemsObject)skinObject).Items);
+        /// <summary>
+        /// SetSkinObject
+        /// </summary>
+        /// <param name="skinObject">skin object</param>
+        public void SetSkinObject(SkinObject skinObject)
+        {
+            // Skining is raised before any change. If a handler sets Cancel, nothing is applied
+            // and Skined is not raised.
+            SkiningEventArgs args = new SkiningEventArgs();
+            OnSkining(args);
+            if (args.Cancel)
+                return;
 
-			OnSkined();
-		}
+            // A null skinObject applies nothing but still raises Skined. A non-null one must be a
+            // SkinItemsObject or the cast throws.
+            if (skinObject != null)
+                SkinObject.SetSkinProperties(this.GetType(), this, ((SkinItemsObject)skinObject).Items);
+			
+            OnSkined();
+        }
+        #endregion
 
-		/// <summary>
-		/// Occurs after skinning.
-		/// </summary>
-		public event SkinedHandler Skined;
-		protected virtual void OnSkined()
-		{
-			if (Skined != null)
-				Skined(this, new EventArgs());
-		}
+        #region event
 
-		/// <summary>
-		/// Raises when changes appearance of instance before it.
-		/// </summary>
-		public event SkiningHandler Skining;
+        /// <summary>Skined event.</summary>
+        public event SkinedHandler Skined;
 
-		/// <summary>
-		/// Raises when changes appearance of instance before it.
-		/// </summary>
-		/// <param name="e">An instanace of <see cref="SkiningEventArgs"/>.</param>
-		protected virtual void OnSkining(SkiningEventArgs e)
-		{
-			if (Skining != null)
-				Skining(this, e);
-		}
+        /// <summary>
+        /// ISkinObject Skined
+        /// </summary>
+        protected virtual void OnSkined()
+        {
+            if (Skined != null)
+            {
+                Skined(this, new EventArgs());
+            }
+        }
 
-		#endregion
-	}
+        /// <summary>Skining event.</summary>
+        public event SkiningHandler Skining;
 
-	#endregion
+        /// <summary>
+        /// ISkinObject Skining
+        /// </summary>
+        /// <param name="e">SkiningEventArgs</param>
+        protected virtual void OnSkining(SkiningEventArgs e)
+        {
+            if (Skining != null)
+            {
+                Skining(this, e);
+            }
+        }
+        #endregion
+    }
 }

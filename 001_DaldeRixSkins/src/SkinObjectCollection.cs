@@ -223,8 +223,14 @@ namespace DaldeRix.Skins
             SkinVersion sv1 = new SkinVersion(skinInfo.MajorVersion, skinInfo.MinorVersion);
             SkinVersion sv2 = SkinVersionAttribute.GetVersion(entryAssembly, skinInfo.Mode);
 
-            if (!sv1.Equals(sv2))
+            if (sv2 != null && !sv1.Equals(sv2))
                 throw new IncorrectSkinVersionException(sv2, sv1);
+        }
+
+        public static SkinObjectCollection LoadFrom(string filename)
+        {
+            SkinInfo skinInfo;
+            return LoadFrom(filename, out skinInfo);
         }
 
         public static SkinObjectCollection LoadFrom(string filename, out SkinInfo skinInfo)
@@ -247,6 +253,11 @@ namespace DaldeRix.Skins
             {
                 MyGuiScale.ResumeScale();
             }
+        }
+
+        public void Save(string fileName)
+        {
+            Save(fileName, null);
         }
 
         public void Save(string fileName, SkinInfo skinInfo)

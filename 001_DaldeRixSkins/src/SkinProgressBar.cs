@@ -649,7 +649,7 @@ namespace DaldeRix.Skins
 		/// </summary>
 		private void ChangeRegion()
 		{
-			SkinRegionCollection skinRegions = _skinRegions;
+			SkinRegionCollection skinRegions = SkinRegions;
 			if (StyleMode == SkinProgressBarStyleMode.Skin)
 			{
 				skinRegions = _initSkinRegions;
@@ -798,7 +798,7 @@ namespace DaldeRix.Skins
 		/// </summary>
 		private void PaintBackground(PaintEventArgs pe)
 		{
-			SkinRegionCollection skinRegions = this._skinRegions;
+			SkinRegionCollection skinRegions = this.SkinRegions;
 			if (this.StyleMode == SkinProgressBarStyleMode.Skin)
 			{
 				skinRegions = this._initSkinRegions;
@@ -921,7 +921,7 @@ namespace DaldeRix.Skins
 		/// </summary>
 		private void SkinProgressBar_Resize(object sender, EventArgs e)
 		{
-			SkinRegionCollection skinRegions = this._skinRegions;
+			SkinRegionCollection skinRegions = this.SkinRegions;
 			if (this.StyleMode == SkinProgressBarStyleMode.Skin)
 			{
 				skinRegions = this._initSkinRegions;

@@ -7,6 +7,7 @@ namespace DaldeRix.Skins
 	{
 		Classic,
 		Custom,
-		ProgTV
+		ProgTV,
+		Skin
 	}
 }

@@ -164,6 +164,7 @@ namespace DaldeRix.Skins
         private object Deserialize(string value)
         {
             BinaryFormatter serializer = new BinaryFormatter();
+            serializer.SurrogateSelector = CursorSurrogate.Selector;
 
             MemoryStream ms = new MemoryStream(Convert.FromBase64String(value));
             ms.Seek(0, SeekOrigin.Begin);
@@ -176,6 +177,7 @@ namespace DaldeRix.Skins
         private string Serialize(object obj)
         {
             BinaryFormatter serializer = new BinaryFormatter();
+            serializer.SurrogateSelector = CursorSurrogate.Selector;
 
             MemoryStream ms = new MemoryStream();
             serializer.Serialize(ms, obj);

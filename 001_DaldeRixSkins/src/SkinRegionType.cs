@@ -7,6 +7,7 @@ namespace DaldeRix.Skins
 	{
 		FromBitmap,
 		Rectangle,
-		Empty
+		Empty,
+		RemoveableRegion
 	}
 }

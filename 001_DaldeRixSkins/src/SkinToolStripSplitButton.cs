@@ -454,7 +454,7 @@ namespace DaldeRix.Skins
         /// and the arrow come from the item returned by GetInheriteFrom, so this item's own images
         /// are unused while InheriteFrom points elsewhere.
         /// </summary>
-        internal Image GetBackgroundBitmap()
+        internal Bitmap GetBackgroundBitmap()
         {
             var image = new Bitmap(Width, Height);
 

@@ -31,6 +31,11 @@ namespace DaldeRix.Skins
         /// </summary>
 		private Type   _type;
 
+		public SkinTypeDescriptor(Object obj)
+			: this(obj, obj.GetType())
+		{
+		}
+
         /// <summary>
         /// <para>Initializes a new Descriptor Base.</para>
         /// Initializes a new Descriptor Base.

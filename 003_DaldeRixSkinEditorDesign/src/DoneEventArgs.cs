@@ -5,11 +5,20 @@ using System.ComponentModel;
 
 namespace DaldeRix.SkinEditor.Design
 {
+	public enum DoneType
+	{
+		Redo,
+		Undo,
+		RedoUndo
+	}
+
     /// <summary>
     /// Describes a finished editor action. The arrays are copied in and copied out again, so
     /// callers never share the stored lists. Null arrays throw ArgumentNullException.
+    /// Forms and Components list what the applied nodes touched. RudoTree passes a null Node
+    /// for a RedoUndo jump.
     /// </summary>
-    public class DoneEventArgs
+    public class DoneEventArgs : EventArgs
     {
         List<Component> _components;
         List<Form> _forms;

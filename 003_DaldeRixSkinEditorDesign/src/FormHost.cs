@@ -193,7 +193,7 @@ namespace DaldeRix.SkinEditor.Design
 		/// </summary>
 		public bool ExistName(string name)
 		{
-			List<FormHost> fhes = Manager.FormHostes;
+			FormHost[] fhes = Manager.FormHostes;
 			foreach (FormHost fh in fhes)
 			{
 				foreach (ComponentHost componentHost in fh.Components)
@@ -544,9 +544,9 @@ namespace DaldeRix.SkinEditor.Design
 						}
 						// The tree view keeps cached node images built from its image list; they
 						// are cleared after the export reads the list.
-						if (comp is StyleTreeView)
+						if (comp is MSTreeView)
 						{
-							((StyleTreeView)comp).EraceNodeImageCashe();
+							((MSTreeView)comp).EraceNodeImageCashe();
 						}
 					}
 					else if (pd.PropertyType == typeof(SkinRegion))

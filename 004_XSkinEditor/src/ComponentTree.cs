@@ -391,6 +391,8 @@ namespace XSkinEditor
 
       this._mainForm = newTree._mainForm;
       this._nodes = newTree.Nodes;
+      // The taken nodes report parent changes to the new tree, which passes them on to this one.
+      newTree.ControlParentChanged += delegate(object sender, ControlParentChangedEventArgs args) { OnControlParentChanged(args); };
 
     }
 

@@ -625,10 +625,10 @@ namespace XSkinEditor
     /// <param name="compNode">Component cut node to set</param>
     public void Paste(ComponentTreeNode compNode)
     {
-      // Detached first so the node is never in two collections; Pasted keeps the move out of the
-      // deleted lists.
-      compNode.Remove();
+      // Detached first so the node is never in two collections; Pasted, set before the
+      // detaching, keeps the move out of the deleted lists.
       compNode.Pasted = true;
+      compNode.Remove();
       _nodes.Add(compNode);
     }
 

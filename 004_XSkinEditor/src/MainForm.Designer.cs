@@ -162,7 +162,8 @@ namespace XSkinEditor
 			// 
 			this.toolStripMenuItem2.Name = "toolStripMenuItem2";
 			this.toolStripMenuItem2.Size = new System.Drawing.Size(179, 22);
-			this.toolStripMenuItem2.Text = "toolStripMenuItem2";
+			this.toolStripMenuItem2.Text = "Добавить компонент...";
+			this.toolStripMenuItem2.Click += new System.EventHandler(this.addSelectedComponentMenuItem_Click);
 			// 
 			// toolStripMenuItem3
 			// 

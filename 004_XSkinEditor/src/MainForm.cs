@@ -33,6 +33,10 @@ namespace XSkinEditor
 		//
 		private string _skinFileName = null;
 		
+		// Information of the opened skin, kept for saving; null until a skin is opened.
+		//
+		private SkinInfo _skinInfo = null;
+		
 		// Cutted TreeView node for control in the 'cut-paste' mechanism.
 		//
 		private TreeNode _cutNode = null;
@@ -131,6 +135,7 @@ namespace XSkinEditor
 			propertyGrid.SelectedObject = null;
 			ViewForm(null);
 			_skinFileName = null;
+			_skinInfo = null;
 			SetNeedSave(false);
 			_cutNode = null;
 		}
@@ -177,7 +182,7 @@ namespace XSkinEditor
 		private void OpenSkin(string filename)
 		{
 			this.Cursor = Cursors.WaitCursor;
-			SkinObjectCollection skins = SkinObjectCollection.LoadFrom(filename);
+			SkinObjectCollection skins = SkinObjectCollection.LoadFrom(filename, out _skinInfo, false);
 			_controlTree.SetSkins(skins);
 			ViewForm(null);
 			treeView.Nodes.Clear();
@@ -194,11 +199,16 @@ namespace XSkinEditor
 		private void SaveSkin(string filename)
 		{
 			// Remove <see cref="_viewRectPanel"/> for saving.
-			if(_viewRectPanel != null && _viewedForm.Controls.Contains(_viewRectPanel)) {
+			if(_viewRectPanel != null && _viewedForm != null && _viewedForm.Controls.Contains(_viewRectPanel)) {
 				_viewedForm.Controls.Remove(_viewRectPanel);
 			}
 			SkinObjectCollection skins = _controlTree.GetSkins();
-			skins.Save(filename);
+			// The first save of the application's own design gets new skin information.
+			if(_skinInfo == null) {
+				_skinInfo = new SkinInfo();
+				_skinInfo.Name = Path.GetFileNameWithoutExtension(filename);
+			}
+			skins.Save(filename, _skinInfo);
 			_lastOpenedFile = filename;
 			SetNeedSave(false);
 		}
@@ -259,7 +269,7 @@ namespace XSkinEditor
 		private void ShowSelectComponentDialog()
 		{
 			if(_selectComponentDialog == null) {
-				_selectComponentDialog = new SelectComponentDialog();
+				_selectComponentDialog = new SelectComponentDialog(treeView, AddComponent);
 			}
 			_selectComponentDialog.Show();
 		}
@@ -269,7 +279,7 @@ namespace XSkinEditor
 		//
 		private void SetComponentInfo(ComponentTreeNode node)
 		{
-			SkinTypeDescriptor desc = new SkinTypeDescriptor(node.Component);
+			SkinTypeDescriptor desc = new SkinTypeDescriptor(node.Component, node.Component.GetType());
 			propertyGrid.SelectedObject = desc;
 			propertyGrid.Enabled = node.CanEdit;
 			ViewRectPanel(node);
@@ -719,7 +729,7 @@ namespace XSkinEditor
 			ComponentTreeNode node = (ComponentTreeNode) e.Node.Tag;
 			// Nothing is done when the label is unchanged, so a node does not clash with its own
 			// name.
-			if(node == null || e.Label == node.Name) {
+			if(node == null || e.Label == null || e.Label == node.Name) {
 				return;
 			}
 			if(ExistName(e.Label)) {
@@ -730,6 +740,7 @@ namespace XSkinEditor
 				return;
 			}
 			node.Rename(e.Label);
+			SetNeedSave(true);
 		}
 		
 		private void treeView_BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)

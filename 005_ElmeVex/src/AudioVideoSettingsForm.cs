@@ -123,8 +123,8 @@ namespace ElmeVex
             BrightnessTrackBar.Value = m_Settings.m_dwBrightness;
             ContrastTrackBar.Value = m_Settings.m_dwContrast;
             ColorITrackBar.Value = m_Settings.m_dwSaturation;
-	        AudioOverDvbCard.Checked = (m_Settings.m_SoundControl == MinoBex.AV.ESoundCOntrol.AC3);
-	        AudioOverSoundCard.Checked = (m_Settings.m_SoundControl == MinoBex.AV.ESoundCOntrol.Standart);
+	        AudioOverDvbCard.Checked = (m_Settings.m_SoundControl == MinoBex.AV.ESoundCOntrol.SAT_CARD);
+	        AudioOverSoundCard.Checked = (m_Settings.m_SoundControl == MinoBex.AV.ESoundCOntrol.SB_CARD);
 
 	        AudioOverSoundCard.Enabled = ishard;
 	        AudioOverDvbCard.Enabled = ishard;
@@ -137,12 +137,12 @@ namespace ElmeVex
             TopBottomBorder.Text = m_Settings.m_TopBottomBorder.ToString();
             TSBufferInMemoryRadioButton.Enabled = !ishard;
             TSBufferInFileRadioButton.Enabled = !ishard;
-            TSBufferFileName.Enabled = !ishard && m_Settings.m_bInMemory;
+            TSBufferFileName.Enabled = !ishard && m_Settings.m_TsMode == ETimeShiftMode.TSM_Memory;
             TSBufferSize.Enabled = !ishard;
             TSBufferMinBufferFull.Enabled = !ishard;
             TSBufferVideoCacheSize.Enabled = !ishard;
-            TSBufferInMemoryRadioButton.Checked = m_Settings.m_bInMemory;
-            TSBufferInFileRadioButton.Checked = !m_Settings.m_bInMemory;
+            TSBufferInMemoryRadioButton.Checked = m_Settings.m_TsMode == ETimeShiftMode.TSM_Memory;
+            TSBufferInFileRadioButton.Checked = m_Settings.m_TsMode != ETimeShiftMode.TSM_Memory;
             TSBufferFileName.Text = m_Settings.m_TsFileName;
             // Sizes are kept in bytes but shown in larger units: >> 20 turns bytes into megabytes
             // and >> 10 into kilobytes, e.g. 52428800 bytes shows as 50. Values below one unit
@@ -156,15 +156,15 @@ namespace ElmeVex
 	        RecordDir1TextBox.Text=mRs.m_Directory1;
 	        RecordDir2TextBox.Text=mRs.m_Directory2;
 	        RecordDir3TextBox.Text=mRs.m_Directory3;
-            RecordFormatComboBox.SelectedIndex = (int)mRs.m_RecType;
+            RecordFormatComboBox.SelectedIndex = (int)mRs.m_Mpeg2TvChannels;
             SplitBySizeCheckBox.Checked = mRs.m_bDoSplitBySize;
             SpliteBySizeTextBox.Text = (mRs.m_SplitBySize >> 20).ToString();
             SpliteByTimeCheckBox.Checked = mRs.m_bDoSplitByTime;
-            // Split time is stored in seconds and shown in minutes; 5400 seconds shows as 90, and
-            // a remainder under a minute is dropped.
-            SpliteByTimeTextBox.Text = (mRs.m_SplitByTime / 60).ToString();
-            NotRecordLessCheckBox.Checked = mRs.m_bDoMinFileRec;
-            DoNotWriteLessTextBox.Text = mRs.m_MinFileRec.ToString();
+            // Split time is shown in whole minutes; 1:30:00 shows as 90, and a remainder under a
+            // minute is dropped.
+            SpliteByTimeTextBox.Text = ((int)mRs.m_SplitByTime.TotalMinutes).ToString();
+            NotRecordLessCheckBox.Checked = mRs.m_bDoMinFileRec2;
+            DoNotWriteLessTextBox.Text = ((int)mRs.m_MinFileRec.TotalSeconds).ToString();
 
             // Called directly so the split and minimum-size text boxes take their enabled state
             // from the check boxes just loaded.
@@ -198,19 +198,19 @@ namespace ElmeVex
 		        // The shown text is the dictionary key, so the combo entries must be exactly the
 		        // keys copied in SetSettingOnForm.
 		        m_Settings.m_LineID = (uint)m_AudioOutList[AduioOutListCB.Text];
-		        m_Settings.m_AudioRender=AduioOutListCB.Text;
+		        m_Settings.m_AudioRender.m_Name=AduioOutListCB.Text;
 	        }
 
             m_Settings.m_dwBrightness =(  BrightnessTrackBar.Value );
             m_Settings.m_dwContrast = (ContrastTrackBar.Value);
             m_Settings.m_dwSaturation = (ColorITrackBar.Value);
 	        if( AudioOverDvbCard.Checked )
-		        m_Settings.m_SoundControl = MinoBex.AV.ESoundCOntrol.AC3;
+		        m_Settings.m_SoundControl = MinoBex.AV.ESoundCOntrol.SAT_CARD;
 	        if( AudioOverSoundCard.Checked )
-		        m_Settings.m_SoundControl = MinoBex.AV.ESoundCOntrol.Standart;
+		        m_Settings.m_SoundControl = MinoBex.AV.ESoundCOntrol.SB_CARD;
 
             m_Settings.m_VrType = (MinoBex.AV.ERenderType)this.RenderCB.SelectedIndex;
-            m_Settings.m_LetterBoxMode = (MinoBex.AV.ELetterBox)this.LetterBoxMode.SelectedIndex;
+            m_Settings.m_LetterBoxMode = (MinoBex.ELetterBox)this.LetterBoxMode.SelectedIndex;
             m_Settings.m_LeftRightBorder = System.Convert.ToInt32(this.LeftRightBorder.Text);
             m_Settings.m_TopBottomBorder = System.Convert.ToInt32(this.TopBottomBorder.Text);
 	        // Rebuilds the file name from the prefix, the shown text and ".xgr", the inverse of
@@ -220,7 +220,7 @@ namespace ElmeVex
 	        m_Settings.m_VideoAvcGraph="avc." + GraphTvAvcCB.Text + ".xgr"; 
 	        m_Settings.m_RadioGraph="radio." + GraphRadioCB.Text + ".xgr";
 
-	        m_Settings.m_bInMemory=TSBufferInMemoryRadioButton.Checked;
+	        m_Settings.m_TsMode = TSBufferInMemoryRadioButton.Checked ? ETimeShiftMode.TSM_Memory : ETimeShiftMode.TSM_File;
 	        m_Settings.m_TsFileName=TSBufferFileName.Text;
             // Reverses the display shift: 50 megabytes becomes 50 << 20 = 52428800 bytes. Convert
             // throws on empty or non-numeric text, leaving the settings partly written.
@@ -237,14 +237,14 @@ namespace ElmeVex
             mRs.m_Directory1 = RecordDir1TextBox.Text;
             mRs.m_Directory2 = RecordDir2TextBox.Text;
             mRs.m_Directory3 = RecordDir3TextBox.Text;
-            mRs.m_RecType = (ERecordFormat)RecordFormatComboBox.SelectedIndex;
+            mRs.m_Mpeg2TvChannels = (ERecordFormat)RecordFormatComboBox.SelectedIndex;
             mRs.m_bDoSplitBySize = SplitBySizeCheckBox.Checked;
             mRs.m_SplitBySize = (System.Convert.ToInt64(SpliteBySizeTextBox.Text) << 20);
             mRs.m_bDoSplitByTime = SpliteByTimeCheckBox.Checked;
-            // Minutes back to seconds: 90 becomes 5400.
-            mRs.m_SplitByTime = (uint)System.Convert.ToInt32(SpliteByTimeTextBox.Text) * 60;
-            mRs.m_bDoMinFileRec = NotRecordLessCheckBox.Checked;
-            mRs.m_MinFileRec = (uint)System.Convert.ToInt32(DoNotWriteLessTextBox.Text);
+            // Minutes back to a time span: 90 becomes 1:30:00.
+            mRs.m_SplitByTime = TimeSpan.FromMinutes(System.Convert.ToInt32(SpliteByTimeTextBox.Text));
+            mRs.m_bDoMinFileRec2 = NotRecordLessCheckBox.Checked;
+            mRs.m_MinFileRec = TimeSpan.FromSeconds(System.Convert.ToInt32(DoNotWriteLessTextBox.Text));
             MinoBex.CRecord.SetSettings(mRs);  
 
             //Opptions

@@ -605,7 +605,7 @@ namespace ElmeVex
 			CaptionTextBox.Text = m_Channel.m_Caption;
 			AudioCHannelsComboBox.SelectedIndex = m_Channel.m_ChannelMask;
 			DvbS2checkBox.Checked = m_Channel.m_bIsDVB_S2;
-			FreqTextBox.Text = m_Channel.m_ID.m_Frequency.ToString();
+			FreqTextBox.Text = m_Channel.m_Frequency.ToString();
 			// Symbol rate is held in symbols per second but edited in thousands. 27500000 shows as
 			// 27500, and GetPropertiesFromForm multiplies by 1000 again.
 			SymbolRateComboBox.Text = (m_Channel.m_SymbolRate / 1000).ToString();
@@ -613,12 +613,12 @@ namespace ElmeVex
 			// The FEC and QAM enum values are used directly as combo box indices, so the order of
 			// the resource items must match the enum order.
 			FECcomboBox.SelectedIndex = (int)m_Channel.m_FEC;
-			QamComboBox.SelectedIndex = (int)m_Channel.m_Qam;
+			QamComboBox.SelectedIndex = (int)m_Channel.m_Modulation;
 			SidTextBox.Text = m_Channel.m_ID.m_SID.ToString();
-			TidTextBox.Text = m_Channel.m_ID.m_TID.ToString();
-			NidTextBox.Text = m_Channel.m_ID.m_NID.ToString();
+			TidTextBox.Text = m_Channel.m_TID.ToString();
+			NidTextBox.Text = m_Channel.m_NID.ToString();
 			ScrambledCheckBox1.Checked = m_Channel.IsScrambled();
-			AvcCheckBox.Checked = m_Channel.m_bIsAvcVideo;
+			AvcCheckBox.Checked = m_Channel.m_VideoFormat == EVideoFormatType.H264;
 			CanUpdateCheckBox1.Checked = m_Channel.m_IsCanUpdate;
 			AdultChannelCheckBox1.Checked = m_Channel.m_AdultChannel;
 			ChNumberTextBox.Text = m_Channel.m_ChannelNumber.ToString();
@@ -636,16 +636,16 @@ namespace ElmeVex
 			m_Channel.m_Caption = CaptionTextBox.Text;
 			m_Channel.m_ChannelMask = (byte)AudioCHannelsComboBox.SelectedIndex;
 			m_Channel.m_bIsDVB_S2 = DvbS2checkBox.Checked;
-			m_Channel.m_ID.m_Frequency = Convert.ToInt32(FreqTextBox.Text);
+			m_Channel.m_Frequency = Convert.ToInt32(FreqTextBox.Text);
 			m_Channel.m_SymbolRate = Convert.ToInt32(SymbolRateComboBox.Text) * 1000;
 			m_Channel.m_IsVertPol = PolComboBox.SelectedIndex == 1;
 			m_Channel.m_FEC = (EFecValues)FECcomboBox.SelectedIndex;
-			m_Channel.m_Qam = (uint)QamComboBox.SelectedIndex;
+			m_Channel.m_Modulation = (EModulationValues)QamComboBox.SelectedIndex;
 			m_Channel.m_ID.m_SID = (ushort)Convert.ToInt32(SidTextBox.Text);
-			m_Channel.m_ID.m_TID = (ushort)Convert.ToInt32(TidTextBox.Text);
-			m_Channel.m_ID.m_NID = (ushort)Convert.ToInt32(NidTextBox.Text);
+			m_Channel.m_TID = (ushort)Convert.ToInt32(TidTextBox.Text);
+			m_Channel.m_NID = (ushort)Convert.ToInt32(NidTextBox.Text);
 			m_Channel.SetScrambled(ScrambledCheckBox1.Checked);
-			m_Channel.m_bIsAvcVideo = AvcCheckBox.Checked;
+			m_Channel.m_VideoFormat = AvcCheckBox.Checked ? EVideoFormatType.H264 : EVideoFormatType.MPEG;
 			m_Channel.m_IsCanUpdate = CanUpdateCheckBox1.Checked;
 			m_Channel.m_AdultChannel = AdultChannelCheckBox1.Checked;
 			m_Channel.m_ChannelNumber = Convert.ToInt32(ChNumberTextBox.Text);
@@ -707,13 +707,13 @@ namespace ElmeVex
 			{
 				switch (item.m_StreamType)
 				{
-					case EStreamTypes.eMpeg2Audio:
+					case EStreamTypes.Audio when item.m_SubType == (sbyte)EAudioSubTypes.MPEG:
 						// When the stream has no language, the fallback label is "lng " plus the
 						// item's 1-based position. Audio types other than MPEG-2 and AC3 get no
 						// entry, which would misalign combo box indices with m_AudioPids.
 						AudioLngComboBox.Items.Add(String.Format("{0}  (pid: {1})", item.m_LanguageID.GetLanguage("lng " + (AudioLngComboBox.Items.Count + 1).ToString()), item.m_Pid));
 						break;
-					case EStreamTypes.eAC3Audio:
+					case EStreamTypes.Audio when item.m_SubType == (sbyte)EAudioSubTypes.AC3:
 						AudioLngComboBox.Items.Add(String.Format("AC3  (pid: {0})", item.m_Pid));
 						break;
 				}
@@ -727,12 +727,12 @@ namespace ElmeVex
 			{
 				switch (item.m_StreamType)
 				{
-					case EStreamTypes.eSubtitle_lng:
+					case EStreamTypes.Subtitle when item.m_SubType == (sbyte)ESubtitleSubTypes.Bitmap:
 						// As with audio, only these two subtitle types are listed. Teletext
 						// subtitles show the page instead of the PID.
 						SubtitleLnComboBox.Items.Add(String.Format("{0} (pid: {1})", item.m_LanguageID.GetLanguage("lng " + (SubtitleLnComboBox.Items.Count + 1).ToString()), item.m_Pid));
 						break;
-					case EStreamTypes.eSubtitle_ttx:
+					case EStreamTypes.Subtitle when item.m_SubType == (sbyte)ESubtitleSubTypes.Teletext:
 						SubtitleLnComboBox.Items.Add(String.Format("{0} (page: {1})", item.m_LanguageID.GetLanguage("lng " + (SubtitleLnComboBox.Items.Count + 1).ToString()), item.GetChannelNumber()));
 						break;
 				}
@@ -743,7 +743,7 @@ namespace ElmeVex
 		private void ChannelPropertiesForm_Shown(object sender, EventArgs e)
 		{
 			NameText.Text = m_Channel.m_ServiceLabel;
-			ProviderText.Text = m_Channel.m_ProviderLabel;
+			ProviderText.Text = m_Channel.m_ProviderName;
 			NetworkText.Text = m_Channel.m_NetworkName;
 
 			// This splits the channel's combined stream array into separate audio, subtitle and
@@ -756,35 +756,35 @@ namespace ElmeVex
 				{
 					switch (LngStream.m_StreamType)
 					{
-						case EStreamTypes.eAC3Audio:
+						case EStreamTypes.Audio when LngStream.m_SubType == (sbyte)EAudioSubTypes.AC3:
 							m_AudioPids.Add(LngStream);
 							if (CurrentIndex == m_Channel.m_CurrentAudio)
 							{
 								m_CurrentAudio = m_AudioPids.Count - 1;
 							}
 							break;
-						case EStreamTypes.eMpeg2Audio:
+						case EStreamTypes.Audio when LngStream.m_SubType == (sbyte)EAudioSubTypes.MPEG:
 							m_AudioPids.Add(LngStream);
 							if (CurrentIndex == m_Channel.m_CurrentAudio)
 							{
 								m_CurrentAudio = m_AudioPids.Count - 1;
 							}
 							break;
-						case EStreamTypes.eSubtitle_lng:
+						case EStreamTypes.Subtitle when LngStream.m_SubType == (sbyte)ESubtitleSubTypes.Bitmap:
 							m_SubtilePids.Add(LngStream);
 							if (CurrentIndex == m_Channel.m_CurrentSubtitle)
 							{
 								m_CurrentSubtile = m_SubtilePids.Count - 1;
 							}
 							break;
-						case EStreamTypes.eSubtitle_ttx:
+						case EStreamTypes.Subtitle when LngStream.m_SubType == (sbyte)ESubtitleSubTypes.Teletext:
 							m_SubtilePids.Add(LngStream);
 							if (CurrentIndex == m_Channel.m_CurrentSubtitle)
 							{
 								m_CurrentSubtile = m_SubtilePids.Count - 1;
 							}
 							break;
-						case EStreamTypes.eCA:
+						case EStreamTypes.CaSystem:
 							{
 								ListViewItem Item = CaListView.Items.Add(String.Format("0x{0:X}", LngStream.GetCaType()));
 								Item.SubItems.Add(String.Format("{0} (0x{1:X})", LngStream.GetECM(), LngStream.GetECM()));
@@ -841,8 +841,8 @@ namespace ElmeVex
 
 				if (m_Channel != null && 
 					m_Channel.m_ID.m_DevID.Compare2(ScanPoit.m_DeviceID) == 0 &&
-					m_Channel.m_ID.m_LNB == ScanPoit.m_Lnb &&
-					m_Channel.m_ID.m_SatPosition == ScanPoit.m_Position	)
+					m_Channel.m_ID.GetLnb2() == ScanPoit.m_Lnb &&
+					m_Channel.m_ID.GetPosition2() == ScanPoit.m_Position	)
 				{
 					SelectedIndex = i;
 				}
@@ -871,13 +871,13 @@ namespace ElmeVex
 		{
 			ChFormat.CDynamicListFilterItem ScanPoit = (ChFormat.CDynamicListFilterItem)m_ScanPoints[ScanPointsComboBox.SelectedIndex];
 
-			bool UseSymbolRate = ScanPoit.m_DeviceID.m_Type == ETunerTypes.eSatellite || 
-				ScanPoit.m_DeviceID.m_Type == ETunerTypes.eCab || ScanPoit.m_DeviceID.m_Type == ETunerTypes.eTerrestrial;
-			QamComboBox.Enabled = ScanPoit.m_DeviceID.m_Type == ETunerTypes.eCab;
-			PolComboBox.Enabled = ScanPoit.m_DeviceID.m_Type == ETunerTypes.eSatellite;
+			bool UseSymbolRate = ScanPoit.m_DeviceID.m_Type == ETunerTypes.DVB_S || 
+				ScanPoit.m_DeviceID.m_Type == ETunerTypes.DVB_C || ScanPoit.m_DeviceID.m_Type == ETunerTypes.DVB_T;
+			QamComboBox.Enabled = ScanPoit.m_DeviceID.m_Type == ETunerTypes.DVB_C;
+			PolComboBox.Enabled = ScanPoit.m_DeviceID.m_Type == ETunerTypes.DVB_S;
 			FreqTextBox.Enabled = UseSymbolRate;
-			FECcomboBox.Enabled = ScanPoit.m_DeviceID.m_Type == ETunerTypes.eSatellite;
-			DvbS2checkBox.Enabled = ScanPoit.m_DeviceID.m_Type == ETunerTypes.eSatellite;
+			FECcomboBox.Enabled = ScanPoit.m_DeviceID.m_Type == ETunerTypes.DVB_S;
+			DvbS2checkBox.Enabled = ScanPoit.m_DeviceID.m_Type == ETunerTypes.DVB_S;
 			SymbolRateComboBox.Enabled = UseSymbolRate;
 
 			// The symbol-rate presets are rebuilt only when the tuner type changes, so text the
@@ -893,10 +893,10 @@ namespace ElmeVex
 				m_LastType = ScanPoit.m_DeviceID.m_Type;
 				switch (ScanPoit.m_DeviceID.m_Type)
 				{
-					case ETunerTypes.eCab:
+					case ETunerTypes.DVB_C:
 						SymRateForCurent = SymRateForCab;
 						break;
-					case ETunerTypes.eTerrestrial:
+					case ETunerTypes.DVB_T:
 						SymRateForCurent = SymRateForTer;
 						break;
 				}
@@ -995,12 +995,12 @@ namespace ElmeVex
 			TpInfo.m_FEC = (EFecValues)FECcomboBox.SelectedIndex;
 			TpInfo.m_Frequency = Convert.ToInt32(FreqTextBox.Text);
 			TpInfo.m_IsVertPol = PolComboBox.SelectedIndex == 1;
-			TpInfo.m_Qam = QamComboBox.SelectedIndex;
+			TpInfo.m_Modulation = (EModulationValues)QamComboBox.SelectedIndex;
 			TpInfo.m_SymbolRate = Convert.ToInt32(SymbolRateComboBox.Text) * 1000;
 
 			// The current channel is passed in as the scan target. It is overwritten only when the
 			// scan succeeds, and the environment is torn down either way.
-			CScanner Scanner = new CScanner(false);
+			CScanner Scanner = new CScanner(false, false, false);
 			Scanner.CreateEnvironment(Object);
 			ArrayList Channels = new ArrayList();
 			Channels.Add(m_Channel);

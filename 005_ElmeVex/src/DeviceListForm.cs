@@ -47,16 +47,16 @@ namespace ElmeVex
 			{
 				int icon = -1;
 
-				if( info.m_bEnabled )
+				if( info.m_State >= EDeviceState.EnabledButError )
 				{
-					icon = info.m_bCanStart ? 1 : 2;
+					icon = info.m_State == EDeviceState.Started ? 1 : 2;
 				}
-				else if( !info.m_bCanStart )
+				else if( info.m_State == EDeviceState.ImpossibleForStart )
 				{
 					icon = 3;
 				}
 
-				ListViewItem item = m_DeviceList.Items.Add(info.m_Name, icon);
+				ListViewItem item = m_DeviceList.Items.Add(info.m_Name2, icon);
 
 				item.SubItems.Add(info.m_FileName);
 				item.SubItems.Add(Engine.VersionAsString(info.m_Version));
@@ -102,9 +102,9 @@ namespace ElmeVex
 
 					// Start is enabled only for a disabled device and Stop only for an enabled
 					// one; with no selection both stay off.
-					StartButton.Enabled = info.m_bEnabled == false;
-					StopButton.Enabled = info.m_bEnabled == true;
-					StartButton.Enabled = info.m_bEnabled == false;
+					StartButton.Enabled = info.m_State < EDeviceState.EnabledButError;
+					StopButton.Enabled = info.m_State >= EDeviceState.EnabledButError;
+					StartButton.Enabled = info.m_State < EDeviceState.EnabledButError;
 				}
 				else
 				{
@@ -123,7 +123,7 @@ namespace ElmeVex
 			// stopped.
 			foreach( CDeviceInfo info in m_Devices )
 			{
-				if( info.m_bEnabled == true )
+				if( info.m_State >= EDeviceState.EnabledButError )
 				{
 					EnabledList.Add(info);
 				}
@@ -145,7 +145,7 @@ namespace ElmeVex
 					CDeviceInfo info = m_DeviceList.SelectedItems[0].Tag as CDeviceInfo;
 
 					// An enabled device that cannot start is started again instead of stopped.
-					if( info.m_bEnabled && info.m_bCanStart )
+					if( info.m_State == EDeviceState.Started )
 					{
 						StopButton_Click(sender, e);
 					}
@@ -172,7 +172,7 @@ namespace ElmeVex
 			{
 				CDeviceInfo info = m_DeviceList.SelectedItems[0].Tag as CDeviceInfo;
 
-				if( !info.m_bEnabled || !info.m_bCanStart )
+				if( info.m_State != EDeviceState.Started )
 				{
 					// Other entries from the same file but with a different sub-ID are switched
 					// off, so only one entry per file stays enabled.
@@ -182,13 +182,11 @@ namespace ElmeVex
 
 						if( info.m_ID.m_SubID != di.m_ID.m_SubID && info.m_FileName == di.m_FileName )
 						{
-							di.m_bCanStart = false;
-							di.m_bEnabled = false;
+							di.m_State = EDeviceState.ImpossibleForStart;
 						}
 					}
 
-					info.m_bEnabled = true;
-					info.m_bCanStart = true;
+					info.m_State = EDeviceState.Started;
 				}
 
 				SendEnabledList();
@@ -201,10 +199,9 @@ namespace ElmeVex
 			{
 				CDeviceInfo info = m_DeviceList.SelectedItems[0].Tag as CDeviceInfo;
 
-				if( info.m_bEnabled )
+				if( info.m_State >= EDeviceState.EnabledButError )
 				{
-					info.m_bEnabled = false;
-					info.m_bCanStart = false;
+					info.m_State = EDeviceState.ImpossibleForStart;
 				}
 
 				SendEnabledList();

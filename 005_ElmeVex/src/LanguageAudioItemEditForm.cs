@@ -18,7 +18,7 @@ namespace ElmeVex
 		private System.Windows.Forms.RadioButton Mpeg1RadioButton;
 		private System.Windows.Forms.RadioButton Ac3RadioButton1;
 		private System.ComponentModel.IContainer components = null;
-		public MinoBex.CLanguageID m_LanguageID = null;
+		public MinoBex.CLanguageID m_LanguageID = default;
 		public int m_Pid = -1;
 		public bool m_Ac3 = false;
 

@@ -249,7 +249,7 @@ namespace ElmeVex
 		/// </summary>
 		private void SetLnbType(MinoBex.ELnbTypes type)
 		{
-			bool visible = type == MinoBex.ELnbTypes.Universal;
+			bool visible = type == MinoBex.ELnbTypes.KuUniversal;
 			Lof1label.Text = visible ? "LOF 1:" : "LOF :";
 			Lof2label.Visible = visible;
 			Lof2Mhz.Visible = visible;
@@ -268,7 +268,7 @@ namespace ElmeVex
 			Lof1TextBox.Text = "9750";
 			Lof2TextBox.Text = "10600";
 			SwitchTextBox.Text = "11700";
-			SetLnbType(MinoBex.ELnbTypes.Universal);
+			SetLnbType(MinoBex.ELnbTypes.KuUniversal);
 		}
 
 		private void CBandRadioButton_CheckedChanged(object sender, EventArgs e)
@@ -280,7 +280,7 @@ namespace ElmeVex
 		private void CircularRadioButton_CheckedChanged(object sender, EventArgs e)
 		{
 			Lof1TextBox.Text = "10750";
-			SetLnbType(MinoBex.ELnbTypes.Circular);
+			SetLnbType(MinoBex.ELnbTypes.KuCircular);
 		}
 
 		private void SetSatelliteComboBox()
@@ -298,8 +298,8 @@ namespace ElmeVex
 			// stored values are written below, after that, so they overwrite the defaults.
 			switch (m_Lnb.m_LnbType)
 			{
-				case MinoBex.ELnbTypes.Circular: CircularRadioButton.Checked = true; break;
-				case MinoBex.ELnbTypes.Universal: KuRadioButton.Checked = true; break;
+				case MinoBex.ELnbTypes.KuCircular: CircularRadioButton.Checked = true; break;
+				case MinoBex.ELnbTypes.KuUniversal: KuRadioButton.Checked = true; break;
 				case MinoBex.ELnbTypes.CBand: CBandRadioButton.Checked = true; break;
 			}
 			SetLnbType(m_Lnb.m_LnbType);
@@ -309,14 +309,14 @@ namespace ElmeVex
 			Lof1TextBox.Text = (m_Lnb.m_LOF1 / 1000).ToString();
 			Lof2TextBox.Text = (m_Lnb.m_LOF2 / 1000).ToString();
 			SwitchTextBox.Text = (m_Lnb.m_Switch / 1000).ToString();
-			SatComboBox.Items.AddRange(Diseq.CManager.Manager.GetSatNames(MinoBex.ETunerTypes.Dvbs));
+			SatComboBox.Items.AddRange(Diseq.CManager.Manager.GetSatNames(MinoBex.ETunerTypes.DVB_S));
 			SetSatelliteComboBox();
 		}
 
 		private void OkButton_Click(object sender, EventArgs e)
 		{
-			if (CircularRadioButton.Checked) m_Lnb.m_LnbType = MinoBex.ELnbTypes.Circular;
-			if (KuRadioButton.Checked) m_Lnb.m_LnbType = MinoBex.ELnbTypes.Universal;
+			if (CircularRadioButton.Checked) m_Lnb.m_LnbType = MinoBex.ELnbTypes.KuCircular;
+			if (KuRadioButton.Checked) m_Lnb.m_LnbType = MinoBex.ELnbTypes.KuUniversal;
 			if (CBandRadioButton.Checked) m_Lnb.m_LnbType = MinoBex.ELnbTypes.CBand;
 			m_Lnb.m_bPower = PowerCheckBox.Checked;
 			m_Lnb.m_LOF1 = Convert.ToInt32(Lof1TextBox.Text) * 1000;

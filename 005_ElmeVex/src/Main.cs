@@ -6,26 +6,14 @@ using System.Collections;
 using MinoBex;
 using ElmeVex.Actions;
 using ElmeVex.ChList;
-using ElmeVex.Dialogs;
 using IniFiles;
 using ElmeVex.Diseq;
-using ElmeVex.Dialogs.EPG;
 using System.IO;
 
 
 
 namespace ElmeVex
 {
-    /// <summary>
-    /// Window modes; the numeric value is what is saved and read back as "WindowMode", so
-    /// reordering members changes how saved settings load.
-    /// </summary>
-    public enum EMainFormMode
-	{
-		Normal,		// Обычный
-		Fullscreen	// На всю высоту экрана и ширину(изображение только меняется на полный экран)
-	}
-
     public partial class MainForm : DaldeRix.Skins.SkinForm
     {
         //------------------------------------------------------------ПЕРЕМЕННЫЕ
@@ -35,7 +23,7 @@ namespace ElmeVex
         /// and is valid only while m_Mode is Fullscreen.
         /// </summary>
         private FormWindowState m_SaveWindowState;
-        private CVideoWindow m_VideoWindow = new CVideoWindow();
+        private CVideoWindow m_VideoWindow = new CVideoWindow(CGraph.GetCurrentValue());
 
 
         private string m_SkinFileName = "";
@@ -240,14 +228,15 @@ namespace ElmeVex
     
         /// <summary>
         /// Constructor for the skin designer. It builds only the controls; the engine, settings and
-        /// event hooks are never set up. m_bStartInEditor makes MainForm_Shown skip everything that
-        /// needs them.
+        /// event hooks are never set up. m_bStartInEditor makes MainForm_Shown, the closing handlers
+        /// and the video panel skip everything that needs them, and the signal timer stays off.
         /// </summary>
         public MainForm(bool isSkinDesign)
         {
-            InitializeComponent();
-            skinTreeView1.ImageList = ChannelTreeImageList;
             m_bStartInEditor = true;
+            InitializeComponent();
+            SignalTimer.Enabled = false;
+            skinTreeView1.ImageList = ChannelTreeImageList;
         }
 
         /// <summary>
@@ -324,9 +313,9 @@ namespace ElmeVex
 
             // Engine and action-list events are hooked before Engine.Start and LoadSettings, so
             // notifications raised during start-up already reach this form.
-            Engine.OnAfterChannelChange += new Engine.CAfterChannelChange(OnAfterChangeChannelProc);
+            Engine.OnAfterChannelChange += new Engine.CAfterChannelOfFileChange(OnAfterChangeChannelProc);
             Engine.OnUpdateMuteAndVolume += new EventHandler(OnMuteBitmapUpdateProc);
-            Engine.OnAfterRenderInit += new Engine.CAfterRenderInit(OnAfterRenderInit);
+            Engine.OnAfterRenderInit += new Engine.CSimpleEvent(OnAfterRenderInit);
 
             Engine.OnRecordStatusUpdate += new Engine.CRecordStatusUpdate(OnUpdateRecordControlsStateProc);
 
@@ -399,7 +388,7 @@ namespace ElmeVex
         /// </summary>
         private bool IsKeyboardUsedInGui()
         {
-            if (Engine.IsEngineWindowsShow())
+            if (Engine.IsEngineWindowsShow(Form.ActiveForm == null ? IntPtr.Zero : Form.ActiveForm.Handle))
                 return true;
             // Counts every open form, including a splash form that is still open, so the GUI keeps
             // the keyboard until only the main window remains.
@@ -486,7 +475,7 @@ namespace ElmeVex
         /// </summary>
         private void EpgLineUpdateProc(bool IsShow, bool IsCurrent)
         {
-            if (CRecord.IsRecording())
+            if (CGraph.GetCurrentValue().Record.IsRecording())
                 return;
 
             if (!IsCurrent)
@@ -555,7 +544,7 @@ namespace ElmeVex
             CChannel Channel = Engine.GetCurrentChannel();
             CDeviceInfo info = Device.GetCurrentDevice();
 
-            ToolButtonOpenFile.Enabled = !CRecord.IsRecording();
+            ToolButtonOpenFile.Enabled = !CGraph.GetCurrentValue().Record.IsRecording();
             ToolButtonPrevChannel.Enabled = CChannelsHistory.history.IsPossibleBack();
             ToolButtonNexhChannel.Enabled = CChannelsHistory.history.IsPossibleForward();
             ToolButtonFullScreen.Enabled = true;
@@ -565,11 +554,11 @@ namespace ElmeVex
             ToolButtonRecord.Enabled = !CPlayback.IsRun() && Channel != null;
             // Subtitles need a device with filters, a current channel whose subtitle index is 0 or
             // above, and a loaded subtitle module.
-            ToolButtonSubtitle.Enabled = info!=null && info.IsHaveFilters() && Channel!=null && Channel.m_CurrentSubtitle > -1 && Modules.FindModuleByClass(Modules.EModuleClass.Subtitle) != null;
-            ToolButtonEpg.Enabled = info != null && info.IsHaveFilters() && Modules.FindModuleByClass(Modules.EModuleClass.Epg) != null;
+            ToolButtonSubtitle.Enabled = info!=null && info.CheckAttributes(CDeviceInfo.EAttributes.IsHaveFilters) && Channel!=null && Channel.m_CurrentSubtitle > -1 && Modules.FindModuleByClass(Modules.EModuleClass.Subtitle) != null;
+            ToolButtonEpg.Enabled = info != null && info.CheckAttributes(CDeviceInfo.EAttributes.IsHaveFilters) && Modules.FindModuleByClass(Modules.EModuleClass.Epg) != null;
             // Teletext is enabled only when the channel's teletext PID is above 16, the device has
             // filters and a teletext module is loaded.
-            ToolButtonTeletext.Enabled = info != null && info.IsHaveFilters() && Channel != null && Channel.m_TeletextPID > 16 && Modules.FindModuleByClass(Modules.EModuleClass.Teletext) != null;
+            ToolButtonTeletext.Enabled = info != null && info.CheckAttributes(CDeviceInfo.EAttributes.IsHaveFilters) && Channel != null && Channel.m_TeletextPID > 16 && Modules.FindModuleByClass(Modules.EModuleClass.Teletext) != null;
         }
 
         private EMainFormMode GetMainFormMode()

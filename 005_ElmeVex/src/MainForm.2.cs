@@ -67,7 +67,7 @@ namespace ElmeVex
         private void ToolButtonEpg_Click(object sender, EventArgs e)
         {
             MinoBex.CModuleInfo module =
-                            Modules.FindModuleByClass(Modules.EModuleClass.CLASS_ELECTRONIC_PROGRAM_GUIDE);
+                            Modules.FindModuleByClass(Modules.EModuleClass.Epg);
             // When no guide module is loaded, a beep is the only feedback.
             if (module == null)
             {
@@ -80,7 +80,7 @@ namespace ElmeVex
         private void ToolButtonTeletext_Click(object sender, EventArgs e)
         {
             MinoBex.CModuleInfo module =
-                            Modules.FindModuleByClass(Modules.EModuleClass.CLASS_TELETEXT_DECODER);
+                            Modules.FindModuleByClass(Modules.EModuleClass.Teletext);
             if (module == null)
             {
                 SystemSounds.Beep.Play();
@@ -220,11 +220,11 @@ namespace ElmeVex
             CChannel pChannel = Engine.GetCurrentChannel();
             // Recording is offered only when idle, not playing back a file, and tuned to a
             // channel.
-            startRecordToolStripMenuItem.Enabled = !CRecord.IsRecording() &&
+            startRecordToolStripMenuItem.Enabled = !CGraph.GetCurrentValue().Record.IsRecording() &&
                                                 !CPlayback.IsRun() &&
                                                 pChannel != null;
-            stopRecordToolStripMenuItem.Enabled = CRecord.IsRecording();
-            cancelRecordToolStripMenuItem.Enabled = CRecord.IsRecording();
+            stopRecordToolStripMenuItem.Enabled = CGraph.GetCurrentValue().Record.IsRecording();
+            cancelRecordToolStripMenuItem.Enabled = CGraph.GetCurrentValue().Record.IsRecording();
 
         }
 
@@ -236,8 +236,8 @@ namespace ElmeVex
             deviceOptionsToolStripMenuItem.Enabled = bEngineStarted &&
                                                      Device.GetCurrentDevice() != null;
             // Module and audio/video settings stay locked while a recording runs.
-            moudulesToolStripMenuItem.Enabled = bEngineStarted && !CRecord.IsRecording();
-            aduioAndVideoSettinsgToolStripMenuItem.Enabled = bEngineStarted && !CRecord.IsRecording();
+            moudulesToolStripMenuItem.Enabled = bEngineStarted && !CGraph.GetCurrentValue().Record.IsRecording();
+            aduioAndVideoSettinsgToolStripMenuItem.Enabled = bEngineStarted && !CGraph.GetCurrentValue().Record.IsRecording();
             
         }
 
@@ -275,10 +275,10 @@ namespace ElmeVex
             CChannel pChannel = Engine.GetCurrentChannel();
             // Restore is offered only while the window is hidden.
             restoreToolStripMenuItem.Enabled = !this.Visible;
-            startRecordToolStripMenuItem1.Enabled = !CRecord.IsRecording() &&
+            startRecordToolStripMenuItem1.Enabled = !CGraph.GetCurrentValue().Record.IsRecording() &&
                                                     !CPlayback.IsRun() &&
                                                     pChannel!=null;
-            stopRecordToolStripMenuItem1.Enabled = CRecord.IsRecording();
+            stopRecordToolStripMenuItem1.Enabled = CGraph.GetCurrentValue().Record.IsRecording();
             muteToolStripMenuItem.Enabled = MuteButton.Enabled;
             muteToolStripMenuItem.Checked = AV.GetMute();
         }
@@ -362,9 +362,9 @@ namespace ElmeVex
             // set.
             if (AV.GetVolume() != VolumeTrackBar.Value)
             {
-                AV.SetMute(false, true);
+                AV.SetVolume2(AV.GetVolume(), false);
             }
-            AV.SetVolume((int)VolumeTrackBar.Value,true);
+            AV.SetVolume2((int)VolumeTrackBar.Value, AV.GetMute());
             // Resyncs the slider and the mute icon with what the engine now reports.
             OnMuteBitmapUpdateProc(null, null);
         }

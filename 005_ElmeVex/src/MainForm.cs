@@ -16,7 +16,7 @@ namespace ElmeVex {
         bool ChangeChannelByID(CChannelID id) {
             // Channel switching is refused while recording, since the tuner is in use by the
             // recording.
-            if (CRecord.IsRecording()) return false;
+            if (CGraph.GetCurrentValue().Record.IsRecording()) return false;
 
             ChTreeView tree = GetCurrentTree();
             CChannel ch = ChannelList.List.FindChannel(id);
@@ -57,7 +57,7 @@ namespace ElmeVex {
         }
 
         /// <summary> Update Status bar after tuning on channel </summary>
-        private void OnAfterChangeChannelProc(CChannel ch) {
+        private void OnAfterChangeChannelProc(CGraph graph, CChannel ch, string fname, bool is_file) {
             // History is recorded only for a real channel; a null channel (tuning stopped) still
             // clears the status bar.
             if (ch != null) CChannelsHistory.history.OnChannelChange(ch.m_ID);
@@ -112,7 +112,7 @@ namespace ElmeVex {
 
         private void pluginsToolStripMenuItem_Click(object sender, EventArgs e) {
             Point p = PointToScreen(new Point(pluginsToolStripMenuItem.Bounds.Left, pluginsToolStripMenuItem.Bounds.Bottom));
-            Engine.TrackPopupMenu(this, p.X, p.Y);
+            Engine.TrackPopupMenu(this.Handle, p.X, p.Y);
         }
 
         private void aduioAndVideoSettinsgToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -132,7 +132,8 @@ namespace ElmeVex {
         }
 
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e) {
-            if (CRecord.IsRecording()) {
+            if (m_bStartInEditor) return;
+            if (CGraph.GetCurrentValue().Record.IsRecording()) {
                 if (MessageBox.Show(Resources.DoYouWishToStopRecordAndExitFromMeldaTra,
                     Resources.Confirmation, MessageBoxButtons.YesNo, MessageBoxIcon.Question,
                     MessageBoxDefaultButton.Button2) == DialogResult.No) {
@@ -201,8 +202,8 @@ namespace ElmeVex {
                     CDynamicListFilterItem scanpoint;
                     scanpoint = new CDynamicListFilterItem();
                     scanpoint.m_DeviceID = ch1.m_ID.m_DevID;
-                    scanpoint.m_Lnb = ch1.m_ID.m_LNB;
-                    scanpoint.m_Position = ch1.m_ID.m_SatPosition;
+                    scanpoint.m_Lnb = ch1.m_ID.GetLnb2();
+                    scanpoint.m_Position = ch1.m_ID.GetPosition2();
                     // false here versus true in the DiSEqC scan is passed through to
                     // UpdateChannels unchanged.
                     ChannelList.List.UpdateChannels(form.m_ChannelList.m_Channels, false, scanpoint);
@@ -220,12 +221,12 @@ namespace ElmeVex {
             StatusBar_Quality.Value = si.m_Quality;
             StatusBar_Quality.Text = si.m_Quality.ToString() + "%";
 
-            StatusBar_Level.Value = si.m_Level;
-            StatusBar_Level.Text = si.m_Level.ToString() + "%";
+            StatusBar_Level.Value = si.m_LevelPercent;
+            StatusBar_Level.Text = si.m_LevelPercent.ToString() + "%";
 
             GlobalResources.m_SignalInfo = si;
 
-            MinoBex.AV.CMediaChannelStatus mcs = MinoBex.AV.GetChannelStatus();
+            MinoBex.CGraph.CMediaChannelStatus mcs = MinoBex.AV.GetChannelStatus();
             if (mcs != null) {
                 // Image index -1 shows no status icon when there is no traffic; 0 is clear, 1 is
                 // crypted without key, 2 is crypted with key.
@@ -237,9 +238,9 @@ namespace ElmeVex {
                 }
             }
 
-            if (CRecord.IsRecording()) {
+            if (CGraph.GetCurrentValue().Record.IsRecording()) {
                 CRecord.CRecordStatus rstatus;
-                rstatus = CRecord.GetStatus();
+                rstatus = CGraph.GetCurrentValue().Record.GetStatus();
                 StatusBar_ChannelCaption.Text = rstatus.m_Elapsed.ToString();
                 StatusBar_EpgLine.Text = Resources.StatusBar_Recording + rstatus.m_FileName;
                 // Shifting by 20 turns bytes into whole megabytes, e.g. 5242880 gives 5.
@@ -396,7 +397,7 @@ namespace ElmeVex {
         }
 
         private void VolumeTrackBar_ValueChanged(object sender, EventArgs e) {
-            MinoBex.AV.SetVolume((int)VolumeTrackBar.Value, true);
+            MinoBex.AV.SetVolume2((int)VolumeTrackBar.Value, MinoBex.AV.GetMute());
             Engine.OnUpdateMuteAndVolume(this, null);
         }
 
@@ -438,7 +439,7 @@ namespace ElmeVex {
         }
 
         private void m_VideoPanel_Resize(object sender, EventArgs e) {
-            m_VideoWindow.MoveWindow(m_VideoPanel.ClientRectangle);
+            if (!m_bStartInEditor) m_VideoWindow.MoveWindow(m_VideoPanel.ClientRectangle);
         }
 
         private void VideoPanelPopupMenu_Opening(object sender, CancelEventArgs e) {

@@ -43,8 +43,8 @@ namespace ElmeVex
                 // position all agree. If several match, the last one wins.
                 if (m_CurrentChanne != null)
                     if (m_CurrentChanne.m_ID.m_DevID.Compare2(scanPoint.m_DeviceID) == 0)
-                        if (m_CurrentChanne.m_ID.m_LNB == scanPoint.m_Lnb)
-                            if (m_CurrentChanne.m_ID.m_SatPosition == scanPoint.m_Position)
+                        if (m_CurrentChanne.m_ID.GetLnb2() == scanPoint.m_Lnb)
+                            if (m_CurrentChanne.m_ID.GetPosition2() == scanPoint.m_Position)
                             {
                                 index = i;
                             }
@@ -60,13 +60,13 @@ namespace ElmeVex
 
             if (m_CurrentChanne != null)
             {
-                FreqTextBox.Text = m_CurrentChanne.m_ID.m_Frequency.ToString();
+                FreqTextBox.Text = m_CurrentChanne.m_Frequency.ToString();
                 // The symbol rate is stored in symbols per second and shown in thousands. For
                 // example, 27500000 is shown as 27500.
                 SymbolRateComboBox.Text = (m_CurrentChanne.m_SymbolRate / 1000).ToString();
                 PolComboBox.SelectedIndex = m_CurrentChanne.m_IsVertPol ? 1 : 0;
                 // This cast assumes the enum values line up one to one with the combo items.
-                QamComboBox.SelectedIndex = (int)m_CurrentChanne.m_Qam;
+                QamComboBox.SelectedIndex = (int)m_CurrentChanne.m_Modulation;
                 DvbS2checkBox.Checked = m_CurrentChanne.m_bIsDVB_S2;
                 FECcomboBox.SelectedIndex = (int)m_CurrentChanne.m_FEC;
             }
@@ -87,15 +87,15 @@ namespace ElmeVex
 
             CManager.Manager.LoadTranspondersList(scanPoint.m_DeviceID.m_Type, m_Transponders, CManager.Manager.GetIdByScanPoint(scanPoint));
 
-            bool isActive = scanPoint.m_DeviceID.m_Type == ETunerTypes.ETT_CAB
-                || scanPoint.m_DeviceID.m_Type == ETunerTypes.ETT_SAT
-                || scanPoint.m_DeviceID.m_Type == ETunerTypes.ETT_TER;
+            bool isActive = scanPoint.m_DeviceID.m_Type == ETunerTypes.DVB_C
+                || scanPoint.m_DeviceID.m_Type == ETunerTypes.DVB_S
+                || scanPoint.m_DeviceID.m_Type == ETunerTypes.DVB_T;
 
-            QamComboBox.Enabled = scanPoint.m_DeviceID.m_Type == ETunerTypes.ETT_CAB;
-            PolComboBox.Enabled = scanPoint.m_DeviceID.m_Type == ETunerTypes.ETT_SAT;
+            QamComboBox.Enabled = scanPoint.m_DeviceID.m_Type == ETunerTypes.DVB_C;
+            PolComboBox.Enabled = scanPoint.m_DeviceID.m_Type == ETunerTypes.DVB_S;
             FreqTextBox.Enabled = isActive;
-            FECcomboBox.Enabled = scanPoint.m_DeviceID.m_Type == ETunerTypes.ETT_SAT;
-            DvbS2checkBox.Enabled = scanPoint.m_DeviceID.m_Type == ETunerTypes.ETT_SAT;
+            FECcomboBox.Enabled = scanPoint.m_DeviceID.m_Type == ETunerTypes.DVB_S;
+            DvbS2checkBox.Enabled = scanPoint.m_DeviceID.m_Type == ETunerTypes.DVB_S;
 
             SymbolRateComboBox.Enabled = isActive;
             TransponderListComboBox.Enabled = isActive;
@@ -131,8 +131,8 @@ namespace ElmeVex
                     // type keep the long table.
                     switch (scanPoint.m_DeviceID.m_Type)
                     {
-                        case ETunerTypes.ETT_CAB: delsrtable = DVBCsr; break;
-                        case ETunerTypes.ETT_TER: delsrtable = DVBSsr; break;
+                        case ETunerTypes.DVB_C: delsrtable = DVBCsr; break;
+                        case ETunerTypes.DVB_T: delsrtable = DVBSsr; break;
                     }
 
                     SymbolRateComboBox.Items.Clear();
@@ -150,22 +150,22 @@ namespace ElmeVex
                     string text = "";
                     switch (scanPoint.m_DeviceID.m_Type)
                     {
-                        case ETunerTypes.ETT_SAT:
+                        case ETunerTypes.DVB_S:
                             // For example, a 11778000 satellite entry with 27500000 shows as
                             // "11778 - V - 27500".
                             text = (transp.m_Frequency / 1000).ToString() + " - "
                                 + (transp.m_IsVertPol ? "V" : "H") + " - "
                                 + (transp.m_SymbolRate / 1000).ToString();
                             break;
-                        case ETunerTypes.ETT_CAB:
-                            // m_Qam indexes this table in the same order as QamComboBox, so 2
+                        case ETunerTypes.DVB_C:
+                            // m_Modulation indexes this table in the same order as QamComboBox, so 2
                             // shows as 64 QAM.
                             int[] QAM_int = new int[] { 16, 32, 64, 128, 256 };
                             text = (transp.m_Frequency / 1000).ToString() + " - "
                                 + (transp.m_SymbolRate / 1000).ToString() + " - "
-                                + QAM_int[transp.m_Qam] + " (QAM)";
+                                + QAM_int[(int)transp.m_Modulation] + " (QAM)";
                             break;
-                        case ETunerTypes.ETT_TER:
+                        case ETunerTypes.DVB_T:
                             // Terrestrial bandwidth is held in m_SymbolRate, so 8000000 shows as
                             // "8MHz".
                             text = transp.m_ChName + ": "
@@ -203,7 +203,7 @@ namespace ElmeVex
             FreqTextBox.Text = transp.m_Frequency.ToString();
             PolComboBox.SelectedIndex = transp.m_IsVertPol ? 1 : 0;
             SymbolRateComboBox.Text = (transp.m_SymbolRate / 1000).ToString();
-            QamComboBox.SelectedIndex = transp.m_Qam;
+            QamComboBox.SelectedIndex = (int)transp.m_Modulation;
             FECcomboBox.SelectedIndex = (int)transp.m_FEC;
             DvbS2checkBox.Checked = transp.m_bDVB_S2;
         }
@@ -221,7 +221,7 @@ namespace ElmeVex
             // 27500 becomes 27500000.
             transp.m_SymbolRate = Convert.ToInt32(SymbolRateComboBox.Text) * 1000;
             transp.m_IsVertPol = (PolComboBox.SelectedIndex == 0) ? false : true;
-            transp.m_Qam = QamComboBox.SelectedIndex;
+            transp.m_Modulation = (EModulationValues)QamComboBox.SelectedIndex;
             transp.m_FEC = (EFecValues)FECcomboBox.SelectedIndex;
             transp.m_bDVB_S2 = DvbS2checkBox.Checked;
             transp.m_DeviceID = scan_point.m_DeviceID;
@@ -261,7 +261,7 @@ namespace ElmeVex
             CTransponderInfo transp = this.GetTransponderParams(scanPoint);
 
             // Each scan builds the environment and tears it down again after use.
-            CScanner scanner = new CScanner(true);
+            CScanner scanner = new CScanner(true, false, false);
 
             scanner.CreateEnvironment(item);
 
@@ -275,7 +275,7 @@ namespace ElmeVex
                     CChannel chan = (CChannel)m_ChannelList.m_Channels[i];
 
                     ListViewItem lvi = listView.Items.Add(chan.m_Caption);
-                    lvi.SubItems.Add(chan.m_ProviderLabel);
+                    lvi.SubItems.Add(chan.m_ProviderName);
                     lvi.ImageIndex = lvi.StateImageIndex = (int)chan.GetImageIndex();
                 }
             }
@@ -296,7 +296,7 @@ namespace ElmeVex
             {
                 // ProgressBar.Value throws if the level or quality falls outside the bar's
                 // Minimum..Maximum.
-                LevelProgressBar.Value = GlobalResources.m_SignalInfo.m_Level;
+                LevelProgressBar.Value = GlobalResources.m_SignalInfo.m_LevelPercent;
                 QualityProgressBar.Value = GlobalResources.m_SignalInfo.m_Quality;
             }
         }

@@ -73,8 +73,8 @@ namespace ElmeVex
 		{
 			ChannelsListView.SmallImageList = GlobalResources.m_ChannelTreeImageList;
 			m_ScanPoint.m_DeviceID = m_DiseqItem.m_DeviceID;
-			m_ScanPoint.m_Lnb = m_DiseqItem.m_DiseqPort;
-			m_ScanPoint.m_Position = m_DiseqItem.m_Position;
+			m_ScanPoint.m_Lnb = m_DiseqItem.GetDiseqPort();
+			m_ScanPoint.m_Position = m_DiseqItem.m_AngularPositionX10;
 
 			// Fills m_TransponderList, and its count becomes the progress maximum. If the list is
 			// empty, the thread exits at once and closes the dialog with OK.
@@ -86,7 +86,7 @@ namespace ElmeVex
 			// The label's designer text serves as the format string, filled with scanned and total
 			// transponder counts.
 			m_ScannedFormat = ProgressTrLabel.Text;
-			m_Scanner = new CScanner(true);
+			m_Scanner = new CScanner(true, false, false);
 			m_Scanner.CreateEnvironment(m_DiseqItem);
 			m_Thread = new Thread(new ThreadStart(this.ThreadProc));
 			m_Thread.Start();
@@ -166,7 +166,7 @@ namespace ElmeVex
 				CTransponderInfo ti = (CTransponderInfo)m_TransponderList[m_CurrentTransponder];
 				FreqTextBox.Text = (ti.m_Frequency / 1000).ToString();
 				SrTextBox.Text = (ti.m_SymbolRate / 1000).ToString();
-				if(m_DiseqItem.m_DeviceID.m_Type == ETunerTypes.SatelliteTuner)
+				if(m_DiseqItem.m_DeviceID.m_Type == ETunerTypes.DVB_S)
 				{
 					PolTextBox.Text = ti.m_IsVertPol ? "Vertical" : "Horizontal";
 				}
@@ -191,17 +191,17 @@ namespace ElmeVex
 			{
 				CChannel ch = (CChannel)m_ChannelList[m_ChannelList.Count - 1];
 				String s;
-				if(m_DiseqItem.m_DeviceID.m_Type == ETunerTypes.SatelliteTuner)
+				if(m_DiseqItem.m_DeviceID.m_Type == ETunerTypes.DVB_S)
 				{
-					s = (ch.m_ID.m_Frequency / 1000).ToString() + (ch.m_IsVertPol ? " - V - " : " - H - ") +
+					s = (ch.m_Frequency / 1000).ToString() + (ch.m_IsVertPol ? " - V - " : " - H - ") +
 						(ch.m_SymbolRate / 1000).ToString();
 				}
 				else
 				{
-					s = (ch.m_ID.m_Frequency / 1000).ToString() + " - " + (ch.m_SymbolRate / 1000).ToString();
+					s = (ch.m_Frequency / 1000).ToString() + " - " + (ch.m_SymbolRate / 1000).ToString();
 				}
 				ListViewItem item = ChannelsListView.Items.Add(s);
-				item.ImageIndex = item.StateImageIndex = (int)EImageIndex.TvDisabled;
+				item.ImageIndex = item.StateImageIndex = (int)EImageIndex.Node;
 			}
 			ChannelsListView.BeginUpdate();
 			// Only channels added since the last update are counted and listed, so each channel is
@@ -256,7 +256,7 @@ namespace ElmeVex
 		/// </summary>
 		private void SignalTimer_Tick(object sender, System.EventArgs e)
 		{
-			LevelProgressBar.Value = GlobalResources.m_SignalInfo.m_Level;
+			LevelProgressBar.Value = GlobalResources.m_SignalInfo.m_LevelPercent;
 			QualityProgressBar.Value = GlobalResources.m_SignalInfo.m_Quality;
 		}
 

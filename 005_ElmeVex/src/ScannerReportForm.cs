@@ -56,20 +56,20 @@ namespace ElmeVex
 			ListLostChannels.SmallImageList = GlobalResources.m_ChannelTreeImageList;
 			foreach (CChannel ch in m_NewChannels)
 			{
-				if (ch.m_Tag == 2)
+				if (ch.m_ScannerTag == CChannel.EScannerTag.New)
 				{
 					ListViewItem item = ListNewChannels.Items.Add(ch.m_Caption);
 					item.ImageIndex = (int)ch.GetImageIndex();
-					item.SubItems.Add(ch.m_ProviderLabel);
+					item.SubItems.Add(ch.m_ProviderName);
 				}
 			}
 			foreach (CChannel ch2 in m_OldChannels)
 			{
-				if (ch2.m_Tag == 0)
+				if (ch2.m_ScannerTag == CChannel.EScannerTag.Lost)
 				{
 					ListViewItem item2 = ListLostChannels.Items.Add(ch2.m_Caption);
 					item2.ImageIndex = (int)ch2.GetImageIndex();
-					item2.SubItems.Add(ch2.m_ProviderLabel);
+					item2.SubItems.Add(ch2.m_ProviderName);
 					// The channel is kept on the item so the OK handler can reach it.
 					item2.Tag = ch2;
 				}
@@ -107,7 +107,7 @@ namespace ElmeVex
 			{
 				if (!item.Checked)
 				{
-					((CChannel)item.Tag).m_Tag = 0;
+					((CChannel)item.Tag).m_ScannerTag = CChannel.EScannerTag.Lost;
 				}
 			}
 		}

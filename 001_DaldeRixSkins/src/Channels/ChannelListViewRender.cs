@@ -346,7 +346,7 @@ namespace DaldeRix.Skins.Channels
                                     image_cache[node.Info.Type] = control.ImageList.Images[node.Info.Type];
                                 image = image_cache[node.Info.Type];
                             }
-                            DrawChannel(pe, node, control.Mode == ChannelMode.Compact ? control.ChannelCompactStyle : control.ChannelLargeStyle, bounds, image, isSelected);
+                            DrawChannel(pe, node, control.Mode == ChannelListViewMode.Compact ? control.ChannelCompactStyle : control.ChannelLargeStyle, bounds, image, isSelected);
                         }
                         else
                         {

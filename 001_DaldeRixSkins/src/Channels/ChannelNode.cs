@@ -75,7 +75,7 @@ namespace DaldeRix.Skins.Channels
         [Browsable(false)]
         public ChannelListViewBase ChannelView
         {
-            get { return HostControl; }
+            get { return (ChannelListViewBase)HostControl; }
         }
 
         /// <summary>

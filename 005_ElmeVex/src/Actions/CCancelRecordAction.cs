@@ -18,15 +18,15 @@ namespace ElmeVex.Actions
         }
         public override bool Execute(string/*!*/ cmd)
         {
-            if (!Device.GetCurrentDevice().IsStreamSource())
+            if (Device.GetCurrentDevice().CheckAttributes(CDeviceInfo.EAttributes.IsHardmode))
                 return false;
 
 
-            if (!CRecord.IsRecording())
+            if (!CGraph.GetCurrentValue().Record.IsRecording())
                 return false;
 
             // The file name is read before stopping, while the recording status still holds it.
-            string Name = CRecord.GetStatus().m_FileName;
+            string Name = CGraph.GetCurrentValue().Record.GetStatus().m_FileName;
 
             // Goes through the command line, so the stop-record checks and the control refresh run
             // as usual.

@@ -25,10 +25,10 @@ namespace ElmeVex.Actions
         }
         public override bool Execute(string/*!*/ cmd)
         {
-            if (!Device.GetCurrentDevice().IsStreamSource())
+            if (Device.GetCurrentDevice().CheckAttributes(CDeviceInfo.EAttributes.IsHardmode))
                 return false;
 
-            if (!CRecord.IsRecording())
+            if (!CGraph.GetCurrentValue().Record.IsRecording())
             {
                 // The parameter is passed on as "StartRecord@param" only when one is given.
                 // ExecCmdLine returns 1 only on success, so -1 (unknown) and 0 (refused) both give

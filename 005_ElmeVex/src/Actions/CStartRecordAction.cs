@@ -19,9 +19,9 @@ namespace ElmeVex.Actions
         {
             return "Start recording";
         }
-        public override EParamType GetParamType()
+        public override EActionItemParamType GetParamType()
         {
-            return EParamType.FileNAme;
+            return EActionItemParamType.FileName;
         }
         /// <summary>
         /// Refuses and returns false when the device is not a stream source, when a recording is
@@ -29,17 +29,17 @@ namespace ElmeVex.Actions
         /// </summary>
         public override bool Execute(string/*!*/ cmd)
         {
-            if (!Device.GetCurrentDevice().IsStreamSource())
+            if (Device.GetCurrentDevice().CheckAttributes(CDeviceInfo.EAttributes.IsHardmode))
                 return false;
 
-            if (CRecord.IsRecording())
+            if (CGraph.GetCurrentValue().Record.IsRecording())
                 return false;
             if (CPlayback.IsRun())
                 return false;
 
             // Repeats until the record directory exists. Each pass asks for a folder, starting
             // from the last value.
-            for (string dir = CRecord.GetCurrentDirectoryW();!Directory.Exists(dir);dir = CRecord.GetCurrentDirectoryW() )
+            for (string dir = CRecord.GetCurrentDirectory();!Directory.Exists(dir);dir = CRecord.GetCurrentDirectory() )
             {
 
                 FolderBrowserDialog dlg = new FolderBrowserDialog();
@@ -59,7 +59,7 @@ namespace ElmeVex.Actions
             
             // Even when the engine reports failure, the method still returns true, because the
             // action was attempted and the user has been shown the error.
-            if (!CRecord.Start(ParseStrParam(cmd)))
+            if (!CGraph.GetCurrentValue().Record.Start(ParseStrParam(cmd)))
             {
                 MessageBox.Show(Properties.Resources.RecordingError);
             }

@@ -18,15 +18,15 @@ namespace ElmeVex.Actions
         }
         public override bool Execute(string/*!*/ cmd)
         {
-            if (!Device.GetCurrentDevice().IsStreamSource())
+            if (Device.GetCurrentDevice().CheckAttributes(CDeviceInfo.EAttributes.IsHardmode))
                 return false;
 
-            if (!CRecord.IsRecording())
+            if (!CGraph.GetCurrentValue().Record.IsRecording())
                 return false;
 
             Application.UseWaitCursor = true;
 
-            CRecord.Stop();
+            CGraph.GetCurrentValue().Record.Stop();
            
             // Controls are refreshed only after the stop has returned, so they reflect the stopped
             // state.

@@ -20,9 +20,9 @@ namespace ElmeVex.Actions
         {
             return "Play";
         }
-        public override EParamType GetParamType()
+        public override EActionItemParamType GetParamType()
         {
-            return EParamType.FileNAme;
+            return EActionItemParamType.FileName;
         }
         public override bool Execute(string/*!*/ cmd)
         {

@@ -136,15 +136,15 @@ namespace ElmeVex.ChList
 			CChannel ch2 = (CChannel)n2.Tag;
 			switch(m_Parameters.m_SortType)
 			{
-				case ChFormat.ESortType.NameFirstAndIcons:
+				case ChFormat.ESortType.Type:
 					// Orders by icon first, then by name within the same icon.
 					int diff = (int)ch1.GetImageIndex() - (int)ch2.GetImageIndex();
 					if(diff != 0)
 						return diff;
 					return ch1.m_Caption.CompareTo(ch2.m_Caption);
-				case ChFormat.ESortType.Name:
+				case ChFormat.ESortType.Caption:
 					return ch1.m_Caption.CompareTo(ch2.m_Caption);
-				case ChFormat.ESortType.int_Number:
+				case ChFormat.ESortType.Number:
 					return ch1.m_ChannelNumber - ch2.m_ChannelNumber;
 				default:
 					return 0;
@@ -307,7 +307,7 @@ namespace ElmeVex.ChList
 			if(!m_cahsed_ChannelTypesCache[(int)channel.GetChannelType()])
 				return false;
 			if(!m_cached_IsOnlyOneTunerAndDvbTC)
-				return IsScanPointPressent(channel.m_ID.m_DevID, channel.m_ID.m_LNB, channel.m_ID.m_SatPosition);
+				return IsScanPointPressent(channel.m_ID.m_DevID, channel.m_ID.GetLnb2(), channel.m_ID.GetPosition2());
 			return true;
 		}
 
@@ -328,7 +328,7 @@ namespace ElmeVex.ChList
 		/// </summary>
 		void RemoveEmptyNodes()
 		{
-			if (m_Parameters.m_TreeType == ChFormat.ETreeType.DynamicList)
+			if (m_Parameters.m_TreeType2 == ChFormat.ETreeType.Universal)
 			{
 				for (int j = 0; j < Nodes.Count; j++)
 				{
@@ -342,7 +342,7 @@ namespace ElmeVex.ChList
         {
 			BeginUpdate();
             // Only dynamic lists are rebuilt from the channel list. Static trees are only sorted.
-            if (m_Parameters.m_TreeType == ChFormat.ETreeType.DynamicList)
+            if (m_Parameters.m_TreeType2 == ChFormat.ETreeType.Universal)
             {
                 m_cahsed_ChannelTypesCache[0] = m_Parameters.m_bTV;
                 m_cahsed_ChannelTypesCache[1] = m_Parameters.m_bRadio;
@@ -356,32 +356,32 @@ namespace ElmeVex.ChList
                         string groupName = ".";
                         switch (m_Parameters.m_GroupType)
                         {
-                            case ChFormat.EGroupType.Frequency:
+                            case ChFormat.EGroupType.Tramsponder:
                                 // The symbol rate is divided by 1000 with integer division, e.g.
                                 // 27500000 gives 27500.
-                                groupName = String.Format("{0} - {1} - {2}", channel.m_ID.m_Frequency, channel.m_IsVertPol ? 'V' : 'H', channel.m_SymbolRate / 1000);
+                                groupName = String.Format("{0} - {1} - {2}", channel.m_Frequency, channel.m_IsVertPol ? 'V' : 'H', channel.m_SymbolRate / 1000);
                                 break;
-                            case ChFormat.EGroupType.DiseqPointPosition:
+                            case ChFormat.EGroupType.SatName:
                                 {
                                     // Fields are assigned without new, so CDynamicListFilterItem
                                     // is a value type.
                                     ChFormat.CDynamicListFilterItem filterItem;
                                     filterItem.m_DeviceID = channel.m_ID.m_DevID;
-                                    filterItem.m_Lnb = channel.m_ID.m_LNB;
-                                    filterItem.m_Position = channel.m_ID.m_SatPosition;
+                                    filterItem.m_Lnb = channel.m_ID.GetLnb2();
+                                    filterItem.m_Position = channel.m_ID.GetPosition2();
                                     groupName = CManager.Manager.GetScanPointName(filterItem);
                                 }
                                 break;
-                            case ChFormat.EGroupType.ChannelProvider:
-                                groupName = GetNormalProviderName(channel.m_ProviderLabel);
+                            case ChFormat.EGroupType.ProviderName:
+                                groupName = GetNormalProviderName(channel.m_ProviderName);
                                 break;
-                            case ChFormat.EGroupType.NetworkProvider:
+                            case ChFormat.EGroupType.NetworkName:
                                 // The length test guards Substring. Names starting with
                                 // "{noname=", in any case, fall back to the provider label.
                                 if (channel.m_NetworkName.Length > 0 && (channel.m_NetworkName.Length < 8 || channel.m_NetworkName.ToLower().Substring(0, 8) != "{noname="))
                                     groupName = GetNormalProviderName(channel.m_NetworkName);
                                 else
-                                    groupName = GetNormalProviderName(channel.m_ProviderLabel);
+                                    groupName = GetNormalProviderName(channel.m_ProviderName);
                                 break;
                         }
                         // Groups match case-insensitively, and the first spelling seen becomes the
@@ -407,7 +407,7 @@ namespace ElmeVex.ChList
 		}
 
 		/// <summary>
-		/// Removes channel nodes whose channel has m_Tag 0, then empty dynamic groups.
+		/// Removes channel nodes whose channel is tagged Lost, then empty dynamic groups.
 		/// </summary>
 		public void DeleteLostChannels()
 		{
@@ -415,7 +415,7 @@ namespace ElmeVex.ChList
 			foreach(TreeNode n in this.Nodes)
 				for(int i=0; i<n.Nodes.Count; i++)
 				{
-					if(((CChannel)n.Nodes[i].Tag).m_Tag == 0)
+					if(((CChannel)n.Nodes[i].Tag).m_ScannerTag == CChannel.EScannerTag.Lost)
 						n.Nodes.RemoveAt(i--);
 				}
 			RemoveEmptyNodes();
@@ -443,13 +443,13 @@ namespace ElmeVex.ChList
 		public void New(string caption, ChFormat.ETreeType type)
 		{
 			m_Parameters = new ChFormat.CTree();
-			m_Parameters.m_TreeType = type;
+			m_Parameters.m_TreeType2 = type;
 			m_Parameters.m_Caption = caption;
 			m_Parameters.m_bTV = true;
 			m_Parameters.m_bRadio = true;
 			m_Parameters.m_bOther = true;
-			m_Parameters.m_GroupType = ChFormat.EGroupType.NetworkProvider;
-			m_Parameters.m_SortType = ChFormat.ESortType.NameFirstAndIcons;
+			m_Parameters.m_GroupType = ChFormat.EGroupType.NetworkName;
+			m_Parameters.m_SortType = ChFormat.ESortType.Type;
 			SetUniqFileName(ChannelList.GetChannelsPath());
 		}
 

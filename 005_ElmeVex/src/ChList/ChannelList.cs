@@ -89,7 +89,7 @@ namespace ElmeVex.ChList
 				tabpage2.Text = Resources.AllChannelsListName;
 				ChTreeView treeview2 = new ChTreeView(tabpage2);
 				m_TabControl.TabPages.Add(tabpage2);
-				treeview2.New(tabpage2.Text, ChFormat.ETreeType.DynamicList);
+				treeview2.New(tabpage2.Text, ChFormat.ETreeType.Universal);
 				if (points.Count > 0)
 				{
 					treeview2.m_Parameters.m_DynamicListFilterItems = new ChFormat.CDynamicListFilterItem[points.Count];
@@ -116,7 +116,7 @@ namespace ElmeVex.ChList
 				bool isPointPresented = false;
 				foreach (ChFormat.CDynamicListFilterItem point2 in ret)
 				{
-					if (point2.m_Lnb == ch.m_ID.m_LNB && point2.m_Position == ch.m_ID.m_SatPosition && point2.m_DeviceID.Compare2(ch.m_ID.m_DevID) == 0)
+					if (point2.m_Lnb == ch.m_ID.GetLnb2() && point2.m_Position == ch.m_ID.GetPosition2() && point2.m_DeviceID.Compare2(ch.m_ID.m_DevID) == 0)
 					{
 						isPointPresented = true;
 						break;
@@ -126,8 +126,8 @@ namespace ElmeVex.ChList
 				{
 					ChFormat.CDynamicListFilterItem point = default(ChFormat.CDynamicListFilterItem);
 					point.m_DeviceID = ch.m_ID.m_DevID;
-					point.m_Lnb = ch.m_ID.m_LNB;
-					point.m_Position = ch.m_ID.m_SatPosition;
+					point.m_Lnb = ch.m_ID.GetLnb2();
+					point.m_Position = ch.m_ID.GetPosition2();
 					ret.Add(point);
 				}
 			}
@@ -142,7 +142,7 @@ namespace ElmeVex.ChList
 			}
 			for (int i = 0; i < m_Channels.Count; i++)
 			{
-				if (((CChannel)m_Channels[i]).m_Tag == 0)
+				if (((CChannel)m_Channels[i]).m_ScannerTag == CChannel.EScannerTag.Lost)
 				{
 					// The index steps back so the element shifted into slot i is checked too.
 					m_Channels.RemoveAt(i--);
@@ -151,20 +151,20 @@ namespace ElmeVex.ChList
 		}
 
 		/// <summary>
-		/// Tags: existing channels get 0 when they belong to the scanned point and 1 otherwise.
-		/// Scanned channels get 0, then 2 if no existing channel has their ID. A matched existing
-		/// channel is set back to 1, so only unmatched channels of this point stay at 0 and count
-		/// as lost.
+		/// Tags: existing channels get Lost when they belong to the scanned point and Updated
+		/// otherwise. Scanned channels get Lost, then New if no existing channel has their ID. A
+		/// matched existing channel is set back to Updated, so only unmatched channels of this
+		/// point stay Lost.
 		/// </summary>
 		public void UpdateChannels(ArrayList channels, bool can_kill, ChFormat.CDynamicListFilterItem scan_point)
 		{
 			foreach (CChannel ch2 in m_Channels)
 			{
-				ch2.m_Tag = ((ch2.m_ID.m_DevID.Compare2(scan_point.m_DeviceID) == 0 && ch2.m_ID.m_LNB == scan_point.m_Lnb && ch2.m_ID.m_SatPosition == scan_point.m_Position) ? 0 : 1);
+				ch2.m_ScannerTag = ((ch2.m_ID.m_DevID.Compare2(scan_point.m_DeviceID) == 0 && ch2.m_ID.GetLnb2() == scan_point.m_Lnb && ch2.m_ID.GetPosition2() == scan_point.m_Position) ? CChannel.EScannerTag.Lost : CChannel.EScannerTag.Updated);
 			}
 			foreach (CChannel ch3 in channels)
 			{
-				ch3.m_Tag = 0;
+				ch3.m_ScannerTag = CChannel.EScannerTag.Lost;
 			}
 			foreach (CChannel ch4 in channels)
 			{
@@ -178,11 +178,11 @@ namespace ElmeVex.ChList
 							ch.Assign(ch4, IsEmptyChannelName(ch.m_Caption));
 						}
 					}
-					ch.m_Tag = 1;
+					ch.m_ScannerTag = CChannel.EScannerTag.Updated;
 				}
 				else
 				{
-					ch4.m_Tag = 2;
+					ch4.m_ScannerTag = CChannel.EScannerTag.New;
 				}
 			}
 			// Without can_kill there is no report and no deletion, and the update always goes
@@ -208,7 +208,7 @@ namespace ElmeVex.ChList
 			ArrayList newChannels = new ArrayList();
 			foreach (CChannel ch5 in channels)
 			{
-				if (ch5.m_Tag != 0 && !can_kill)
+				if (ch5.m_ScannerTag != CChannel.EScannerTag.Lost && !can_kill)
 				{
 					CChannel ch2 = FindChannel(ch5.m_ID);
 					if (ch2 != null && ch2.m_IsCanUpdate)
@@ -216,7 +216,7 @@ namespace ElmeVex.ChList
 						ch2.Assign(ch5, IsEmptyChannelName(ch2.m_Caption));
 					}
 				}
-				else if (ch5.m_Tag != 0)
+				else if (ch5.m_ScannerTag != CChannel.EScannerTag.Lost)
 				{
 					m_Channels.Add(ch5);
 				}
@@ -234,7 +234,7 @@ namespace ElmeVex.ChList
 			bool found = false;
 			foreach (ChTreeView treeview2 in m_TreeList)
 			{
-				if (treeview2.m_Parameters.m_TreeType == ChFormat.ETreeType.DynamicList && treeview2.IsScanPointPressent(scan_point.m_DeviceID, scan_point.m_Lnb, scan_point.m_Position))
+				if (treeview2.m_Parameters.m_TreeType2 == ChFormat.ETreeType.Universal && treeview2.IsScanPointPressent(scan_point.m_DeviceID, scan_point.m_Lnb, scan_point.m_Position))
 				{
 					found = true;
 				}
@@ -246,7 +246,7 @@ namespace ElmeVex.ChList
 				tabpage.Text = CManager.Manager.GetScanPointName(scan_point);
 				ChTreeView treeview = new ChTreeView(tabpage);
 				m_TabControl.TabPages.Add(tabpage);
-				treeview.New(tabpage.Text, ChFormat.ETreeType.DynamicList);
+				treeview.New(tabpage.Text, ChFormat.ETreeType.Universal);
 				treeview.m_Parameters.m_DynamicListFilterItems = new ChFormat.CDynamicListFilterItem[1]
 				{
 					scan_point
@@ -256,7 +256,7 @@ namespace ElmeVex.ChList
 			}
 			foreach (ChTreeView treeview3 in m_TreeList)
 			{
-				if (treeview3.m_Parameters.m_TreeType == ChFormat.ETreeType.DynamicList)
+				if (treeview3.m_Parameters.m_TreeType2 == ChFormat.ETreeType.Universal)
 				{
 					treeview3.RecreateTree();
 				}
@@ -283,26 +283,7 @@ namespace ElmeVex.ChList
 
 		public static string ChannelIDtAsString(CChannelID id)
 		{
-			uint v_2 = (uint)id.m_DevID.m_Type;
-			uint v_3 = id.m_DevID.m_SubID;
-			// The 64-bit m_DllID is split into its low (v_4) and high (v_5) 32-bit halves.
-			uint v_4 = (uint)(id.m_DevID.m_DllID & 0xFFFFFFFFu);
-			uint v_5 = (uint)((id.m_DevID.m_DllID >> 32) & 0xFFFFFFFFu);
-			string fmt = "{{{N},{N},{N},{N},{N},{N} dev {N},{N},{N},{N}}}";
-			object[] arguments = new object[10]
-			{
-				id.m_TID,
-				id.m_SID,
-				id.m_SatPosition,
-				id.m_LNB,
-				id.m_NID,
-				id.m_Frequency,
-				v_2,
-				v_3,
-				v_4,
-				v_5
-			};
-			return string.Format(fmt, arguments);
+			return id.GetAsString();
 		}
 
 		public bool DeleteTree(int idx)
@@ -339,7 +320,7 @@ namespace ElmeVex.ChList
 			ChannelListPropertiesForm treeform = new ChannelListPropertiesForm(treeview);
 			if (treeform.ShowDialog() == DialogResult.OK)
 			{
-				if (treeview.m_Parameters.m_TreeType == ChFormat.ETreeType.DynamicList)
+				if (treeview.m_Parameters.m_TreeType2 == ChFormat.ETreeType.Universal)
 				{
 					treeview.RecreateTree();
 				}
@@ -358,12 +339,12 @@ namespace ElmeVex.ChList
 			m_Channel.m_Caption = "New channel";
 			m_Channel.m_ServiceLabel = "New channel";
 			m_Channel.m_NetworkName = "";
-			m_Channel.m_ProviderLabel = "";
+			m_Channel.m_ProviderName = "";
 			// Seeded from the clock. SID, NID and TID each fall in 0..59999.
 			Random rnd = new Random((int)DateTime.Now.Ticks);
 			m_Channel.m_ID.m_SID = (ushort)rnd.Next(60000);
-			m_Channel.m_ID.m_NID = (ushort)rnd.Next(60000);
-			m_Channel.m_ID.m_TID = (ushort)rnd.Next(60000);
+			m_Channel.m_NID = (ushort)rnd.Next(60000);
+			m_Channel.m_TID = (ushort)rnd.Next(60000);
 			return m_Channel;
 		}
 	}

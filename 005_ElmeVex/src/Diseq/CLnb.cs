@@ -158,8 +158,8 @@ namespace ElmeVex.Diseq {
                 // Builds one tree item per menu entry so each entry's Tag carries its own
                 // position.
                 MinoBex.CDiseqTreeItem diseq = GetDiseqTreeItem( this );
-                diseq.m_Position        = info.Value;
-                diseq.m_PositionerPos   = info.Value;
+                diseq.m_AngularPositionX10 = info.Value;
+                diseq.m_DiseqDevices[1].m_PortOrPosition = info.Value;
                 item.Tag        = diseq;
                 item.Click      += scan_event;
             }
@@ -191,13 +191,13 @@ namespace ElmeVex.Diseq {
 
         public override MinoBex.CDiseqTreeItem FindObjectForChannel( MinoBex.CChannelID id, EObjectFindMode mode ) {
             MinoBex.CDiseqTreeItem item = null;
-            // In FirstLnb mode any LNB matches; m_PositionerPos can then be -1 when the channel's
+            // In FirstLnb mode any LNB matches; the positioner slot can hold -1 when the channel's
             // position is not in the list.
             if( mode == EObjectFindMode.FirstLnb ||
-                FindAliasByPosition( id.m_SatPosition ) > -1 ) {
+                FindAliasByPosition( id.GetPosition2() ) > -1 ) {
                 item = new MinoBex.CDiseqTreeItem();
-                item.m_Position = id.m_SatPosition;
-                item.m_PositionerPos = FindAliasByPosition( id.m_SatPosition );
+                item.m_AngularPositionX10 = id.GetPosition2();
+                item.m_DiseqDevices[1].m_PortOrPosition = FindAliasByPosition( id.GetPosition2() );
                 item.m_LnbType  = m_LnbType;
                 item.m_LOF1     = m_LOF1;
                 item.m_LOF2     = m_LOF2;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using IniFiles;
 using MinoBex;
-using ChList;
 using ChFormat;
 
 namespace ElmeVex.Diseq
@@ -61,8 +60,8 @@ namespace ElmeVex.Diseq
             string add_path = "";
             switch (type)
             {
-                case ETunerTypes.DvbC: add_path = "CabFiles\\"; break;
-                case ETunerTypes.DvbT: add_path = "TerFiles\\"; break;
+                case ETunerTypes.DVB_C: add_path = "CabFiles\\"; break;
+                case ETunerTypes.DVB_T: add_path = "TerFiles\\"; break;
             }
             return COptionsClass.GetMyPath() + "Transponders\\" + add_path;
         }
@@ -75,8 +74,8 @@ namespace ElmeVex.Diseq
             string sect = "SATTYPE";
             switch (type)
             {
-                case ETunerTypes.DvbC: sect = "CABTYPE"; break;
-                case ETunerTypes.DvbT: sect = "TERTYPE"; break;
+                case ETunerTypes.DVB_C: sect = "CABTYPE"; break;
+                case ETunerTypes.DVB_T: sect = "TERTYPE"; break;
             }
             string path = GetTranspondersPath(type);
             System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(path);
@@ -89,7 +88,7 @@ namespace ElmeVex.Diseq
                     CTransponderListInfo it = new CTransponderListInfo();
                     // Terrestrial captions are built as "<key 1> - <key 2>". A file with no key 2
                     // gives "noname".
-                    if (type == ETunerTypes.DvbT)
+                    if (type == ETunerTypes.DVB_T)
                         it.m_Caption = SetupFile.ReadString(sect, "1", "") + " - ";
                     it.m_Caption += SetupFile.ReadString(sect, "2", "noname");                    
                     it.m_ID = System.IO.Path.GetFileNameWithoutExtension(fi.Name);                        
@@ -119,7 +118,7 @@ namespace ElmeVex.Diseq
                     CTransponderInfo inf = new CTransponderInfo();
                     switch (type)
                     {
-                        case ETunerTypes.DvbT:
+                        case ETunerTypes.DVB_T:
                             inf.m_ChName = drr[0];
                             // The en-US culture makes '.' the decimal separator whatever the
                             // system locale is.
@@ -136,21 +135,21 @@ namespace ElmeVex.Diseq
                                 default: inf.m_SymbolRate = 8000000; break;
                             }                            
                             break;
-                        case ETunerTypes.DvbC:                            
+                        case ETunerTypes.DVB_C:                            
                             inf.m_Frequency = (int)(Convert.ToDouble(drr[0], System.Globalization.CultureInfo.GetCultureInfo("en-US")));
                             inf.m_SymbolRate = Convert.ToInt32(drr[1]);
                             // A rate given in ksym/s is scaled up, e.g. 6900 becomes 6900000.
                             if (inf.m_SymbolRate < 1000000) inf.m_SymbolRate = inf.m_SymbolRate * 1000;
-                            inf.m_Qam = Convert.ToInt32(drr[2]);
+                            inf.m_Modulation = (EModulationValues)Convert.ToInt32(drr[2]);
                             // Maps the QAM order onto indexes 0..4. Any other number passes
                             // through unchanged.
-                            if (inf.m_Qam == 16) inf.m_Qam = 0;
-                            if (inf.m_Qam == 32) inf.m_Qam = 1;
-                            if (inf.m_Qam == 64) inf.m_Qam = 2;
-                            if (inf.m_Qam == 128) inf.m_Qam = 3;
-                            if (inf.m_Qam == 256) inf.m_Qam = 4;
+                            if (inf.m_Modulation == (EModulationValues)16) inf.m_Modulation = EModulationValues.m16QAM;
+                            if (inf.m_Modulation == (EModulationValues)32) inf.m_Modulation = EModulationValues.m32QAM;
+                            if (inf.m_Modulation == (EModulationValues)64) inf.m_Modulation = EModulationValues.m64QAM;
+                            if (inf.m_Modulation == (EModulationValues)128) inf.m_Modulation = EModulationValues.m128QAM;
+                            if (inf.m_Modulation == (EModulationValues)256) inf.m_Modulation = EModulationValues.m256QAM;
                             break;
-                        case ETunerTypes.DvbS:
+                        case ETunerTypes.DVB_S:
                             inf.m_Frequency = (int)(Convert.ToDouble(drr[0], System.Globalization.CultureInfo.GetCultureInfo("en-US")));
                             // Frequencies below 40000 are treated as MHz, e.g. 11727 becomes
                             // 11727000.
@@ -167,15 +166,15 @@ namespace ElmeVex.Diseq
                             {
                                 switch (drr[3])
                                 {
-                                    case "12": inf.m_FEC = EFecValues._1_2; break;
-                                    case "23": inf.m_FEC = EFecValues._2_3; break;
-                                    case "34": inf.m_FEC = EFecValues._3_4; break;
-                                    case "35": inf.m_FEC = EFecValues._3_5; break;
-                                    case "45": inf.m_FEC = EFecValues._4_5; break;
-                                    case "56": inf.m_FEC = EFecValues._5_6; break;
-                                    case "511": inf.m_FEC = EFecValues._5_11; break;
-                                    case "78": inf.m_FEC = EFecValues._7_8; break;
-                                    case "89": inf.m_FEC = EFecValues._8_9; break;
+                                    case "12": inf.m_FEC = EFecValues.FEC_1_2; break;
+                                    case "23": inf.m_FEC = EFecValues.FEC_2_3; break;
+                                    case "34": inf.m_FEC = EFecValues.FEC_3_4; break;
+                                    case "35": inf.m_FEC = EFecValues.FEC_3_5; break;
+                                    case "45": inf.m_FEC = EFecValues.FEC_4_5; break;
+                                    case "56": inf.m_FEC = EFecValues.FEC_5_6; break;
+                                    case "511": inf.m_FEC = EFecValues.FEC_5_11; break;
+                                    case "78": inf.m_FEC = EFecValues.FEC_7_8; break;
+                                    case "89": inf.m_FEC = EFecValues.FEC_8_9; break;
                                 }
                                 if (drr.Length > 4)
                                     inf.m_bDVB_S2 = (drr[4] == "s2") || (drr[4] == "S2");
@@ -194,9 +193,9 @@ namespace ElmeVex.Diseq
         public void LoadTree()
         {
             m_Tuners.Clear();
-            LoadTranspondersListInfoLists(ETunerTypes.DvbS, m_SatInfoList);
-            LoadTranspondersListInfoLists(ETunerTypes.DvbC, m_CabInfoList);
-            LoadTranspondersListInfoLists(ETunerTypes.DvbT, m_TerInfoList);            
+            LoadTranspondersListInfoLists(ETunerTypes.DVB_S, m_SatInfoList);
+            LoadTranspondersListInfoLists(ETunerTypes.DVB_C, m_CabInfoList);
+            LoadTranspondersListInfoLists(ETunerTypes.DVB_T, m_TerInfoList);            
             CIniFile SetupFile = new CIniFile(COptionsClass.GetMyPath() + "DiseqTree.ini");                        
             // A missing file defaults to a single tuner slot.
             int cnt = SetupFile.ReadInt("Main", "TunerCount", 1);
@@ -248,7 +247,7 @@ namespace ElmeVex.Diseq
                 {                    
                     CTuner tuner = new CTuner(this);
                     tuner.m_DeviceID = it.m_ID;
-                    tuner.m_DeviceName = it.m_Name;
+                    tuner.m_DeviceName = it.m_Name2;
                     m_Tuners.Add(tuner);
                 }
             }            
@@ -271,7 +270,7 @@ namespace ElmeVex.Diseq
             // Returning early keeps an existing tree intact when the same preset is chosen again.
             if (m_Presset == presset) return true;                      
             CTuner tuner = (CTuner)m_Tuners[0];
-            if (tuner.m_DeviceID.m_Type != ETunerTypes.DvbS) return false;
+            if (tuner.m_DeviceID.m_Type != ETunerTypes.DVB_S) return false;
             // m_Presset is set before the switch. Custom therefore changes only the mode and
             // leaves the tree as it is.
             m_Presset = presset;
@@ -281,7 +280,7 @@ namespace ElmeVex.Diseq
                 case EGraphPresset.Switch:
                     tmp = new CSwitch(tuner);
                     tuner.SetPort(0, tmp);
-                    ((CSwitch)tmp).SetSwitchType(EDiseqTypes.SingleSwitch);
+                    ((CSwitch)tmp).SetSwitchType(EDiseqTypes.DT_10);
                     break;
                 case EGraphPresset.Positioner:
                     tmp = new CPositioner(tuner);
@@ -306,9 +305,9 @@ namespace ElmeVex.Diseq
             ArrayList list = null;
             switch (type)
             {
-                case ETunerTypes.DvbC: list = m_CabInfoList;  break;
-                case ETunerTypes.DvbS: list = m_SatInfoList;  break;
-                case ETunerTypes.DvbT: list = m_TerInfoList;  break;
+                case ETunerTypes.DVB_C: list = m_CabInfoList;  break;
+                case ETunerTypes.DVB_S: list = m_SatInfoList;  break;
+                case ETunerTypes.DVB_T: list = m_TerInfoList;  break;
             }
             return list;            
         }        
@@ -319,7 +318,7 @@ namespace ElmeVex.Diseq
         public string[] GetSatNames(ETunerTypes type)
         {                      
             string[] s = null;
-            if (type == ETunerTypes.DvbS)
+            if (type == ETunerTypes.DVB_S)
             {                
                 s = new string[m_SatInfoList.Count];
                 for (int i = 0; i < m_SatInfoList.Count; i++)
@@ -410,7 +409,7 @@ namespace ElmeVex.Diseq
         /// </summary>
         public string GetIdByScanPoint(CDynamicListFilterItem Point)
         {
-            if (Point.m_DeviceID.m_Type == ETunerTypes.DvbS)
+            if (Point.m_DeviceID.m_Type == ETunerTypes.DVB_S)
             {
                 return "0000".Substring(0, 4 - Point.m_Position.ToString().Length) + Point.m_Position.ToString();
             }
@@ -438,7 +437,7 @@ namespace ElmeVex.Diseq
             for (int i = 0; i < m_Tuners.Count; i++)
             {
                 CTuner tuner = (CTuner)m_Tuners[i];
-                if (tuner.m_DeviceID.m_Type == ETunerTypes.DvbS)
+                if (tuner.m_DeviceID.m_Type == ETunerTypes.DVB_S)
                     pos_cnt++;
                 if (tuner.m_DeviceID.Compare2(Point.m_DeviceID) == 0)
                     cur_tuner = tuner;
@@ -446,7 +445,7 @@ namespace ElmeVex.Diseq
             string name = "";
             if (cur_tuner != null)
             {
-                if (cur_tuner.m_DeviceID.m_Type == ETunerTypes.DvbS)
+                if (cur_tuner.m_DeviceID.m_Type == ETunerTypes.DVB_S)
                 {
                     name = GetSatelliteName(Point.m_Position);
                     if (pos_cnt > 1) name += " - " + cur_tuner.m_DeviceName;
@@ -462,15 +461,14 @@ namespace ElmeVex.Diseq
         {
             // Positions and LNB numbers are truncated to ushort to fit the channel id.
             MinoBex.CChannelID id = default(MinoBex.CChannelID);
-            id.m_SatPosition = (ushort)scan_point.m_Position;
-            id.m_LNB = (ushort)scan_point.m_Lnb;
             id.m_DevID = scan_point.m_DeviceID;            
+            id.SetDvbChannelID2(0, false, (ushort)scan_point.m_Lnb, (ushort)scan_point.m_Position, 0);
             return Manager.FindObjectForChannel(id, EObjectFindMode.Full);
         }
         public bool IsOnlyOneTunerAndDvbTC()
         {
             if (m_Tuners.Count != 1) return false;
-            return ((((CTuner)m_Tuners[0]).m_DeviceID.m_Type == ETunerTypes.DvbC) || (((CTuner)m_Tuners[0]).m_DeviceID.m_Type == ETunerTypes.DvbT));
+            return ((((CTuner)m_Tuners[0]).m_DeviceID.m_Type == ETunerTypes.DVB_C) || (((CTuner)m_Tuners[0]).m_DeviceID.m_Type == ETunerTypes.DVB_T));
         }
     }
 }

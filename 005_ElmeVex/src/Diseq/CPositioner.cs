@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace ElmeVex.Diseq {
     /// <summary>
     /// A dish positioner with a single downstream port. It marks every path through it with
-    /// m_bPositioner.
+    /// a positioner in the second DiSEqC device slot.
     /// </summary>
     class CPositioner: CObject {
         private CObject m_Port;
@@ -52,7 +52,7 @@ namespace ElmeVex.Diseq {
 
         public override MinoBex.CDiseqTreeItem GetDiseqTreeItem( CObject child ) {
             MinoBex.CDiseqTreeItem item = GetParent().GetDiseqTreeItem( this );
-            item.m_bPositioner = true;
+            item.m_DiseqDevices[1].m_Type = MinoBex.EDiseqTypes.DT_Positioner;
             return item;
         }
 
@@ -60,7 +60,7 @@ namespace ElmeVex.Diseq {
             // Channel lookup is left to the base class; a hit only gets the positioner flag.
             MinoBex.CDiseqTreeItem item = base.FindObjectForChannel( id, mode );
             if( item != null )
-                item.m_bPositioner = true;
+                item.m_DiseqDevices[1].m_Type = MinoBex.EDiseqTypes.DT_Positioner;
             return item;
         }
     }

@@ -7,7 +7,7 @@ namespace ElmeVex.Diseq {
     /// whenever the type is set.
     /// </summary>
     class CSwitch: CObject {
-        private MinoBex.EDiseqTypes m_Type = MinoBex.EDiseqTypes.Diseqc10;
+        private MinoBex.EDiseqTypes m_Type = MinoBex.EDiseqTypes.DT_10;
         private CObject[] m_Ports;
 
         public CSwitch( CObject Parent )
@@ -20,13 +20,13 @@ namespace ElmeVex.Diseq {
         /// </summary>
         public override int GetPortCount() {
             switch( m_Type ) {
-                case MinoBex.EDiseqTypes.Diseqc10:
+                case MinoBex.EDiseqTypes.DT_10:
                     return 4;
-                case MinoBex.EDiseqTypes.Diseqc11:
+                case MinoBex.EDiseqTypes.DT_11:
                     return 16;
-                case MinoBex.EDiseqTypes.Tone:
+                case MinoBex.EDiseqTypes.DT_22KHZ:
                     return 2;
-                case MinoBex.EDiseqTypes.Toneburst:
+                case MinoBex.EDiseqTypes.DT_TONE_BUST:
                     return 2;
             }
             return 0;
@@ -50,7 +50,7 @@ namespace ElmeVex.Diseq {
         /// </summary>
         public void SetSwitchType( MinoBex.EDiseqTypes type ) {
             m_Type = type;
-            if( type == MinoBex.EDiseqTypes.None ) {
+            if( type == MinoBex.EDiseqTypes.DT_NONE ) {
                 m_Ports = null;
                 return;
             }
@@ -84,45 +84,45 @@ namespace ElmeVex.Diseq {
         protected override void Load( IniFiles.CIniFile ini, string key ) {
             // The type is set before base.Load so the port array exists and has the right size
             // when children are attached.
-            SetSwitchType( (MinoBex.EDiseqTypes) ini.ReadInt( key, "Type", (int) MinoBex.EDiseqTypes.Diseqc10 ) );
+            SetSwitchType( (MinoBex.EDiseqTypes) ini.ReadInt( key, "Type", (int) MinoBex.EDiseqTypes.DT_10 ) );
             base.Load( ini, key );
         }
 
         public override MinoBex.CDiseqTreeItem GetDiseqTreeItem( CObject child ) {
             MinoBex.CDiseqTreeItem item = GetParent().GetDiseqTreeItem( this );
-            item.m_DiseqType = m_Type;
-            item.m_DiseqPort = 0;
+            item.m_DiseqDevices[0].m_Type = m_Type;
+            item.m_DiseqDevices[0].m_PortOrPosition = 0;
             // If the child is not found on any port, the port stays 0.
             for( int i = 0; i < GetPortCount(); i++ ) {
                 if( GetPort( i ) == child )
-                    item.m_DiseqPort = i;
+                    item.m_DiseqDevices[0].m_PortOrPosition = i;
             }
             return item;
         }
 
         public override MinoBex.CDiseqTreeItem FindObjectForChannel( MinoBex.CChannelID id, EObjectFindMode mode ) {
             MinoBex.CDiseqTreeItem item = null;
-            // Repeating and AnyDevice modes follow only the port stored in the channel's m_LNB.
+            // Full and AnyDevice modes follow only the port stored in the channel's LNB number.
             // The other modes scan the ports in order and take the first match.
-            if( mode == EObjectFindMode.Repeating ||
+            if( mode == EObjectFindMode.Full ||
                 mode == EObjectFindMode.AnyDevice ) {
-                if( id.m_LNB < GetPortCount() && GetPort( id.m_LNB ) != null ) {
-                    item = GetPort( id.m_LNB ).FindObjectForChannel( id, mode );
+                if( id.GetLnb2() < GetPortCount() && GetPort( id.GetLnb2() ) != null ) {
+                    item = GetPort( id.GetLnb2() ).FindObjectForChannel( id, mode );
                     if( item != null )
-                        item.m_DiseqPort = id.m_LNB;
+                        item.m_DiseqDevices[0].m_PortOrPosition = id.GetLnb2();
                 }
             } else {
                 for( int i = 0; item == null && i < GetPortCount(); i++ ) {
                     if( GetPort( i ) != null ) {
                         item = GetPort( i ).FindObjectForChannel( id, mode );
                         if( item != null )
-                            item.m_DiseqPort = i;
+                            item.m_DiseqDevices[0].m_PortOrPosition = i;
                     }
                 }
             }
 
             if( item != null )
-                item.m_DiseqType = m_Type;
+                item.m_DiseqDevices[0].m_Type = m_Type;
             
             return item;
         }

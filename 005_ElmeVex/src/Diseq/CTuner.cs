@@ -39,7 +39,7 @@ namespace ElmeVex.Diseq {
 
             // Child nodes are drawn only for DVB-S, because other tuner types have no switch or
             // LNB chain.
-            if( m_DeviceID.m_Type == MinoBex.ETunerTypes.DVBS )
+            if( m_DeviceID.m_Type == MinoBex.ETunerTypes.DVB_S )
                 base.CreateTreeNode( item.Nodes );
         }
 
@@ -64,7 +64,7 @@ namespace ElmeVex.Diseq {
         /// </summary>
         public override bool ShowDialog() {
             if( m_DeviceID.m_Type == MinoBex.ETunerTypes.ATSC ||
-                m_DeviceID.m_Type == MinoBex.ETunerTypes.DVBC ) {
+                m_DeviceID.m_Type == MinoBex.ETunerTypes.DVB_C ) {
                 CableTrListForm dlg = new CableTrListForm();
                 dlg.m_TunerType  = m_DeviceID.m_Type;
                 dlg.m_TransponderList = m_CableTrList;
@@ -82,12 +82,12 @@ namespace ElmeVex.Diseq {
         /// </summary>
         public override bool IsTreeComplited() {
             switch( m_DeviceID.m_Type ) {
-                case MinoBex.ETunerTypes.DVBS:
+                case MinoBex.ETunerTypes.DVB_S:
                     return GetPort( 0 ) != null && GetPort( 0 ).IsTreeComplited();
-                case MinoBex.ETunerTypes.DVBC:
+                case MinoBex.ETunerTypes.DVB_C:
                 case MinoBex.ETunerTypes.ATSC:
                     return m_CableTrList.Length != 0;
-                case MinoBex.ETunerTypes.DTT:
+                case MinoBex.ETunerTypes.DVB_T:
                     return true;
                 default:
                     return true;
@@ -95,7 +95,7 @@ namespace ElmeVex.Diseq {
         }
 
         public override void CreateMenuItem( ToolStripItemCollection menus, EventHandler scan_event ) {
-            if( m_DeviceID.m_Type == MinoBex.ETunerTypes.DVBC ||
+            if( m_DeviceID.m_Type == MinoBex.ETunerTypes.DVB_C ||
                 m_DeviceID.m_Type == MinoBex.ETunerTypes.ATSC ) {
                 ToolStripItem item = menus.Add( m_DeviceName );
                 item.Click += scan_event;
@@ -104,7 +104,7 @@ namespace ElmeVex.Diseq {
                 item.Tag = diseq;
                 return;
             }
-            if( m_DeviceID.m_Type == MinoBex.ETunerTypes.DVBS ) {
+            if( m_DeviceID.m_Type == MinoBex.ETunerTypes.DVB_S ) {
                 // A DVB-S tuner gets its own submenu only when the parent has more than one port,
                 // so a single tuner's entries sit directly in the top menu.
                 if( GetParent().GetPortCount() > 1 )
@@ -131,17 +131,17 @@ namespace ElmeVex.Diseq {
         public override MinoBex.CDiseqTreeItem FindObjectForChannel( MinoBex.CChannelID id, EObjectFindMode mode ) {
             MinoBex.CDiseqTreeItem item = null;
             switch( m_DeviceID.m_Type ) {
-                case MinoBex.ETunerTypes.DVBS:
-                    // In Repeating mode a tuner only matches if the channel's device id matches
+                case MinoBex.ETunerTypes.DVB_S:
+                    // In Full mode a tuner only matches if the channel's device id matches
                     // its own.
-                    if( mode == EObjectFindMode.Repeating && m_DeviceID.Compare2( id.m_DevID ) != 0 )
+                    if( mode == EObjectFindMode.Full && m_DeviceID.Compare2( id.m_DevID ) != 0 )
                         break;
                     item = base.FindObjectForChannel( id, mode );
                     break;
-                case MinoBex.ETunerTypes.DTT:
-                case MinoBex.ETunerTypes.DVBC:
+                case MinoBex.ETunerTypes.DVB_T:
+                case MinoBex.ETunerTypes.DVB_C:
                 case MinoBex.ETunerTypes.ATSC:
-                    if( mode == EObjectFindMode.Repeating && m_DeviceID.Compare2( id.m_DevID ) != 0 )
+                    if( mode == EObjectFindMode.Full && m_DeviceID.Compare2( id.m_DevID ) != 0 )
                         break;
                     item = new MinoBex.CDiseqTreeItem();
                     break;
@@ -157,7 +157,7 @@ namespace ElmeVex.Diseq {
             // its own device id.
             ParentPoint = new ChFormat.CDynamicListFilterItem();
             ParentPoint.m_DeviceID = m_DeviceID;
-            if( m_DeviceID.m_Type == MinoBex.ETunerTypes.DVBS ) {
+            if( m_DeviceID.m_Type == MinoBex.ETunerTypes.DVB_S ) {
                 base.GetScanPoints( ParentPoint, list );
                 return;
             }
