@@ -72,8 +72,9 @@ namespace DaldeRix.Skins
 		}
 
 		/// <summary>
-		/// Border, padding, caption line and the gap under it, in that order from the top; the
-		/// shadow takes the rest of PanelAddX/PanelAddY on the right and bottom.
+		/// From the top a tile holds the border, the padding, the caption line, the gap under it
+		/// and the panel; the shadow takes the rest of PanelAddX/PanelAddY on the right and bottom.
+		/// The border room is that of the thicker border, so a tile keeps its layout when selected.
 		/// </summary>
 		private int BorderWidth
 		{

@@ -520,9 +520,14 @@ namespace DaldeRix.Skins
 			return list.ToArray();
 		}
 
+		/// <summary>
+		/// The form itself first, then its other forms (the skin editor's first-level forms).
+		/// </summary>
 		public static SkinForm[] GetOtherForms(SkinForm form)
 		{
-			return form.GetOtherForms();
+			List<SkinForm> list = new List<SkinForm>(form.GetOtherForms());
+			list.Insert(0, form);
+			return list.ToArray();
 		}
 
 		/// <summary>

@@ -118,10 +118,8 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int UnmapViewOfFile(void* p0);
+	public unsafe static partial int UnmapViewOfFile(void* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -143,20 +141,16 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void* @new(ulong p0);
+	public unsafe static partial void* @new(ulong p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint SetFilePointer(void* p0, int p1, int* p2, uint p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int CloseHandle(void* p0);
+	public unsafe static partial int CloseHandle(void* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -173,10 +167,8 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* CreateFileW(char* p0, uint p1, uint p2, _SECURITY_ATTRIBUTES* p3, uint p4, uint p5, void* p6);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void delete(void* p0);
+	public unsafe static partial void delete(void* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -266,10 +258,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool Engine_GetBaseDialogStruct(MinoBex.Dialogs.SBase* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int Device_GetAttribute(ChListFormat.TDeviceID* p0, EDeviceAttribute.EEnum p1);
+	public unsafe static partial int Device_GetAttribute(ChListFormat.TDeviceID* p0, EDeviceAttribute.EEnum p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -318,29 +308,21 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool Device_CI_Answer(SCIAnswer* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Device_CI_CloseMenu(int p0);
+	public static partial bool Device_CI_CloseMenu(int p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Device_CI_OpenMenu(int p0);
+	public static partial bool Device_CI_OpenMenu(int p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Device_CI_Enable([MarshalAs(UnmanagedType.U1)] bool p0);
+	public static partial bool Device_CI_Enable([MarshalAs(UnmanagedType.U1)] bool p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Device_CI_IsEnabled();
+	public static partial bool Device_CI_IsEnabled();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -387,97 +369,69 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern long DefWindowProcW(HWND__* p0, uint p1, ulong p2, long p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int GetMenuItemInfoW(HMENU__* p0, uint p1, int p2, tagMENUITEMINFOW* p3);
+	public unsafe static partial int GetMenuItemInfoW(HMENU__* p0, uint p1, int p2, tagMENUITEMINFOW* p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int GetMenuItemCount(HMENU__* p0);
+	public unsafe static partial int GetMenuItemCount(HMENU__* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ulong Engine_SendModuleMessage(uint p0, ulong p1, ulong p2);
+	public static partial ulong Engine_SendModuleMessage(uint p0, ulong p1, ulong p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern HWND__* GetParent(HWND__* p0);
+	public unsafe static partial HWND__* GetParent(HWND__* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int GetWindowLongW(HWND__* p0, int p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int TrackPopupMenu(HMENU__* p0, uint p1, int p2, int p3, int p4, HWND__* p5, tagRECT* p6);
+	public unsafe static partial int TrackPopupMenu(HMENU__* p0, uint p1, int p2, int p3, int p4, HWND__* p5, tagRECT* p6);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern HMENU__* Engine_GetPluginsMenu();
+	public unsafe static partial HMENU__* Engine_GetPluginsMenu();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Engine_ChangingApplicationState(EApplicationState.EEnum p0);
+	public static partial bool Engine_ChangingApplicationState(EApplicationState.EEnum p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Engine_Finalization();
+	public static partial bool Engine_Finalization();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Engine_IsStarted();
+	public static partial bool Engine_IsStarted();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern TChannel* Engine_GetCurrentChannel(long p0);
+	public unsafe static partial TChannel* Engine_GetCurrentChannel(long p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern uint WaitForSingleObject(void* p0, uint p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Engine_SetTransponder(TSetTransponderParams* p0);
+	public unsafe static partial bool Engine_SetTransponder(TSetTransponderParams* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* CreateEventW(_SECURITY_ATTRIBUTES* p0, int p1, int p2, char* p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Engine_SetChannel(TSetChannelParams* p0);
+	public unsafe static partial bool Engine_SetChannel(TSetChannelParams* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Engine_Stop();
+	public static partial bool Engine_Stop();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Engine_Start(TStartParams* p0);
+	public unsafe static partial bool Engine_Start(TStartParams* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -501,134 +455,92 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool Playback_GetPlaybackFileName(char* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Playback_Nav_GetTimeShiftStatus(TTimeShiftStatus* p0);
+	public unsafe static partial bool Playback_Nav_GetTimeShiftStatus(TTimeShiftStatus* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Playback_Nav_ChangePosition(TTimeSpan p0);
+	public static partial bool Playback_Nav_ChangePosition(TTimeSpan p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Playback_Last();
+	public static partial bool Playback_Last();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Playback_First();
+	public static partial bool Playback_First();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Playback_Stop();
+	public static partial bool Playback_Stop();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Playback_Pause();
+	public static partial bool Playback_Pause();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Playback_Play(char* p0);
+	public unsafe static partial bool Playback_Play(char* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Playback_IsFile();
+	public static partial bool Playback_IsFile();
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int AV_GetFilterList(TStringItem* p0, int p1);
+	public unsafe static partial int AV_GetFilterList(TStringItem* p0, int p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool AV_GetMediaProperties(TMediaProperties2* p0);
+	public unsafe static partial bool AV_GetMediaProperties(TMediaProperties2* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool AV_ShowFilterPropertyDlg(void* p0, HWND__* p1);
+	public unsafe static partial bool AV_ShowFilterPropertyDlg(void* p0, HWND__* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern EVideoRenderCaps AV_GetRenderSupportedCaps(TAVSettings.ERenderType p0);
+	public static partial EVideoRenderCaps AV_GetRenderSupportedCaps(TAVSettings.ERenderType p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool AV_SetDisableVideoDecoderMode([MarshalAs(UnmanagedType.U1)] bool p0);
+	public static partial bool AV_SetDisableVideoDecoderMode([MarshalAs(UnmanagedType.U1)] bool p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool AV_SetSyncRecordMode([MarshalAs(UnmanagedType.U1)] bool p0);
+	public static partial bool AV_SetSyncRecordMode([MarshalAs(UnmanagedType.U1)] bool p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool AV_GetBufferInfo(TBuffersStatus* p0);
+	public unsafe static partial bool AV_GetBufferInfo(TBuffersStatus* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool AV_SetPictureColorParams2(TPictureColorParams* p0);
+	public unsafe static partial bool AV_SetPictureColorParams2(TPictureColorParams* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int AV_EnumDsFilters(TEnumDsFilter* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool AV_GetSettings(TAVSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static partial bool AV_GetSettings(TAVSettings* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool AV_SetSettings(TAVSettings* p0);
+	public unsafe static partial bool AV_SetSettings(TAVSettings* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool AV_SetChannelSubStream(sbyte p0, TChannel* p1, int p2);
+	public unsafe static partial bool AV_SetChannelSubStream(sbyte p0, TChannel* p1, int p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool AV_SetVolume(int p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public static partial bool AV_SetVolume(int p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool AV_GetVolume(int* p0, bool* p1);
+	public unsafe static partial bool AV_GetVolume(int* p0, bool* p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -636,11 +548,9 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool VideoWindow_EnumGraphs(TEnumGraphDesctiptions* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Debug_ShowFilerManagerTree(long p0);
+	public static partial bool Debug_ShowFilerManagerTree(long p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -648,16 +558,12 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool Debug_GetLastErrorText(char* p0, int p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Module_SetList(EModuleType.EEnum p0, TModuleInfo* p1, int p2);
+	public unsafe static partial bool Module_SetList(EModuleType.EEnum p0, TModuleInfo* p1, int p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int Module_GetList(EModuleType.EEnum p0, TModuleInfo* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+	public unsafe static partial int Module_GetList(EModuleType.EEnum p0, TModuleInfo* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -671,91 +577,65 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool Teletext_SetSettings(long p0, STeletextSettings* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int Module_GetAttribute(TModuleInfo.ID* p0, EModuleAttribute.EEnum p1);
+	public unsafe static partial int Module_GetAttribute(TModuleInfo.ID* p0, EModuleAttribute.EEnum p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Module_ShowDialog(TShowDialogParams* p0);
+	public unsafe static partial bool Module_ShowDialog(TShowDialogParams* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Epg_EnableStream([MarshalAs(UnmanagedType.U1)] bool p0);
+	public static partial bool Epg_EnableStream([MarshalAs(UnmanagedType.U1)] bool p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int wcscat_s(char* p0, ulong p1, char* p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Device_Diseq_GetUsalsSettings(SUsalsSettings* p0);
+	public unsafe static partial bool Device_Diseq_GetUsalsSettings(SUsalsSettings* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Device_Diseq_SetUsalsSettings(SUsalsSettings* p0);
+	public unsafe static partial bool Device_Diseq_SetUsalsSettings(SUsalsSettings* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Device_Diseq_DoCommand(SDiseqCommand* p0);
+	public unsafe static partial bool Device_Diseq_DoCommand(SDiseqCommand* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Device_GetSignalState(TDeviceTunerState* p0);
+	public unsafe static partial bool Device_GetSignalState(TDeviceTunerState* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int Device_GetDetectList(TDeviceInfo* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int Device_GetList(TDeviceInfo* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static partial int Device_GetList(TDeviceInfo* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Device_SetList(TDeviceInfo* p0, int p1);
+	public unsafe static partial bool Device_SetList(TDeviceInfo* p0, int p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Device_ShowDialog(TShowDevDialogParams* p0);
+	public unsafe static partial bool Device_ShowDialog(TShowDevDialogParams* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Engine_About(TAboutEngine* p0);
+	public unsafe static partial bool Engine_About(TAboutEngine* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Engine_GetOptions(TOptions2* p0);
+	public unsafe static partial bool Engine_GetOptions(TOptions2* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Engine_SetOptions(TOptions2* p0);
+	public unsafe static partial bool Engine_SetOptions(TOptions2* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -772,106 +652,72 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern char* FindSubstring(char* p0, char* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Scanner_Terminated(void* p0);
+	public unsafe static partial bool Scanner_Terminated(void* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Scanner_DestroyEnvironment(void* p0);
+	public unsafe static partial bool Scanner_DestroyEnvironment(void* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern int Scanner_ScanTrasponder(void* p0, TTransponderInfo4* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
+	public unsafe static partial int Scanner_ScanTrasponder(void* p0, TTransponderInfo4* p1, [MarshalAs(UnmanagedType.U1)] bool p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void* Scanner_CreateEnvironment(TCreateScannerEnvironmentParams* p0);
+	public unsafe static partial void* Scanner_CreateEnvironment(TCreateScannerEnvironmentParams* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int _itow_s(int p0, char* p1, ulong p2, int p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Scanner_StopProccessesBeforScanner(ChListFormat.TDeviceID* p0);
+	public unsafe static partial bool Scanner_StopProccessesBeforScanner(ChListFormat.TDeviceID* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool VideoWindow_Set3DFormat(long p0, ChListFormat.E3DFormat.Values p1);
+	public static partial bool VideoWindow_Set3DFormat(long p0, ChListFormat.E3DFormat.Values p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern ChListFormat.E3DFormat.Values VideoWindow_Get3DFormat(long p0);
+	public static partial ChListFormat.E3DFormat.Values VideoWindow_Get3DFormat(long p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool VideoWindow_SetLetterBox(long p0, TAVSettings.ELetterBox p1);
+	public static partial bool VideoWindow_SetLetterBox(long p0, TAVSettings.ELetterBox p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern TAVSettings.ELetterBox VideoWindow_GetLetterBox(long p0);
+	public static partial TAVSettings.ELetterBox VideoWindow_GetLetterBox(long p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool VideoWindow_SetVideoRatio(long p0, TAVSettings.ERatio p1);
+	public static partial bool VideoWindow_SetVideoRatio(long p0, TAVSettings.ERatio p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern TAVSettings.ERatio VideoWindow_GetVideoRatio(long p0);
+	public static partial TAVSettings.ERatio VideoWindow_GetVideoRatio(long p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool VideoWindow_SetVideoZoom(long p0, int p1);
+	public static partial bool VideoWindow_SetVideoZoom(long p0, int p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int VideoWindow_GetVideoZoom(long p0);
+	public static partial int VideoWindow_GetVideoZoom(long p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Playback_IsPaused(long p0);
+	public static partial bool Playback_IsPaused(long p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool VideoWindow_CreateScreenShot(long p0, char* p1);
+	public unsafe static partial bool VideoWindow_CreateScreenShot(long p0, char* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool VideoWindow_MoveWindow(long p0, tagRECT* p1);
+	public unsafe static partial bool VideoWindow_MoveWindow(long p0, tagRECT* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool VideoWindow_Create(TCreateVideoWindowParams* p0);
+	public unsafe static partial bool VideoWindow_Create(TCreateVideoWindowParams* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -900,81 +746,57 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int SetRect(tagRECT* p0, int p1, int p2, int p3, int p4);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool OSD_SetBitmap(void* p0, HBITMAP__* p1);
+	public unsafe static partial bool OSD_SetBitmap(void* p0, HBITMAP__* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool OSD_DeleteWindow(void* p0);
+	public unsafe static partial bool OSD_DeleteWindow(void* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool OSD_SetWindowVisible(void* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
+	public unsafe static partial bool OSD_SetWindowVisible(void* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* OSD_AddWindow(long p0, TCreateOSDWindowParams* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern int OSD_GetMaxWindowCount(long p0);
+	public static partial int OSD_GetMaxWindowCount(long p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Record_SetSettings(TRecordSettings* p0);
+	public unsafe static partial bool Record_SetSettings(TRecordSettings* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Record_GetSettings(TRecordSettings* p0);
+	public unsafe static partial bool Record_GetSettings(TRecordSettings* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Record_Stop(long p0);
+	public static partial bool Record_Stop(long p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Record_Start(long p0, char* p1);
+	public unsafe static partial bool Record_Start(long p0, char* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Record_SetCurrentDirectory(char* p0);
+	public unsafe static partial bool Record_SetCurrentDirectory(char* p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Record_GetCurrentDirectory(char* p0, int p1);
+	public unsafe static partial bool Record_GetCurrentDirectory(char* p0, int p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Record_GetStatus(long p0, TRecordStatus* p1);
+	public unsafe static partial bool Record_GetStatus(long p0, TRecordStatus* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Record_IsRecording(long p0);
+	public static partial bool Record_IsRecording(long p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -982,11 +804,9 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool Scanner_PlayTimePatParser_ScanNewChannels(long p0, int p1, int* p2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool Scanner_PlayTimePmtParser_UpdateCurrentChannel(long p0);
+	public static partial bool Scanner_PlayTimePmtParser_UpdateCurrentChannel(long p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -994,29 +814,21 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool Scanner_PlayTimePmtParser_GetChannel(long p0, TChannel* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool VideoWindow_CloseGraph(long p0);
+	public static partial bool VideoWindow_CloseGraph(long p0);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool AV_GetChannelStatus(long p0, TMediaChannelStatus* p1);
+	public unsafe static partial bool AV_GetChannelStatus(long p0, TMediaChannelStatus* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool Engine_GetDeviceOfGraph(long p0, ChListFormat.TDeviceID* p1);
+	public unsafe static partial bool Engine_GetDeviceOfGraph(long p0, ChListFormat.TDeviceID* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public static extern bool VideoWindow_SelectGraph(long p0);
+	public static partial bool VideoWindow_SelectGraph(long p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
@@ -1084,20 +896,16 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool GetModuleVersion(char* p0, int* p1);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public static extern void IObviVia_LeaveControl();
+	public static partial void IObviVia_LeaveControl();
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int IObviVia_TryTakeControl([MarshalAs(UnmanagedType.U1)] bool p0, ObviVia.SRecordServiceStatus* p1, int p2, TTimeSpan p3);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
 	[SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void IObviVia_DestroyInstance(ObviVia.IObviVia* p0);
+	public unsafe static partial void IObviVia_DestroyInstance(ObviVia.IObviVia* p0);
 
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[DllImport("MinoBexEngine", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]

@@ -290,8 +290,8 @@ namespace DaldeRix.SkinEditor.Design
 			}
 
 			// Deleted hosts are not on the page, so only the manager selection is updated for
-			// them.
-			if (_pageControl.SelectedComponentHost != componentHost)
+			// them; neither is any host while the page is not created.
+			if (_pageControl != null && _pageControl.SelectedComponentHost != componentHost)
 			{
 				if (!componentHost.IsDeleted)
 				{

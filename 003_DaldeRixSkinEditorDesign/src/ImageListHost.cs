@@ -33,12 +33,13 @@ namespace DaldeRix.SkinEditor.Design
                 return _indexes[type];
             }
 
-            // Types without a toolbox bitmap fall back to index 0, the generic component image.
+            // Types without a toolbox bitmap (or whose bitmap the runtime lacks, as Mono lacks the
+            // framework's) fall back to index 0, the generic component image.
             int index = 0;
             object[] attrs = type.GetCustomAttributes(typeof(ToolboxBitmapAttribute), true);
-            if (attrs.Length != 0)
+            Image image = attrs.Length != 0 ? ((ToolboxBitmapAttribute)attrs[0]).GetImage(type) : null;
+            if (image != null)
             {
-                Image image = ((ToolboxBitmapAttribute)attrs[0]).GetImage(type);
                 index = _imageList.Images.Count;
                 _imageList.Images.Add(image);
             }

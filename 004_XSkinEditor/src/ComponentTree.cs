@@ -381,6 +381,13 @@ namespace XSkinEditor
     {
       Validate(skins);
 
+      // The forms of the replaced tree are disposed first, so that the new tree does not list
+      // them among the live forms.
+      foreach (ComponentTreeNode node in GetAllNodes())
+      {
+        if (node.IsForm) node.Component.Dispose();
+      }
+
       // Rebuilds the tree from the assembly instead of changing the current one, so the new skins
       // go onto fresh controls; the old nodes and form are replaced.
       ComponentTree newTree = CreateFromAssembly(this._assembly);

@@ -183,8 +183,10 @@ namespace XSkinEditor
 		{
 			this.Cursor = Cursors.WaitCursor;
 			SkinObjectCollection skins = SkinObjectCollection.LoadFrom(filename, out _skinInfo, false);
-			_controlTree.SetSkins(skins);
+			// The old forms, with the frame inside one of them, are disposed by SetSkins.
 			ViewForm(null);
+			_viewRectPanel = null;
+			_controlTree.SetSkins(skins);
 			treeView.Nodes.Clear();
 			propertyGrid.SelectedObject = null;
 			_controlTree.SetTreeNodes(treeView.Nodes);
@@ -207,6 +209,12 @@ namespace XSkinEditor
 			if(_skinInfo == null) {
 				_skinInfo = new SkinInfo();
 				_skinInfo.Name = Path.GetFileNameWithoutExtension(filename);
+				// The application accepts only skins of the version it declares, if it declares one.
+				SkinVersion version = DaldeRix.Skins.Common.SkinVersionAttribute.GetVersion(_applicationAssembly, _skinInfo.Mode);
+				if(version != null) {
+					_skinInfo.MajorVersion = version.MajorVersion;
+					_skinInfo.MinorVersion = version.MinorVersion;
+				}
 			}
 			skins.Save(filename, _skinInfo);
 			_lastOpenedFile = filename;

@@ -644,6 +644,13 @@ namespace ElmeVex
 			m_Channel.m_ID.m_SID = (ushort)Convert.ToInt32(SidTextBox.Text);
 			m_Channel.m_TID = (ushort)Convert.ToInt32(TidTextBox.Text);
 			m_Channel.m_NID = (ushort)Convert.ToInt32(NidTextBox.Text);
+			// The ID takes the chosen scan point (device, LNB, position) with the frequency and SID.
+			if (ScanPointsComboBox.SelectedIndex >= 0)
+			{
+				ChFormat.CDynamicListFilterItem ScanPoit = (ChFormat.CDynamicListFilterItem)m_ScanPoints[ScanPointsComboBox.SelectedIndex];
+				m_Channel.m_ID.m_DevID = ScanPoit.m_DeviceID;
+				m_Channel.m_ID.SetFromChannel(m_Channel, ScanPoit.m_Lnb, ScanPoit.m_Position);
+			}
 			m_Channel.SetScrambled(ScrambledCheckBox1.Checked);
 			m_Channel.m_VideoFormat = AvcCheckBox.Checked ? EVideoFormatType.H264 : EVideoFormatType.MPEG;
 			m_Channel.m_IsCanUpdate = CanUpdateCheckBox1.Checked;

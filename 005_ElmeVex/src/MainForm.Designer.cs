@@ -1401,6 +1401,7 @@ namespace ElmeVex
             this.ChangeAudioTrackButton.ImageList = this.MuteImageList;
             this.ChangeAudioTrackButton.Name = "ChangeAudioTrackButton";
             this.ChangeAudioTrackButton.UseVisualStyleBackColor = true;
+            this.ChangeAudioTrackButton.Click += new System.EventHandler(this.ChangeAudioTrackButton_Click);
             // 
             // MuteImageList
             // 

@@ -89,13 +89,12 @@ namespace ElmeVex
 			m_Scanner = new CScanner(true, false, false);
 			m_Scanner.CreateEnvironment(m_DiseqItem);
 			m_Thread = new Thread(new ThreadStart(this.ThreadProc));
-			m_Thread.Start();
-			// Delegates are assigned after the thread starts, and the thread reads them without a
-			// lock.
 			m_StartTime = DateTime.Now;
 			UpdateFormDataDelegate = new UpdateFormData(this.UpdateFormDataProc);
 			ThreadFinishedDelegate = new ThreadFinished(this.ThreadFinishedProc);
 			UpdateFormDataProc();
+			// The thread starts only once the delegates it invokes are set.
+			m_Thread.Start();
 		}
 
 		private void ThreadProc()
@@ -116,17 +115,16 @@ namespace ElmeVex
 					}
 				}
 				m_CurrentTransponder++;
-				// Invoke blocks until the UI thread runs the delegate. It is skipped once
-				// termination starts because the UI thread may be blocked in Join, and invoking
-				// then would deadlock.
+				// BeginInvoke does not wait for the UI thread, which may be blocked in Join once
+				// termination starts.
 				if(!m_bTerminating)
 				{
-					Invoke(UpdateFormDataDelegate);
+					BeginInvoke(UpdateFormDataDelegate);
 				}
 			}
 			if(!m_bTerminating)
 			{
-				Invoke(ThreadFinishedDelegate);
+				BeginInvoke(ThreadFinishedDelegate);
 			}
 		}
 

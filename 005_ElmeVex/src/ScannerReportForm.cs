@@ -107,7 +107,8 @@ namespace ElmeVex
 			{
 				if (!item.Checked)
 				{
-					((CChannel)item.Tag).m_ScannerTag = CChannel.EScannerTag.Lost;
+					// Only the checked lost channels are removed; the others are kept.
+					((CChannel)item.Tag).m_ScannerTag = CChannel.EScannerTag.Updated;
 				}
 			}
 		}

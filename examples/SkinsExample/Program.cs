@@ -90,7 +90,6 @@ namespace SkinsExample
 			mosaicPage.Controls.Add(multiVideo);
 
 			form.Controls.AddRange(new Control[] { channels, menu, graph, timeshift, tabs });
-			form.Shown += delegate { multiVideo.RefreshItems(); };
 			if (args.Length > 0)
 				form.SetSkins(args[0]);
 			Application.Run(form);

@@ -87,7 +87,7 @@ namespace DaldeRix.Skins.Polynom {
 
 				for (var i = Math.Max(minY, 0); i <= Math.Min(maxY, height); i++) {
 					for (var xx = x; xx < x + lineWidth; xx++) {
-						BitmapDataHelper.SetColor(destArgb, srcArgb, width, height, x, i);
+						BitmapDataHelper.SetColor(destArgb, srcArgb, width, height, xx, i);
 					}
 				}
 				prevY = y;

@@ -119,6 +119,7 @@ namespace ElmeVex.Actions
             m_Actions.Add(new CnavPrevAction());
             m_Actions.Add(new CnavNextAction());
             m_Actions.Add(new CnavLastAction());
+            m_Actions.Add(new CSnapshotAction());
         }
 
         

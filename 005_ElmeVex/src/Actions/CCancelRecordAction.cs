@@ -31,7 +31,6 @@ namespace ElmeVex.Actions
             // Goes through the command line, so the stop-record checks and the control refresh run
             // as usual.
             CActionList.list.ExecCmdLine("StopRecord");
-            Name = Path.GetFileNameWithoutExtension(Name);
             File.Delete(Name);
 
             return true;

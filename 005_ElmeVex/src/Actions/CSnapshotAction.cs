@@ -1,5 +1,5 @@
 using MinoBex;
-using System.Windows.Forms;
+using System;
 #pragma warning disable 0169
 namespace ElmeVex.Actions
 {
@@ -22,13 +22,21 @@ namespace ElmeVex.Actions
             return "Screen shot";
         }
 
+        public override EActionItemParamType GetParamType()
+        {
+            return EActionItemParamType.FileName;
+        }
+
         /// <summary>
-        /// Execute ignores the parameter.
+        /// Saves the picture of the current video window to the file given as the parameter, or
+        /// to a file named after the date and time in the program's folder.
         /// </summary>
         public override bool Execute(string/*!*/ cmd)
         {
-            Application.Exit();
-            return true;
+            string file = ParseStrParam(cmd);
+            if (file.Length == 0)
+                file = COptionsClass.GetMyPath() + "Snapshot " + DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss") + ".bmp";
+            return new CVideoWindow(CGraph.GetCurrentValue()).CreateScreenShot(file);
         }
 
     }

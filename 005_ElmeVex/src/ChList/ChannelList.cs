@@ -28,7 +28,7 @@ namespace ElmeVex.ChList
 
 		public static string GetChannelsPath()
 		{
-			return COptionsClass.GetMyPath() + "Channels\\";
+			return COptionsClass.GetMyPath() + "Channels" + System.IO.Path.DirectorySeparatorChar;
 		}
 
 		public static bool IsFiltered(CChannel ch)
@@ -175,7 +175,7 @@ namespace ElmeVex.ChList
 					{
 						if (can_kill)
 						{
-							ch.Assign(ch4, IsEmptyChannelName(ch.m_Caption));
+							ch.AssignNotManualProperties(ch4, IsEmptyChannelName(ch.m_Caption));
 						}
 					}
 					ch.m_ScannerTag = CChannel.EScannerTag.Updated;
@@ -208,12 +208,12 @@ namespace ElmeVex.ChList
 			ArrayList newChannels = new ArrayList();
 			foreach (CChannel ch5 in channels)
 			{
-				if (ch5.m_ScannerTag != CChannel.EScannerTag.Lost && !can_kill)
+				if (ch5.m_ScannerTag == CChannel.EScannerTag.Lost && !can_kill)
 				{
 					CChannel ch2 = FindChannel(ch5.m_ID);
 					if (ch2 != null && ch2.m_IsCanUpdate)
 					{
-						ch2.Assign(ch5, IsEmptyChannelName(ch2.m_Caption));
+						ch2.AssignNotManualProperties(ch5, IsEmptyChannelName(ch2.m_Caption));
 					}
 				}
 				else if (ch5.m_ScannerTag != CChannel.EScannerTag.Lost)

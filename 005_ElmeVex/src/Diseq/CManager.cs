@@ -60,10 +60,10 @@ namespace ElmeVex.Diseq
             string add_path = "";
             switch (type)
             {
-                case ETunerTypes.DVB_C: add_path = "CabFiles\\"; break;
-                case ETunerTypes.DVB_T: add_path = "TerFiles\\"; break;
+                case ETunerTypes.DVB_C: add_path = "CabFiles" + System.IO.Path.DirectorySeparatorChar; break;
+                case ETunerTypes.DVB_T: add_path = "TerFiles" + System.IO.Path.DirectorySeparatorChar; break;
             }
-            return COptionsClass.GetMyPath() + "Transponders\\" + add_path;
+            return COptionsClass.GetMyPath() + "Transponders" + System.IO.Path.DirectorySeparatorChar + add_path;
         }
         /// <summary>
         /// Rebuilds the list from every *.ini file in the folder for the given type. If the folder
@@ -263,16 +263,14 @@ namespace ElmeVex.Diseq
         /// </summary>
         public bool SetDiseqPresset(EGraphPresset presset)
         {
-            // With Custom and no tuners, m_Tuners[0] below throws unless Custom is already the
-            // current preset.
             if ((m_Tuners.Count != 1) && (presset != EGraphPresset.Custom))
                 return false;
             // Returning early keeps an existing tree intact when the same preset is chosen again.
             if (m_Presset == presset) return true;                      
+            // Custom changes only the mode and leaves the tree as it is, whatever the tuners are.
+            if (presset == EGraphPresset.Custom) { m_Presset = presset; return true; }
             CTuner tuner = (CTuner)m_Tuners[0];
             if (tuner.m_DeviceID.m_Type != ETunerTypes.DVB_S) return false;
-            // m_Presset is set before the switch. Custom therefore changes only the mode and
-            // leaves the tree as it is.
             m_Presset = presset;
             CObject tmp = null;
             switch (presset)
