@@ -160,6 +160,23 @@ namespace DaldeRix.Skins
             }
         }
 
+        /// <summary>
+        /// Mono keeps null where Windows keeps "" and throws on any set when the tab control has
+        /// no image list, so the skin reads "" and never sets the default back.
+        /// </summary>
+        new public string ImageKey
+        {
+            get
+            {
+                return base.ImageKey ?? "";
+            }
+
+            set
+            {
+                base.ImageKey = value;
+            }
+        }
+
         [SkinProperty(false)]
         new public Padding Margin
         {

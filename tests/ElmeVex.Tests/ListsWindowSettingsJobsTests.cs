@@ -42,7 +42,7 @@ namespace ElmeVex.Tests
 					t.SetPort(0, lnb);
 				}
 				else
-					t.m_CableTrList = CManager.Manager.GetIdByIndex(t.m_DeviceID.m_Type, 0);
+					t.m_CableTrList = "0";
 			}
 			CManager.Manager.SaveTree();
 			if (channels.Length > 0)
@@ -92,6 +92,21 @@ namespace ElmeVex.Tests
 			return f;
 		}
 
+		/// <summary>
+		/// Starts with the lists as a channel search at 19.2E leaves them: every dynamic list
+		/// rebuilt from the base, and saved.
+		/// </summary>
+		public static MainForm StartScanned()
+		{
+			MainForm f = Start();
+			ChFormat.CDynamicListFilterItem point = new ChFormat.CDynamicListFilterItem();
+			point.m_DeviceID = SatTuner();
+			point.m_Position = 192;
+			ChannelList.List.UpdateDynamicTrees(point);
+			ChannelList.List.Save();
+			return f;
+		}
+
 		public static void Stop(MainForm f)
 		{
 			f.Close();
@@ -108,6 +123,11 @@ namespace ElmeVex.Tests
 					return (T)fi.GetValue(o);
 			}
 			throw new MissingFieldException(o.GetType().Name, name);
+		}
+
+		public static void Set(object o, string name, object value)
+		{
+			o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
 		}
 
 		public static object Call(object o, string method, params object[] args)
@@ -208,5 +228,96 @@ namespace ElmeVex.Tests
 
 	public class ListsWindowSettingsJobsTests
 	{
+		static CChannel[] Channels()
+		{
+			return new CChannel[] {
+				Viewer.Channel(6101, "Valley News", "Valley Broadcast", 11538000, 6111),
+				Viewer.Channel(6102, "Valley Sport", "Valley Broadcast", 11538000, 6121),
+				Viewer.Channel(6103, "Valley Radio One", "Valley Broadcast", 11538000, 0),
+				Viewer.Channel(6201, "Stadt TV", "Stadt Media", 11597000, 6211) };
+		}
+
+		static TreeNode Node(ChTreeView tree, string text)
+		{
+			foreach (TreeNode g in tree.Nodes)
+			{
+				if (g.Text == text)
+					return g;
+				foreach (TreeNode n in g.Nodes)
+					if (n.Text == text)
+						return n;
+			}
+			return null;
+		}
+
+		/// <summary>Group texts, each with its channel texts: "A[x,y] B[]".</summary>
+		static string Shape(ChTreeView tree)
+		{
+			List<string> groups = new List<string>();
+			foreach (TreeNode g in tree.Nodes)
+			{
+				List<string> ch = new List<string>();
+				foreach (TreeNode n in g.Nodes)
+					ch.Add(n.Text);
+				groups.Add(g.Text + "[" + string.Join(",", ch.ToArray()) + "]");
+			}
+			return string.Join(" ", groups.ToArray());
+		}
+
+		static void Rename(ChTreeView tree, TreeNode node, string text)
+		{
+			tree.LabelEditEventProc(tree, new NodeLabelEditEventArgs(node, text));
+		}
+
+		[Fact]
+		public void Job6_ListEditCommands_AreKeptAcrossRestart()
+		{
+			Viewer.Clean(Channels());
+			MainForm f = Viewer.StartScanned();
+			TabControl tabs = Viewer.Get<TabControl>(f, "ChannelsTabControl");
+			ChTreeView all = Viewer.Tree(f);
+			Assert.Equal("Orbit North[Valley News,Valley Radio One,Valley Sport,Stadt TV]", Shape(all));
+
+			// Channel list > New list: a static list named in its properties.
+			Viewer.Answering(() => Viewer.Click(f, "newToolStripMenuItem"),
+				d => { Viewer.Find(d, "CaptionTextBox").Text = "Favourites"; Viewer.Press(d, "OK"); });
+			ChTreeView fav = Viewer.Tree(f);
+			Assert.Equal("Favourites", tabs.SelectedTab.Text);
+
+			// Copy the group of the dynamic list, paste it into the new one, rename the folder.
+			tabs.SelectedIndex = 0;
+			all.SelNode = all.Nodes[0];
+			Viewer.Click(f, "copyToolStripMenuItem");
+			tabs.SelectedIndex = 1;
+			Viewer.Click(f, "pasteToolStripMenuItem");
+			fav.SelNode = fav.Nodes[0];
+			Viewer.Click(f, "renameToolStripMenuItem");
+			Rename(fav, fav.Nodes[0], "Mine");
+
+			// A new folder after it; drag a channel into it, cut another and paste it there.
+			Viewer.Click(f, "newFolderToolStripMenuItem");
+			fav.Nodes[1].EndEdit(true);
+			fav.SelNode = Node(fav, "Valley Radio One");
+			Viewer.Set(fav, "m_DragTreeText", fav.CopyToText());
+			Viewer.Call(fav, "treeView1_DragDrop", fav, new DragEventArgs(new DataObject(fav.SelNode), 0,
+				fav.PointToScreen(fav.Nodes[1].Bounds.Location).X + 2, fav.PointToScreen(fav.Nodes[1].Bounds.Location).Y + 2,
+				DragDropEffects.Move, DragDropEffects.Move));
+			fav.SelNode = Node(fav, "Valley Sport");
+			Viewer.Click(f, "cutToolStripMenuItem");
+			fav.SelNode = Node(fav, "Valley Radio One");
+			Viewer.Click(f, "pasteToolStripMenuItem");
+			// Delete asks first.
+			fav.SelNode = Node(fav, "Stadt TV");
+			Viewer.Answering(() => Viewer.Click(f, "deleteToolStripMenuItem1"), Viewer.Yes);
+			Assert.Equal("Mine[Valley News] New folder[Valley Radio One,Valley Sport]", Shape(fav));
+			Viewer.Stop(f);
+
+			f = Viewer.Start();
+			tabs = Viewer.Get<TabControl>(f, "ChannelsTabControl");
+			Assert.Equal(2, tabs.TabPages.Count);
+			Assert.Equal("Favourites", tabs.SelectedTab.Text);
+			Assert.Equal("Mine[Valley News] New folder[Valley Radio One,Valley Sport]", Shape(Viewer.Tree(f)));
+			Viewer.Stop(f);
+		}
 	}
 }
