@@ -9,8 +9,8 @@ namespace DaldeRix.Skins
 {
 	/// <summary>
 	/// Owner-drawn tree view with multiple selection. In Multi mode Ctrl+click toggles a node and
-	/// Shift+click selects the visible range from the last clicked node. While no node is picked
-	/// that way, the selection is the SelectedNode alone. The focused node that is not selected is
+	/// Shift+click selects the visible range from the last clicked node; a click, a key or SelNode
+	/// picks one node. While no node is picked, the selection is the SelectedNode alone. The focused node that is not selected is
 	/// framed with UnselnodeBorderColor. Node texts are drawn once into cached images.
 	/// </summary>
 	[ToolboxBitmap(typeof(TreeView))]
@@ -114,10 +114,10 @@ namespace DaldeRix.Skins
 		{
 			get
 			{
-				// Nodes removed from the tree meanwhile are no longer selected.
-				_selectedNodes.RemoveAll(delegate(TreeNode n) { return n.TreeView != this; });
+				// Nodes removed from the tree meanwhile are no longer selected, and the node the
+				// tree selects in place of a removed one is not picked.
 				if (_selectedNodes.Count > 0)
-					return _selectedNodes.ToArray();
+					return _selectedNodes.FindAll(delegate(TreeNode n) { return n.TreeView == this; }).ToArray();
 				return SelectedNode != null ? new TreeNode[] { SelectedNode } : new TreeNode[0];
 			}
 		}
@@ -133,6 +133,8 @@ namespace DaldeRix.Skins
 			set
 			{
 				_selectedNodes.Clear();
+				if (value != null)
+					_selectedNodes.Add(value);
 				_anchorNode = value;
 				SelectedNode = value;
 				Invalidate();
@@ -245,6 +247,7 @@ namespace DaldeRix.Skins
 			if (e.Action == TreeViewAction.ByKeyboard)
 			{
 				_selectedNodes.Clear();
+				_selectedNodes.Add(e.Node);
 				_anchorNode = e.Node;
 			}
 			Invalidate();
@@ -301,6 +304,7 @@ namespace DaldeRix.Skins
 			else
 			{
 				_selectedNodes.Clear();
+				_selectedNodes.Add(node);
 				_anchorNode = node;
 			}
 

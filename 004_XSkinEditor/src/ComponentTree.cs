@@ -339,7 +339,10 @@ namespace XSkinEditor
 
       // The original form's skin is kept as the default and applied to the copy, which recreates
       // its look on the bare controls.
-      _defaulteSkin = originalForm.GetSkinObject();
+      // A clone, because closing the original form disposes the image lists its skin refers to.
+      SkinObject.StartCloneObjects();
+      _defaulteSkin = originalForm.GetSkinObject().Clone();
+      SkinObject.StopCloneObjects();
 
       _mainForm = form;
 

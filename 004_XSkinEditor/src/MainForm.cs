@@ -328,6 +328,11 @@ namespace XSkinEditor
 				_viewRectPanel.Name = "XSkinEditor_viewRectPanel";
 				_viewRectPanel.BackColor = Color.Red;
 				_viewRectPanel.ToParentRegion = true;
+				// A SkinPanel drops its region on every resize, and Mono reports sizes late, after
+				// the frame region is set; the frame region is then set again.
+				_viewRectPanel.RegionUpdated += delegate(object sender, EventArgs e) {
+					if(sender == _viewRectPanel && _viewRectPanel.Region == null && _viewRectPanel.Parent != null) _viewRectPanel.Region = GetFrameRegion();
+				};
 				_viewRectPanel.CreateControl();
 
 			}		
@@ -375,6 +380,16 @@ namespace XSkinEditor
 			Point pnt = ctrl.PointToScreen(new Point(0, 0));
 			_viewRectPanel.Location = _viewedForm.PointToClient(pnt);
 			_viewRectPanel.Size = ctrl.ClientSize;
+			_viewRectPanel.Region = GetFrameRegion();
+			// The frame is brought to the front so sibling controls added later do not cover it.
+			_viewRectPanel.BringToFront();
+			_viewRectPanel.Show();
+		}
+		
+		// Gets the region of <see cref="_viewRectPanel"/> for its present size.
+		//
+		private Region GetFrameRegion()
+		{
 			int rw = 2; // Width of frame.
 			// The frame is a region made of four strips rw pixels wide around an empty centre. For
 			// a 100x50 panel with rw 2, the inner 96x46 area is left out, so the selected control
@@ -384,10 +399,7 @@ namespace XSkinEditor
 			rgn.Union(new Rectangle(0, 0, rw, _viewRectPanel.Height));
 			rgn.Union(new Rectangle(0, _viewRectPanel.Height - rw, _viewRectPanel.Width, rw));
 			rgn.Union(new Rectangle(_viewRectPanel.Width - rw, 0, rw, _viewRectPanel.Height));
-			_viewRectPanel.Region = rgn;
-			// The frame is brought to the front so sibling controls added later do not cover it.
-			_viewRectPanel.BringToFront();
-			_viewRectPanel.Show();
+			return rgn;
 		}
 		
 		// Selects frame for viewing toolsstrip menu item.

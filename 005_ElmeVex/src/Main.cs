@@ -329,8 +329,8 @@ namespace ElmeVex
             
             Engine.SetActionListInfo(CActionList.list);
             
-            // LoadSettings can switch to full screen through OnSetMainFormMode. It runs before the
-            // video window is created from the panel's client rectangle.
+            // LoadSettings restores the window bounds before the video window is created from the
+            // panel's client rectangle.
             LoadSettings();
             // On engine start failure only a message is shown. The video window and the keyboard
             // message filter are not created, but channel lists, modules and actions are still
@@ -356,6 +356,8 @@ namespace ElmeVex
 
             ElmeVex.ChList.ChannelList.List.SetTabControl(ChannelsTabControl);
             ElmeVex.ChList.ChannelList.List.Load();
+            // The list chosen at the last close, once the lists are there.
+            ChannelsTabControl.SelectedIndex = m_MainFormSettings.ReadInt("MainTVWindow", "CurrentTree", 0);
             UpdateModuleList();
             CActionList.list.Load();
             // An incomplete satellite tree opens the DiSEqC setup at once, as if the menu item had
@@ -426,6 +428,10 @@ namespace ElmeVex
                 skinSpliter1.SplitPosition = m_MainFormSettings.ReadInt("MainTVWindow", "TreePanelWith", m_LeftPanel.Width);
 
                 TopMost = stayOnTopToolStripMenuItem1.Checked = m_MainFormSettings.ReadInt("MainTVWindow", "StayOnTop", 0) != 0;
+                // The saved window mode goes over the bars just set. m_Mode starts as Normal, so a
+                // saved value of 0 changes nothing because of the early return in OnSetMainFormMode.
+                if (COptionsClass.o.m_bStartup_RestoreWindowMode)
+                    OnSetMainFormMode((EMainFormMode)m_MainFormSettings.ReadInt("MainTVWindow", "WindowMode", 0));
 
                 // Calls the mute/volume handler directly so the mute button and volume show the
                 // engine state before any change event arrives.
@@ -443,8 +449,7 @@ namespace ElmeVex
         }
 
         /// <summary>
-        /// Restores window state and position, full-screen mode and the selected channel tab. It
-        /// runs before Engine.Start.
+        /// Restores window state and position. It runs before Engine.Start.
         /// </summary>
         private void LoadSettings()
         {
@@ -459,12 +464,7 @@ namespace ElmeVex
                 Width = m_MainFormSettings.ReadInt("MainTVWindow", "WindowBoundsWidth", Width);
                 Height = m_MainFormSettings.ReadInt("MainTVWindow", "WindowBoundsHeight", Height);
             }
-            // m_Mode starts as Normal, so a saved value of 0 changes nothing because of the early
-            // return in OnSetMainFormMode.
-            if (COptionsClass.o.m_bStartup_RestoreWindowMode)
-                OnSetMainFormMode((EMainFormMode)m_MainFormSettings.ReadInt("MainTVWindow", "WindowMode", 0));
 
-            ChannelsTabControl.SelectedIndex = m_MainFormSettings.ReadInt("MainTVWindow", "CurrentTree", 0);
 
             
         }
@@ -581,11 +581,11 @@ namespace ElmeVex
             m_Mode = mode;
 
             MainMenu.Visible = mode == EMainFormMode.Normal;
-            ToolBar.Visible = mode == EMainFormMode.Normal;
-            m_LeftPanel.Visible = mode == EMainFormMode.Normal;
-            StatusBarPanel.Visible = mode == EMainFormMode.Normal;
-            skinSpliter1.Visible = mode == EMainFormMode.Normal;
-            NavigationPanel.Visible = mode == EMainFormMode.Normal;
+            ToolBar.Visible = mode == EMainFormMode.Normal && toolbarToolStripMenuItem.Checked;
+            m_LeftPanel.Visible = mode == EMainFormMode.Normal && channelListToolStripMenuItem1.Checked;
+            StatusBarPanel.Visible = mode == EMainFormMode.Normal && statusbarToolStripMenuItem.Checked;
+            skinSpliter1.Visible = mode == EMainFormMode.Normal && channelListToolStripMenuItem1.Checked;
+            NavigationPanel.Visible = mode == EMainFormMode.Normal && navigationBarToolStripMenuItem.Checked;
 
             // The border is removed before maximizing, so the maximized window fills the whole
             // screen instead of the work area.

@@ -146,7 +146,7 @@ namespace ElmeVex {
         private void MainForm_FormClosed(object sender, FormClosedEventArgs e) {
             if (m_bStartInEditor) return; // close editor window
 
-            m_CommandWindow.ToString();
+            m_CommandWindow.Dispose();
             Application.RemoveMessageFilter(CActionList.list);
             CChannel ch = Engine.GetCurrentChannel();
             if (ch != null) m_MainFormSettings.WriteString("MainTVWindow", "LastChannelID",
@@ -157,7 +157,7 @@ namespace ElmeVex {
             m_MainFormSettings.WriteInt("MainTVWindow", "ShowNavigatorBar", navigationBarToolStripMenuItem.Checked ? 1 : 0);
             m_MainFormSettings.WriteInt("MainTVWindow", "ShowChannelListPanel", channelListToolStripMenuItem1.Checked ? 1 : 0);
             m_MainFormSettings.WriteInt("MainTVWindow", "TreePanelWith", skinSpliter1.SplitPosition);
-            m_MainFormSettings.WriteInt("MainTVWindow", "StayOnTop", stayOnTopToolStripMenuItem1.Checked ? 1 : 0);
+            m_MainFormSettings.WriteInt("MainTVWindow", "StayOnTop", TopMost ? 1 : 0);
             m_MainFormSettings.WriteInt("MainTVWindow", "CurrentTree", ChannelsTabControl.SelectedIndex);
             m_MainFormSettings.WriteInt("MainTVWindow", "WindowMode", (int)m_Mode);
             // Window mode is saved first, then the form is returned to Normal so the WindowState
@@ -619,6 +619,7 @@ namespace ElmeVex {
                 return;
             }
             tree.UpdateChannelsCaptions();
+            ChannelList.List.Save();
         }
     }
 }

@@ -747,9 +747,10 @@ internal partial class Module1
 
 	// File playback and time shift.
 
+	/// <summary>A file name plays that file; no name plays on what is paused.</summary>
 	public unsafe static partial bool Playback_Play(char* p0)
 	{
-		return E.Play(new string(p0));
+		return (*p0 == '\0') ? E.m_bPaused && Playback_Pause() : E.Play(new string(p0));
 	}
 
 	public static partial bool Playback_Stop()
@@ -811,8 +812,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// A file: byte offsets (begin 0, end its size, view the position); a live channel: the times of its
-	/// time-shift buffer.
+	/// A file: byte offsets counted from 1, as a file time of 0 reads as no time (CPlayback.ConvertToDateTime)
+	/// (begin 1, end its size + 1, view the position + 1); a live channel: the times of its time-shift buffer.
 	/// </summary>
 	public unsafe static partial bool Playback_Nav_GetTimeShiftStatus(TTimeShiftStatus* p0)
 	{
@@ -821,9 +822,11 @@ internal partial class Module1
 		{
 			if (E.m_PlayFile != null)
 			{
-				p0->m_EndTime.m_Value = p0->m_RecordTime.m_Value = E.m_PlaySize;
-				p0->m_ViewTime.m_Value = (long)(E.NavPos() * CStandInEngine.PlaybackByteRate);
-				p0->m_BufferUsed = (int)(100 * p0->m_ViewTime.m_Value / Math.Max(1, E.m_PlaySize));
+				long view = (long)(E.NavPos() * CStandInEngine.PlaybackByteRate);
+				p0->m_BeginTime.m_Value = 1;
+				p0->m_EndTime.m_Value = p0->m_RecordTime.m_Value = E.m_PlaySize + 1;
+				p0->m_ViewTime.m_Value = view + 1;
+				p0->m_BufferUsed = (int)(100 * view / Math.Max(1, E.m_PlaySize));
 				return true;
 			}
 			if (E.m_Current == null)

@@ -362,13 +362,13 @@ namespace MinoBex
         }
 
         /// <summary>
-        /// Runs an engine callback as the engine did: on the main window's thread once Engine.Start gave
-        /// one, else at once.
+        /// Runs an engine callback as the engine did: on the main window's thread while the engine runs
+        /// for the window Engine.Start gave, else at once.
         /// </summary>
         internal static void Raise(Action a)
         {
             ISyncController sc = Engine.m_pSyncControl;
-            if (sc != null)
+            if (sc != null && m_Engine.m_bStarted)
                 sc.SyncController_BeginInvoke(a, new object[0]);
             else
                 a();

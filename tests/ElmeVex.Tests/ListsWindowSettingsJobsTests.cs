@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using System.Reflection;
 using System.Windows.Forms;
 using ElmeVex.Actions;
@@ -154,7 +155,9 @@ namespace ElmeVex.Tests
 		{
 			List<Form> seen = new List<Form>();
 			int next = 0;
-			Timer timer = new Timer();
+			Exception error = null;
+			ThreadExceptionEventHandler failed = (s, e) => error = error ?? e.Exception;
+			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
 			timer.Interval = 50;
 			timer.Tick += delegate
 			{
@@ -163,14 +166,27 @@ namespace ElmeVex.Tests
 					if (!f.Modal || !f.Visible || seen.Contains(f))
 						continue;
 					seen.Add(f);
-					if (next < answers.Length)
+					Action<Form> answer = next < answers.Length ? answers[next] : null;
+					next++;
+					// Runs after the tick, so that a dialog the answer opens is seen too. A dialog
+					// that the answer cannot handle, or one not expected, is cancelled.
+					f.BeginInvoke((MethodInvoker)delegate
 					{
-						Action<Form> answer = answers[next++];
-						// Runs after the tick, so that a dialog the answer opens is seen too.
-						f.BeginInvoke((MethodInvoker)delegate { answer(f); });
-					}
+						try
+						{
+							if (answer == null)
+								throw new InvalidOperationException("unexpected dialog " + f.Text);
+							answer(f);
+						}
+						catch (Exception e)
+						{
+							error = error ?? e;
+							f.DialogResult = DialogResult.Cancel;
+						}
+					});
 				}
 			};
+			Application.ThreadException += failed;
 			timer.Start();
 			try
 			{
@@ -180,7 +196,10 @@ namespace ElmeVex.Tests
 			{
 				timer.Stop();
 				timer.Dispose();
+				Application.ThreadException -= failed;
 			}
+			if (error != null)
+				throw new Exception("dialog failed", error);
 			Assert.Equal(answers.Length, next);
 		}
 
@@ -193,20 +212,10 @@ namespace ElmeVex.Tests
 		/// <summary>Clicks the button with this name or text (without its '&amp;').</summary>
 		public static void Press(Control parent, string button)
 		{
-			foreach (Control c in parent.Controls)
-			{
-				if (c is Button && (c.Name == button || c.Text.Replace("&", "") == button))
-				{
-					((Button)c).PerformClick();
-					return;
-				}
-				if (c.Controls.Count > 0 && FindButton(c, button) != null)
-				{
-					FindButton(c, button).PerformClick();
-					return;
-				}
-			}
-			throw new InvalidOperationException(button + " not on " + parent.Text);
+			Button b = FindButton(parent, button);
+			if (b == null)
+				throw new InvalidOperationException(button + " not on " + parent.Text);
+			b.PerformClick();
 		}
 
 		static Button FindButton(Control parent, string button)
@@ -220,6 +229,18 @@ namespace ElmeVex.Tests
 					return b;
 			}
 			return null;
+		}
+
+		/// <summary>The file dialog's answer: the file name typed, Open.</summary>
+		public static Action<Form> OpenFile(string file)
+		{
+			return d =>
+			{
+				foreach (Control c in d.Controls)
+					if (c.GetType() == typeof(ComboBox) && c.Text.IndexOf('(') < 0)
+						c.Text = file;
+				Press(d, "Open");
+			};
 		}
 
 		public static readonly Action<Form> Yes = f => Press(f, "Yes");
@@ -276,13 +297,13 @@ namespace ElmeVex.Tests
 			MainForm f = Viewer.StartScanned();
 			TabControl tabs = Viewer.Get<TabControl>(f, "ChannelsTabControl");
 			ChTreeView all = Viewer.Tree(f);
-			Assert.Equal("Orbit North[Valley News,Valley Radio One,Valley Sport,Stadt TV]", Shape(all));
+			Assert.Equal("Orbit North[Stadt TV,Valley News,Valley Sport,Valley Radio One]", Shape(all));
 
 			// Channel list > New list: a static list named in its properties.
 			Viewer.Answering(() => Viewer.Click(f, "newToolStripMenuItem"),
 				d => { Viewer.Find(d, "CaptionTextBox").Text = "Favourites"; Viewer.Press(d, "OK"); });
-			ChTreeView fav = Viewer.Tree(f);
-			Assert.Equal("Favourites", tabs.SelectedTab.Text);
+			Assert.Equal("Favourites", tabs.TabPages[1].Text);
+			ChTreeView fav = (ChTreeView)tabs.TabPages[1].Tag;
 
 			// Copy the group of the dynamic list, paste it into the new one, rename the folder.
 			tabs.SelectedIndex = 0;
@@ -317,6 +338,209 @@ namespace ElmeVex.Tests
 			Assert.Equal(2, tabs.TabPages.Count);
 			Assert.Equal("Favourites", tabs.SelectedTab.Text);
 			Assert.Equal("Mine[Valley News] New folder[Valley Radio One,Valley Sport]", Shape(Viewer.Tree(f)));
+			Viewer.Stop(f);
+		}
+
+		[Fact]
+		public void Job6_RenumberCaptionsAndFind_AreKeptAcrossRestart()
+		{
+			Viewer.Clean(Channels());
+			MainForm f = Viewer.StartScanned();
+			ChTreeView all = Viewer.Tree(f);
+			// Numbers run down the list; by SID they are the service ids.
+			Viewer.Click(f, "reToolStripMenuItem");
+			Assert.Equal(4, ((CChannel)Node(all, "Valley Radio One").Tag).m_ChannelNumber);
+			Viewer.Click(f, "renumberBySIDToolStripMenuItem");
+			Assert.Equal(6103, ((CChannel)Node(all, "Valley Radio One").Tag).m_ChannelNumber);
+			// Renamed in place, then the captions come back from the service names.
+			Rename(all, Node(all, "Stadt TV"), "Stadt");
+			Viewer.Click(f, "updateChannelCaptionsToolStripMenuItem");
+			Assert.NotNull(Node(all, "Stadt TV"));
+			// Find selects the first match after the selection, Find next the one after it.
+			all.SelNode = all.Nodes[0];
+			Viewer.Answering(() => Viewer.Click(f, "findChannelToolStripMenuItem"),
+				d => { Viewer.Find(d, "PatternTextBox").Text = "valley"; Viewer.Press(d, "Find"); });
+			Assert.Equal("Valley News", all.SelNode.Text);
+			Viewer.Click(f, "fineNextToolStripMenuItem");
+			Assert.Equal("Valley Sport", all.SelectedNodes[0].Text);
+			Viewer.Stop(f);
+
+			f = Viewer.Start();
+			all = Viewer.Tree(f);
+			Assert.Equal("Orbit North[Stadt TV,Valley News,Valley Sport,Valley Radio One]", Shape(all));
+			Assert.Equal(6201, ((CChannel)all.Nodes[0].Nodes[0].Tag).m_ChannelNumber);
+			Viewer.Stop(f);
+		}
+
+		/// <summary>The language dialog's answer: the language, the PID, OK.</summary>
+		static Action<Form> Language(string language, int pid)
+		{
+			return d =>
+			{
+				ComboBox lng = (ComboBox)Viewer.Find(d, "comboBox1");
+				lng.SelectedIndex = lng.FindString("[" + language + "]");
+				Viewer.Find(d, "textBox1").Text = pid.ToString();
+				Viewer.Press(d, "OK");
+			};
+		}
+
+		[Fact]
+		public void Job6_ChannelPropertiesAndNewChannel_AreKeptAcrossRestart()
+		{
+			Viewer.Clean(Channels());
+			MainForm f = Viewer.StartScanned();
+			ChTreeView all = Viewer.Tree(f);
+			all.SelNode = Node(all, "Valley News");
+			// Properties: a new name, an English audio track and a subtitle added through the
+			// language lists.
+			Viewer.Answering(() => Viewer.Click(f, "channelPropertyToolStripMenuItem"),
+				d => { Viewer.Find(d, "CaptionTextBox").Text = "VN"; Viewer.Press(d, "Audio..."); Viewer.Press(d, "Subtitles..."); Viewer.Press(d, "OK"); },
+				l => { Viewer.Press(l, "Add..."); Viewer.Press(l, "OK"); }, Language("eng", 6113),
+				l => { Viewer.Press(l, "Add..."); Viewer.Press(l, "OK"); }, Language("fra", 6115));
+			Assert.NotNull(Node(all, "VN"));
+			// A new channel on the first scan point (19.2E).
+			Viewer.Answering(() => Viewer.Click(f, "newChannelToolStripMenuItem"),
+				d => { Viewer.Find(d, "CaptionTextBox").Text = "Own feed"; Viewer.Find(d, "FreqTextBox").Text = "11719000"; Viewer.Press(d, "OK"); });
+			CChannel own = (CChannel)Node(all, "Own feed").Tag;
+			Assert.Equal(192, own.m_ID.GetPosition2());
+			Viewer.Stop(f);
+
+			f = Viewer.Start();
+			CChannel vn = (CChannel)Node(Viewer.Tree(f), "VN").Tag;
+			Assert.Equal(new string[] { "Audio deu 6102", "Audio eng 6113", "Subtitle fra 6115" },
+				Array.ConvertAll(vn.m_LngStreams, l => l.m_StreamType + " " + l.m_LanguageID.GetLanguageID() + " " + l.m_Pid));
+			Assert.NotNull(ChannelList.List.FindChannel(own.m_ID));
+			Viewer.Stop(f);
+		}
+
+		[Fact]
+		public void Job6_RemoveChannelsFromBase_AndStatistics()
+		{
+			Viewer.Clean(Channels());
+			MainForm f = Viewer.StartScanned();
+			// Statistics: 3 TV channels and a radio one, in the base and in the list.
+			string[] rows = null;
+			Viewer.Answering(() => Viewer.Click(f, "channelBaseStatisticToolStripMenuItem"), d =>
+			{
+				ListView lv = (ListView)Viewer.Find(d, "ListView");
+				rows = new string[] { lv.Items[0].SubItems[1].Text + lv.Items[0].SubItems[3].Text, lv.Items[2].SubItems[1].Text, lv.Items[7].SubItems[1].Text };
+				Viewer.Press(d, "OK");
+			});
+			Assert.Equal(new string[] { "33", "1", "4" }, rows);
+			// Remove the TV channels of 19.2E from the base, after the confirmation.
+			Viewer.Answering(() => Viewer.Click(f, "removeChannelFromBaseToolStripMenuItem"), d =>
+			{
+				((CheckedListBox)Viewer.Find(d, "PointsListBox")).SetItemChecked(0, true);
+				((CheckBox)Viewer.Find(d, "RadioCheckBox")).Checked = false;
+				Viewer.Press(d, "Remove");
+			}, Viewer.Yes);
+			Assert.Equal("Orbit North[Valley Radio One]", Shape(Viewer.Tree(f)));
+			Viewer.Stop(f);
+
+			f = Viewer.Start();
+			Assert.Single(ChannelList.List.m_Channels);
+			Assert.Equal("Orbit North[Valley Radio One]", Shape(Viewer.Tree(f)));
+			Viewer.Stop(f);
+		}
+
+		/// <summary>The list properties dialog's answer for a dynamic list of 19.2E.</summary>
+		static Action<Form> DynamicList(string caption, ChFormat.EGroupType group, ChFormat.ESortType sort, bool tv)
+		{
+			return d =>
+			{
+				Viewer.Find(d, "CaptionTextBox").Text = caption;
+				((RadioButton)Viewer.Find(d, "DynamicRadioButton")).Checked = true;
+				((ComboBox)Viewer.Find(d, "GroupComboBox")).SelectedIndex = (int)group;
+				((ComboBox)Viewer.Find(d, "SortComboBox")).SelectedIndex = (int)sort + 1;
+				((CheckBox)Viewer.Find(d, "TvCheckBox")).Checked = tv;
+				((CheckedListBox)Viewer.Find(d, "PointsListBox")).SetItemChecked(0, true);
+				Viewer.Press(d, "OK");
+			};
+		}
+
+		[Fact]
+		public void Job6_NewDeleteAndDynamicLists_AreKeptAcrossRestart()
+		{
+			Viewer.Clean(Channels());
+			MainForm f = Viewer.StartScanned();
+			TabControl tabs = Viewer.Get<TabControl>(f, "ChannelsTabControl");
+			// A new dynamic list grouped by provider, sorted by name; a spare static one deleted.
+			Viewer.Answering(() => Viewer.Click(f, "newToolStripMenuItem"), DynamicList("By provider", ChFormat.EGroupType.ProviderName, ChFormat.ESortType.Caption, true));
+			Viewer.Answering(() => Viewer.Click(f, "newToolStripMenuItem"), Viewer.Ok);
+			tabs.SelectedIndex = 2;
+			Viewer.Answering(() => Viewer.Click(f, "deleteToolStripMenuItem"), Viewer.Yes);
+			// All channels: by transponder, without TV.
+			tabs.SelectedIndex = 0;
+			Viewer.Answering(() => Viewer.Click(f, "ChannelListPropertyToolStripMenuItem"), DynamicList("Radio", ChFormat.EGroupType.Tramsponder, ChFormat.ESortType.Caption, false));
+			Viewer.Stop(f);
+
+			f = Viewer.Start();
+			tabs = Viewer.Get<TabControl>(f, "ChannelsTabControl");
+			Assert.Equal(2, tabs.TabPages.Count);
+			Assert.Equal("Radio", tabs.TabPages[0].Text);
+			Assert.Equal("11538000 - H - 27500[Valley Radio One]", Shape((ChTreeView)tabs.TabPages[0].Tag));
+			Assert.Equal("By provider", tabs.TabPages[1].Text);
+			Assert.Equal("Stadt Media[Stadt TV] Valley Broadcast[Valley News,Valley Radio One,Valley Sport]", Shape((ChTreeView)tabs.TabPages[1].Tag));
+			Viewer.Stop(f);
+		}
+
+		[Fact]
+		public void Job11_WindowModesAndLayout_AreRestoredAtNextStart()
+		{
+			Viewer.Clean(Channels());
+			MainForm f = Viewer.StartScanned();
+			Viewer.Answering(() => Viewer.Click(f, "newToolStripMenuItem"), Viewer.Ok);
+			Viewer.Get<TabControl>(f, "ChannelsTabControl").SelectedIndex = 1;
+			CActionList.list.OnChannelChangeByID(((CChannel)Node((ChTreeView)Viewer.Get<TabControl>(f, "ChannelsTabControl").TabPages[0].Tag, "Valley Sport").Tag).m_ID);
+			// View: the bars off, stay on top on.
+			foreach (string item in new string[] { "toolbarToolStripMenuItem", "statusbarToolStripMenuItem", "navigationBarToolStripMenuItem", "stayOnTopToolStripMenuItem1" })
+				Viewer.Click(f, item);
+			Assert.False(Viewer.Get<Control>(f, "ToolBar").Visible);
+			Assert.True(f.TopMost);
+			// Full screen and back, then the TV window.
+			Viewer.Click(f, "fullscreenToolStripMenuItem1");
+			Assert.Equal(EMainFormMode.Fullscreen, Viewer.Get<EMainFormMode>(f, "m_Mode"));
+			Assert.False(Viewer.Get<Control>(f, "MainMenu").Visible);
+			Viewer.Click(f, "normalScreenToolStripMenuItem");
+			Assert.True(Viewer.Get<Control>(f, "MainMenu").Visible);
+			Viewer.Click(f, "tVWindowToolStripMenuItem1");
+			Assert.Equal(FormBorderStyle.None, f.FormBorderStyle);
+			Viewer.Stop(f);
+
+			f = Viewer.Start();
+			Assert.Equal(EMainFormMode.TvWindow, Viewer.Get<EMainFormMode>(f, "m_Mode"));
+			Assert.False(Viewer.Get<Control>(f, "MainMenu").Visible);
+			Assert.False(Viewer.Get<Control>(f, "ToolBar").Visible);
+			Assert.False(Viewer.Get<Control>(f, "m_LeftPanel").Visible);
+			Assert.True(f.TopMost);
+			Assert.Equal("Valley Sport", Engine.GetCurrentChannel().m_Caption);
+			Assert.Equal(1, Viewer.Get<TabControl>(f, "ChannelsTabControl").SelectedIndex);
+			// Back to normal: the menus, the channel list; the bars stay off as chosen.
+			Viewer.Click(f, "normalScreenToolStripMenuItem");
+			Assert.True(Viewer.Get<Control>(f, "m_LeftPanel").Visible);
+			Assert.False(Viewer.Get<ToolStripMenuItem>(f, "toolbarToolStripMenuItem").Checked);
+			Viewer.Stop(f);
+		}
+
+		[Fact]
+		public void Job12_ChangeSkin_AppliesTheFileAndKeepsItForTheNextStart()
+		{
+			Viewer.Clean();
+			string file = Viewer.Dir + "Red.xskin";
+			MainForm f = Viewer.Start();
+			// A skin made from the main window with a red status bar.
+			Control bar = Viewer.Get<Control>(f, "StatusBarPanel");
+			System.Drawing.Color old = bar.BackColor;
+			bar.BackColor = System.Drawing.Color.Red;
+			DaldeRix.Skins.SkinObjectCollection.Create(new Dictionary<DaldeRix.Skins.SkinForm, Type> { { f, typeof(MainForm) } }).Save(file);
+			bar.BackColor = old;
+			// Settings > Change skin, the file chosen in the dialog.
+			Viewer.Answering(() => Viewer.Click(f, "CHangeSkinToolStripMenuItem"), Viewer.OpenFile(file));
+			Assert.Equal(System.Drawing.Color.Red.ToArgb(), Viewer.Get<Control>(f, "StatusBarPanel").BackColor.ToArgb());
+			Viewer.Stop(f);
+
+			f = Viewer.Start();
+			Assert.Equal(System.Drawing.Color.Red.ToArgb(), Viewer.Get<Control>(f, "StatusBarPanel").BackColor.ToArgb());
 			Viewer.Stop(f);
 		}
 	}

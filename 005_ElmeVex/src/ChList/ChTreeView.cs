@@ -429,8 +429,11 @@ namespace ElmeVex.ChList
 			while(true)
 			{
 				// path is concatenated directly, so it must end with a separator. Takes the first
-				// free ChannelList{i}.tree, starting at i = 0.
-				if(!File.Exists(path + s))
+				// free ChannelList{i}.tree, starting at i = 0, that no list (saved or not) has.
+				bool used = false;
+				foreach(ChTreeView tree in ChannelList.List.m_TreeList)
+					used |= tree.m_Parameters.m_FileName == s;
+				if(!File.Exists(path + s) && !used)
 					break;
 				i++;
 				s = String.Format("ChannelList{0}.tree", i);

@@ -43,6 +43,8 @@ namespace ElmeVex.ChList
 		public void Save()
 		{
 			string strPath = GetChannelsPath();
+			// The folder is made at the first save, as nothing is shipped in it.
+			System.IO.Directory.CreateDirectory(strPath);
 			foreach (ChTreeView treeview in m_TreeList)
 			{
 				treeview.Save();
@@ -218,7 +220,7 @@ namespace ElmeVex.ChList
 				}
 				else if (ch5.m_ScannerTag != CChannel.EScannerTag.Lost)
 				{
-					m_Channels.Add(ch5);
+					newChannels.Add(ch5);
 				}
 			}
 			m_Channels.AddRange(newChannels);

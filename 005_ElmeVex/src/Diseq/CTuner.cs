@@ -59,12 +59,12 @@ namespace ElmeVex.Diseq {
         }
 
         /// <summary>
-        /// Only ATSC and DVB-C have a dialog; for other types this returns true without showing
-        /// anything.
+        /// ATSC, DVB-C and DVB-T pick their transponder list here; for other types this returns
+        /// true without showing anything.
         /// </summary>
         public override bool ShowDialog() {
             if( m_DeviceID.m_Type == MinoBex.ETunerTypes.ATSC ||
-                m_DeviceID.m_Type == MinoBex.ETunerTypes.DVB_C ) {
+                m_DeviceID.m_Type == MinoBex.ETunerTypes.DVB_C || m_DeviceID.m_Type == MinoBex.ETunerTypes.DVB_T ) {
                 CableTrListForm dlg = new CableTrListForm();
                 dlg.m_TunerType  = m_DeviceID.m_Type;
                 dlg.m_TransponderList = m_CableTrList;
