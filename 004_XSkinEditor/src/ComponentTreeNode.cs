@@ -206,7 +206,8 @@ namespace XSkinEditor
     /// </summary>
     public bool IsFromAssembly
     {
-      get { return this.OwnerForm != null; }
+      // A form holds no field of itself, so the application's main form is matched directly.
+      get { return this.OwnerForm != null || (ParentTree != null && ParentTree.MainForm == _component); }
     }
 
     /// <summary>

@@ -26,6 +26,9 @@ namespace ElmeVex
 	        ProcessPriorityClass.AboveNormal,
 	        ProcessPriorityClass.High,
 	        ProcessPriorityClass.RealTime};
+
+        // The record formats in the order of RecordFormatComboBox's items.
+        private ERecordFormat[] m_rfArray = new ERecordFormat[] { ERecordFormat.RT_MPEG, ERecordFormat.RT_TS, ERecordFormat.RT_MPA };
         #endregion
 
         #region private metod
@@ -57,7 +60,7 @@ namespace ElmeVex
 	        int countavc=0;
 	        int coundradio=0;
 
-	        string basepath = COptionsClass.GetMyPath() + "FilterGraphs\\";
+	        string basepath = COptionsClass.GetMyPath() + "FilterGraphs" + Path.DirectorySeparatorChar;
 	        DirectoryInfo dinfo = new DirectoryInfo(basepath);		
 
 	        foreach (FileInfo info in dinfo.GetFiles ("*.xgr"))
@@ -156,7 +159,7 @@ namespace ElmeVex
 	        RecordDir1TextBox.Text=mRs.m_Directory1;
 	        RecordDir2TextBox.Text=mRs.m_Directory2;
 	        RecordDir3TextBox.Text=mRs.m_Directory3;
-            RecordFormatComboBox.SelectedIndex = (int)mRs.m_Mpeg2TvChannels;
+            RecordFormatComboBox.SelectedIndex = Array.IndexOf(m_rfArray, mRs.m_Mpeg2TvChannels);
             SplitBySizeCheckBox.Checked = mRs.m_bDoSplitBySize;
             SpliteBySizeTextBox.Text = (mRs.m_SplitBySize >> 20).ToString();
             SpliteByTimeCheckBox.Checked = mRs.m_bDoSplitByTime;
@@ -237,7 +240,7 @@ namespace ElmeVex
             mRs.m_Directory1 = RecordDir1TextBox.Text;
             mRs.m_Directory2 = RecordDir2TextBox.Text;
             mRs.m_Directory3 = RecordDir3TextBox.Text;
-            mRs.m_Mpeg2TvChannels = (ERecordFormat)RecordFormatComboBox.SelectedIndex;
+            mRs.m_Mpeg2TvChannels = m_rfArray[RecordFormatComboBox.SelectedIndex];
             mRs.m_bDoSplitBySize = SplitBySizeCheckBox.Checked;
             mRs.m_SplitBySize = (System.Convert.ToInt64(SpliteBySizeTextBox.Text) << 20);
             mRs.m_bDoSplitByTime = SpliteByTimeCheckBox.Checked;

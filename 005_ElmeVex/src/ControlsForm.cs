@@ -120,11 +120,13 @@ namespace ElmeVex
 		}
 		
 		/// <summary>
-		/// Appends key, mouse key, remote key and save name as sub-items after the caption; they
+		/// Sets key, mouse key, remote key and save name as the sub-items after the caption; they
 		/// fill the columns in their added order 1, 2, 5, 3, 4.
 		/// </summary>
 		private void UpdateActionInList(ListViewItem lvi, CAction act)
 		{
+			while (lvi.SubItems.Count > 1)
+				lvi.SubItems.RemoveAt(1);
 			lvi.SubItems.Add(act.m_Key.ToString());
 			lvi.SubItems.Add(act.m_MouseKey.ToString());
 			lvi.SubItems.Add(act.m_RcKey);

@@ -1163,6 +1163,7 @@ namespace ElmeVex
             this.deviceOptionsToolStripMenuItem.ItemPressedColor = System.Drawing.Color.Empty;
             this.deviceOptionsToolStripMenuItem.ItemPressedTextColor = System.Drawing.SystemColors.HighlightText;
             this.deviceOptionsToolStripMenuItem.Name = "deviceOptionsToolStripMenuItem";
+            this.deviceOptionsToolStripMenuItem.Click += new System.EventHandler(this.deviceOptionsToolStripMenuItem_Click);
             // 
             // toolStripMenuItem18
             // 

@@ -110,6 +110,10 @@ namespace ElmeVex {
             }
         }
 
+        private void deviceOptionsToolStripMenuItem_Click(object sender, EventArgs e) {
+            Device.ShowDialogOfCurrentDevice();
+        }
+
         private void pluginsToolStripMenuItem_Click(object sender, EventArgs e) {
             Point p = PointToScreen(new Point(pluginsToolStripMenuItem.Bounds.Left, pluginsToolStripMenuItem.Bounds.Bottom));
             Engine.TrackPopupMenu(this.Handle, p.X, p.Y);

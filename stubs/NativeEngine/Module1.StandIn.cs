@@ -423,7 +423,7 @@ internal partial class Module1
 			ch.m_CurrentAudio = 0;
 			ch.m_CurrentSubtitle = -1;
 			ch.m_Frequency = p1->m_Frequency;
-			ch.m_SymbolRate = p1->m_SymbolRate / 1000;
+			ch.m_SymbolRate = p1->m_SymbolRate;
 			ch.m_IsVertPol = vert;
 			ch.m_Modulation = (EModulationValues)p1->m_Modulation;
 			ch.m_FEC = (EFecValues)p1->m_FEC;

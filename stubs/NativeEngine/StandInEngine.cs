@@ -593,7 +593,12 @@ namespace MinoBex
             if (m_PlayFile == null)
                 return false;
             m_PlayFile = null;
-            Raise(delegate { Module1.FilePlaybackFinishedCallback(null, 0L); });
+            Raise(delegate
+            {
+                Module1.FilePlaybackFinishedCallback(null, 0L);
+                if (m_Panel != null)
+                    m_Panel.Invalidate();
+            });
             m_bPaused = false;
             NavSeek(NavEnd());
             if (m_Current != null)

@@ -543,5 +543,126 @@ namespace ElmeVex.Tests
 			Assert.Equal(System.Drawing.Color.Red.ToArgb(), Viewer.Get<Control>(f, "StatusBarPanel").BackColor.ToArgb());
 			Viewer.Stop(f);
 		}
+
+		[Fact]
+		public void Job13_AudioVideoSettings_AreAppliedAndKept()
+		{
+			Viewer.Clean();
+			MainForm f = Viewer.Start();
+			// Record as transport stream, the process below normal, minimise to the tray.
+			Viewer.Answering(() => Viewer.Click(f, "aduioAndVideoSettinsgToolStripMenuItem"), d =>
+			{
+				((ComboBox)Viewer.Find(d, "RecordFormatComboBox")).SelectedIndex = 1;
+				((ComboBox)Viewer.Find(d, "PrioritycomboBox")).SelectedIndex = 1;
+				((CheckBox)Viewer.Find(d, "MinimizeTrayBarCheckBox")).Checked = true;
+				Viewer.Press(d, "OK");
+			});
+			Assert.Equal(ERecordFormat.RT_TS, CRecord.GetSettings().m_Mpeg2TvChannels);
+			Assert.Equal(System.Diagnostics.ProcessPriorityClass.BelowNormal, System.Diagnostics.Process.GetCurrentProcess().PriorityClass);
+			Assert.True(Viewer.Get<NotifyIcon>(f, "TrayIcon1").Visible);
+			Viewer.Stop(f);
+
+			COptionsClass.o.SetDefault();
+			f = Viewer.Start();
+			int[] shown = null;
+			Viewer.Answering(() => Viewer.Click(f, "aduioAndVideoSettinsgToolStripMenuItem"), d =>
+			{
+				shown = new int[] { ((ComboBox)Viewer.Find(d, "RecordFormatComboBox")).SelectedIndex, ((ComboBox)Viewer.Find(d, "PrioritycomboBox")).SelectedIndex };
+				((ComboBox)Viewer.Find(d, "PrioritycomboBox")).SelectedIndex = 2;
+				Viewer.Press(d, "OK");
+			});
+			Assert.Equal(new int[] { 1, 1 }, shown);
+			Assert.True(COptionsClass.o.m_bMinimizeToTrey);
+			Viewer.Stop(f);
+		}
+
+		/// <summary>The module list's answer: the module's check box set, OK.</summary>
+		static Action<Form> ModuleEnabled(string name, bool enabled)
+		{
+			return d =>
+			{
+				foreach (ListViewItem i in ((ListView)Viewer.Find(d, "ModuleListView")).Items)
+					if (i.Text == name)
+						i.Checked = enabled;
+				Viewer.Press(d, "OK");
+			};
+		}
+
+		static List<string> ModuleItems(MainForm f)
+		{
+			List<string> items = new List<string>();
+			foreach (ToolStripItem i in Viewer.Get<ToolStripMenuItem>(f, "serviceToolStripMenuItem").DropDownItems)
+				if (i.Tag is CModuleInfo)
+					items.Add(i.Text);
+			return items;
+		}
+
+		[Fact]
+		public void Job13_ModulesAndDeviceOptions()
+		{
+			Viewer.Clean();
+			MainForm f = Viewer.Start();
+			Assert.Equal(3, ModuleItems(f).Count);
+			// Settings > Modules: the visualisation switched off leaves the Service menu.
+			Viewer.Answering(() => Viewer.Click(f, "moudulesToolStripMenuItem"), ModuleEnabled("Audio visualisation", false));
+			Assert.Equal(new List<string> { "Programme guide", "Teletext and subtitles" }, ModuleItems(f));
+			// The module dialogs: from the Service menu, the EPG and Teletext buttons.
+			List<string> shown = new List<string>();
+			Action<Form> close = d => { shown.Add(d.Text); d.Close(); };
+			Viewer.Answering(() => Viewer.Get<ToolStripMenuItem>(f, "serviceToolStripMenuItem").DropDownItems[ModuleItems(f).Count > 0 ? Viewer.Get<ToolStripMenuItem>(f, "serviceToolStripMenuItem").DropDownItems.Count - 1 : 0].PerformClick(), close);
+			Viewer.Answering(() => Viewer.Click(f, "ToolButtonEpg"), close);
+			Viewer.Answering(() => Viewer.Click(f, "ToolButtonTeletext"), close);
+			Assert.Equal(new List<string> { "Teletext and subtitles", "Programme guide", "Teletext and subtitles" }, shown);
+			// Settings > Device options: the current tuner's own dialog (the stand-in's tuners have none).
+			Viewer.Click(f, "deviceOptionsToolStripMenuItem");
+			Viewer.Stop(f);
+
+			f = Viewer.Start();
+			Assert.Equal(2, ModuleItems(f).Count);
+			Viewer.Answering(() => Viewer.Click(f, "moudulesToolStripMenuItem"), ModuleEnabled("Audio visualisation", true));
+			Viewer.Stop(f);
+		}
+
+		[Fact]
+		public void Job13_Controls_BindKeyRemoteAndMouse_KeptAndRun()
+		{
+			Viewer.Clean();
+			MainForm f = Viewer.Start();
+			// Settings > Controls > the TV window action > Edit: a key, a remote code and a mouse
+			// button assigned in turn, then OK.
+			Action<Form> waitKey = d => Viewer.Call(d, "OnKeyDown", new KeyEventArgs(Keys.F7));
+			Action<Form> waitRemote = d => CActionList.list.SendRemoteControlKey("Blue");
+			Action<Form> waitMouse = d => Viewer.Call(d, "OnMouseClick", new MouseEventArgs(MouseButtons.XButton1, 1, 5, 5, 0));
+			Viewer.Answering(() => Viewer.Click(f, "controlsToolStripMenuItem"), d =>
+			{
+				ListView list = (ListView)Viewer.Find(d, "listView1");
+				foreach (ListViewItem i in list.Items)
+					i.Selected = i.SubItems[4].Text == "WindowMode";
+				Viewer.Press(d, "Edit...");
+				Assert.Equal("F7", list.SelectedItems[0].SubItems[1].Text);
+				Viewer.Press(d, "OK");
+			}, p =>
+			{
+				foreach (string button in new string[] { "KeyButton", "RcKeyButton", "MouseKeyButton" })
+					Viewer.Press(p, button);
+				Viewer.Press(p, "OK");
+			}, waitKey, waitRemote, waitMouse);
+			Viewer.Stop(f);
+
+			// The bindings come from Controls.ini at the next start, and each runs the action.
+			CAction act = CActionList.list.FindByAlias("WindowMode");
+			act.m_Key = Keys.None;
+			act.m_RcKey = "";
+			f = Viewer.Start();
+			Assert.Equal(Keys.F7, act.m_Key);
+			Assert.True(CActionList.list.SendKey(Keys.F7));
+			Viewer.Call(f, "OnKeyDown", new KeyEventArgs(Keys.F7));
+			Assert.Equal(EMainFormMode.TvWindow, Viewer.Get<EMainFormMode>(f, "m_Mode"));
+			CActionList.list.SendRemoteControlKey("blue");
+			Assert.Equal(EMainFormMode.Normal, Viewer.Get<EMainFormMode>(f, "m_Mode"));
+			CActionList.list.SendMouseEvent(false, MouseButtons.XButton1, 0);
+			Assert.Equal(EMainFormMode.TvWindow, Viewer.Get<EMainFormMode>(f, "m_Mode"));
+			Viewer.Stop(f);
+		}
 	}
 }

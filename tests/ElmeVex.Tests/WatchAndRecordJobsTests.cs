@@ -308,9 +308,11 @@ namespace ElmeVex.Tests
 			}
 		}
 
-		static long Offset(CPlayback.CTimeShiftStatus st, DateTime t)
+		/// <summary>The view position in bytes from the file's start, to the byte (the engine counts in seconds).</summary>
+		static void ViewAt(long expected)
 		{
-			return t.ToFileTime() - st.m_BeginTime.ToFileTime();
+			CPlayback.CTimeShiftStatus st = CPlayback.NavGetTimeShiftStatus();
+			Assert.InRange(st.m_ViewTime.ToFileTime() - st.m_BeginTime.ToFileTime(), expected - 1, expected + 1);
 		}
 
 		[Fact]
@@ -331,19 +333,16 @@ namespace ElmeVex.Tests
 				Viewer.Get<Button>(f, "NavigationPauseButton").PerformClick();
 				Assert.True(video.IsPaused());
 				// A minute on is 15 MB on at the stand-in's 2 Mbit/s; a minute back is the start again.
-				long at = Offset(CPlayback.NavGetTimeShiftStatus(), CPlayback.NavGetTimeShiftStatus().m_ViewTime);
-				Viewer.Get<Button>(f, "NavigationNextSectionButton").PerformClick();
 				CPlayback.CTimeShiftStatus st = CPlayback.NavGetTimeShiftStatus();
-				Assert.Equal(at + 15000000, Offset(st, st.m_ViewTime));
+				long at = st.m_ViewTime.ToFileTime() - st.m_BeginTime.ToFileTime();
+				Viewer.Get<Button>(f, "NavigationNextSectionButton").PerformClick();
+				ViewAt(at + 15000000);
 				Viewer.Get<Button>(f, "NavigationPrevSectionButton").PerformClick();
-				st = CPlayback.NavGetTimeShiftStatus();
-				Assert.Equal(at, Offset(st, st.m_ViewTime));
+				ViewAt(at);
 				Viewer.Get<Button>(f, "NavigationLastSectionButton").PerformClick();
-				st = CPlayback.NavGetTimeShiftStatus();
-				Assert.Equal(32L << 20, Offset(st, st.m_ViewTime));
+				ViewAt(32L << 20);
 				Viewer.Get<Button>(f, "NavigationFirstSectionButton").PerformClick();
-				st = CPlayback.NavGetTimeShiftStatus();
-				Assert.Equal(0, Offset(st, st.m_ViewTime));
+				ViewAt(0);
 
 				Viewer.Get<Button>(f, "NavigationStatusDlgButton").PerformClick();
 				Form status = Application.OpenForms["TimeShiftBufferStatusForm"];
