@@ -21,7 +21,7 @@ namespace ElmeVex
 
         /// <summary>
         /// act must be a CAction, or the cast throws. MouseWheel is not wired in the designer, so
-        /// it is hooked here.
+        /// it is hooked here; the remote codes are listened to while the form is open.
         /// </summary>
         public ControlWaitKeyForm(object act,EWaitMode mode)
         {
@@ -29,6 +29,7 @@ namespace ElmeVex
             m_Action = (CAction)act;
             m_Mode = mode;
             CActionList.list.OnSendRemoteControlKey += new CActionList.COnRemoteControlKey(OnSendRemoteControlKeyProc);
+            FormClosed += delegate { CActionList.list.OnSendRemoteControlKey -= new CActionList.COnRemoteControlKey(OnSendRemoteControlKeyProc); };
             this.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.ControlWaitKeyForm_MouseWheel);
             
         }

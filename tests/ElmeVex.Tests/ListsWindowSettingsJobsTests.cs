@@ -22,7 +22,7 @@ namespace ElmeVex.Tests
 		public static string Dir { get { return COptionsClass.GetMyPath(); } }
 
 		/// <summary>
-		/// Removes what the program wrote, and sets up a complete DiSEqC tree (an LNB at 19.2E on
+		/// Removes what the program wrote (and the bindings and options it keeps in memory), and sets up a complete DiSEqC tree (an LNB at 19.2E on
 		/// the satellite tuner, the first cable list on the cable tuner) so that the start does not
 		/// open the DiSEqC setup. The channel base gets the given channels.
 		/// </summary>
@@ -32,6 +32,8 @@ namespace ElmeVex.Tests
 				File.Delete(Dir + f);
 			if (Directory.Exists(Dir + "Channels"))
 				Directory.Delete(Dir + "Channels", true);
+			CActionList.list.CreateList();
+			COptionsClass.o.SetDefault();
 			CManager.Manager.LoadTree();
 			for (int i = 0; i < CManager.Manager.GetPortCount(); i++)
 			{
@@ -647,6 +649,9 @@ namespace ElmeVex.Tests
 					Viewer.Press(p, button);
 				Viewer.Press(p, "OK");
 			}, waitKey, waitRemote, waitMouse);
+			// Later codes run their own actions, and leave this binding as it is.
+			CActionList.list.SendRemoteControlKey("Red");
+			Assert.Equal("Blue", CActionList.list.FindByAlias("WindowMode").m_RcKey);
 			Viewer.Stop(f);
 
 			// The bindings come from Controls.ini at the next start, and each runs the action.
@@ -654,15 +659,125 @@ namespace ElmeVex.Tests
 			act.m_Key = Keys.None;
 			act.m_RcKey = "";
 			f = Viewer.Start();
-			Assert.Equal(Keys.F7, act.m_Key);
-			Assert.True(CActionList.list.SendKey(Keys.F7));
-			Viewer.Call(f, "OnKeyDown", new KeyEventArgs(Keys.F7));
+			// The remote code ran the action as soon as it was assigned: the TV window came back.
 			Assert.Equal(EMainFormMode.TvWindow, Viewer.Get<EMainFormMode>(f, "m_Mode"));
-			CActionList.list.SendRemoteControlKey("blue");
+			Viewer.Call(f, "OnKeyDown", new KeyEventArgs(Keys.F7));
 			Assert.Equal(EMainFormMode.Normal, Viewer.Get<EMainFormMode>(f, "m_Mode"));
+			CActionList.list.SendRemoteControlKey("blue");
+			Assert.Equal(EMainFormMode.TvWindow, Viewer.Get<EMainFormMode>(f, "m_Mode"));
 			CActionList.list.SendMouseEvent(false, MouseButtons.XButton1, 0);
+			Assert.Equal(EMainFormMode.Normal, Viewer.Get<EMainFormMode>(f, "m_Mode"));
+			Viewer.Stop(f);
+		}
+
+		[Fact]
+		public void Job14_Tray_MinimiseRestoreAndMenu()
+		{
+			Viewer.Clean();
+			MainForm f = Viewer.Start();
+			NotifyIcon tray = Viewer.Get<NotifyIcon>(f, "TrayIcon1");
+			Assert.False(tray.Visible);
+			Viewer.Answering(() => Viewer.Click(f, "aduioAndVideoSettinsgToolStripMenuItem"),
+				d => { ((CheckBox)Viewer.Find(d, "MinimizeTrayBarCheckBox")).Checked = true; Viewer.Press(d, "OK"); });
+			Assert.True(tray.Visible);
+			// Minimised, the window leaves the screen for the tray. Under Xvfb alone no window
+			// manager minimises it, so the test hides it as MainForm_Resize does then.
+			f.WindowState = FormWindowState.Minimized;
+			if (f.WindowState != FormWindowState.Minimized)
+				f.Hide();
+			Application.DoEvents();
+			Assert.False(f.Visible);
+			// The tray menu offers Restore while the window is hidden; its Mute switches the sound.
+			ContextMenuStrip menu = tray.ContextMenuStrip;
+			Viewer.Call(f, "TrayContextMenuStrip1_Opening", menu, new System.ComponentModel.CancelEventArgs());
+			Assert.True(Viewer.Get<ToolStripItem>(f, "restoreToolStripMenuItem").Enabled);
+			bool mute = AV.GetMute();
+			Viewer.Click(f, "muteToolStripMenuItem");
+			Assert.Equal(!mute, AV.GetMute());
+			Viewer.Click(f, "muteToolStripMenuItem");
+			Viewer.Click(f, "restoreToolStripMenuItem");
+			Assert.True(f.Visible);
+			Assert.Equal(FormWindowState.Normal, f.WindowState);
+			// Hidden again, a left click on the icon brings it back.
+			f.Hide();
+			Viewer.Call(f, "TrayIcon1_MouseClick", tray, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+			Assert.True(f.Visible);
+			Viewer.Stop(f);
+			COptionsClass.o.SetDefault();
+			COptionsClass.o.Save();
+		}
+
+		[Fact]
+		public void Job15_CommandLineSwitches_RunActions()
+		{
+			Viewer.Clean();
+			MainForm f = Viewer.Start();
+			// Without /debug the Debug menu stays hidden.
+			Assert.False(Viewer.Get<ToolStripItem>(f, "debugToolStripMenuItem").Available);
+			// As a second start hands its command line over: each /Name:param runs Name@param.
+			CMeldaTraCommandWindow.ParseCommandLine("ElmeVex.exe /FullScreen /Normal:now /WindowMode /NoSuchAction:1");
 			Assert.Equal(EMainFormMode.TvWindow, Viewer.Get<EMainFormMode>(f, "m_Mode"));
 			Viewer.Stop(f);
+		}
+
+		[Theory]
+		[InlineData(ChFormat.EGroupType.NetworkName, "Orbit North[Beta,Gamma] Retail[Alpha]")]
+		[InlineData(ChFormat.EGroupType.ProviderName, "(Not Defined)[Beta] Retail[Alpha,Gamma]")]
+		[InlineData(ChFormat.EGroupType.Tramsponder, "11538000 - H - 27500[Alpha,Beta] 11597000 - H - 27500[Gamma]")]
+		[InlineData(ChFormat.EGroupType.SatName, "{sat}[Alpha,Beta,Gamma]")]
+		public void DynamicList_GroupsChannels_TvBeforeRadio_ByName(ChFormat.EGroupType group, string shape)
+		{
+			// Network names "{noname=...}" fall back to the provider, which loses what follows
+			// '#'; groups match without case, the first spelling names them.
+			CChannel alpha = Viewer.Channel(1, "Alpha", "Retail#7", 11538000, 100);
+			alpha.m_NetworkName = "{NoName=1}";
+			CChannel beta = Viewer.Channel(2, "Beta", "", 11538000, 200);
+			CChannel gamma = Viewer.Channel(3, "Gamma", "retail", 11597000, 0);
+			gamma.m_NetworkName = "orbit north";
+			Viewer.Clean(alpha, beta, gamma);
+			ChannelList.List.Load(ChannelList.GetChannelsPath());
+			ChTreeView tree = new ChTreeView(new DaldeRix.Skins.SkinTabPage());
+			tree.New("x", ChFormat.ETreeType.Universal);
+			tree.m_Parameters.m_GroupType = group;
+			tree.SetScanPoints(new ArrayList { alpha.m_ID.GetScanPoint() });
+			tree.RecreateTree();
+			Assert.Equal(shape.Replace("{sat}", CManager.Manager.GetSatelliteName(192)), Shape(tree));
+		}
+
+		[Fact]
+		public void Bindings_SavedToControlsIni_LoadedOverTheDefaults()
+		{
+			Viewer.Clean();
+			CActionList.list.Load();
+			CAction full = CActionList.list.FindByAlias("FullScreen");
+			Assert.Equal(Keys.F, full.m_Key);
+			full.m_Key = Keys.Control | Keys.F;
+			full.m_MouseKey.m_Key = CMouseKey.EKeys.WheelUp;
+			CActionList.list.Save();
+			CActionList.list.CreateList();
+			CActionList.list.Load();
+			full = CActionList.list.FindByAlias("FullScreen");
+			Assert.Equal(Keys.Control | Keys.F, full.m_Key);
+			Assert.Equal(CMouseKey.EKeys.WheelUp, full.m_MouseKey.m_Key);
+			Assert.Equal("FullScreen", full.m_RcKey);
+		}
+
+		[Fact]
+		public void TreeSelection_RemovingThePickedNode_PicksNoOther()
+		{
+			using (DaldeRix.Skins.MSTreeView tree = new DaldeRix.Skins.MSTreeView())
+			{
+				tree.CreateControl();
+				TreeNode group = tree.Nodes.Add("group");
+				group.Nodes.Add("a");
+				group.Nodes.Add("b");
+				tree.SelNode = group.Nodes[0];
+				group.Nodes[0].Remove();
+				Assert.Empty(tree.SelectedNodes);
+				tree.DeselectAllParentNodes(null, false);
+				tree.SelectedNode = group.Nodes[0];
+				Assert.Equal(new TreeNode[] { group.Nodes[0] }, tree.SelectedNodes);
+			}
 		}
 	}
 }

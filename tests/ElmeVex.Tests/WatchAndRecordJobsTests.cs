@@ -269,6 +269,7 @@ namespace ElmeVex.Tests
 				Tick(f);
 				Assert.StartsWith(Resources.StatusBar_Size, size.Text);
 				Assert.StartsWith(Resources.StatusBar_Free, Viewer.Get<Control>(f, "StatusBar_RecordFree").Text);
+				Assert.StartsWith("00:00:", Caption(f));
 				Assert.Equal(0, Viewer.Get<int>(f, "m_TrayIconIndex"));
 				// The tuner records: no other channel meanwhile.
 				Choose(f, "Fjord Cinema HD");
@@ -282,7 +283,7 @@ namespace ElmeVex.Tests
 				Viewer.Click(f, "stopRecordToolStripMenuItem");
 				Assert.False(rec.IsRecording());
 				Assert.True(File.Exists(file));
-				Until(() => !button.Checked && !size.Visible);
+				Until(() => !button.Checked && !size.Visible && Caption(f) == "Northlight HD");
 
 				button.PerformClick();
 				Assert.True(rec.IsRecording());

@@ -17,9 +17,10 @@ namespace ElmeVex.Actions
         public delegate void COnRemoteControlKey(string s);
         /// <summary>
         /// The host form must assign these callbacks before input arrives, because they are invoked
-        /// without a null check.
+        /// without a null check. The remote-code one starts empty: only a form waiting for a code
+        /// adds itself to it.
         /// </summary>
-        public COnRemoteControlKey OnSendRemoteControlKey;
+        public COnRemoteControlKey OnSendRemoteControlKey = delegate { };
 
         public EventHandler OnUpdateControlsState;
 
@@ -225,7 +226,8 @@ namespace ElmeVex.Actions
                 param = line.Substring(posParam + 1);
             }
 
-            CAction Action =  FindByAlias(commandName);
+            // A name from the command line keeps the blank before the next switch.
+            CAction Action =  FindByAlias(commandName.Trim());
             
             if (Action == null)
             {
