@@ -160,7 +160,7 @@ namespace ElmeVex {
             m_MainFormSettings.WriteInt("MainTVWindow", "ShowStatusBar", statusbarToolStripMenuItem.Checked ? 1 : 0);
             m_MainFormSettings.WriteInt("MainTVWindow", "ShowNavigatorBar", navigationBarToolStripMenuItem.Checked ? 1 : 0);
             m_MainFormSettings.WriteInt("MainTVWindow", "ShowChannelListPanel", channelListToolStripMenuItem1.Checked ? 1 : 0);
-            m_MainFormSettings.WriteInt("MainTVWindow", "TreePanelWith", skinSpliter1.SplitPosition);
+            m_MainFormSettings.WriteInt("MainTVWindow", "TreePanelWith", m_LeftPanel.Width);
             m_MainFormSettings.WriteInt("MainTVWindow", "StayOnTop", TopMost ? 1 : 0);
             m_MainFormSettings.WriteInt("MainTVWindow", "CurrentTree", ChannelsTabControl.SelectedIndex);
             m_MainFormSettings.WriteInt("MainTVWindow", "WindowMode", (int)m_Mode);

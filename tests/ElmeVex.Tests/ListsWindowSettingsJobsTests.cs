@@ -22,9 +22,10 @@ namespace ElmeVex.Tests
 		public static string Dir { get { return COptionsClass.GetMyPath(); } }
 
 		/// <summary>
-		/// Removes what the program wrote (and the bindings and options it keeps in memory), and sets up a complete DiSEqC tree (an LNB at 19.2E on
-		/// the satellite tuner, the first cable list on the cable tuner) so that the start does not
-		/// open the DiSEqC setup. The channel base gets the given channels.
+		/// Removes what the program wrote (and the bindings and options it keeps in memory), and
+		/// sets up a complete DiSEqC tree (an LNB at 19.2E on the satellite tuner, a cable list on
+		/// the cable tuner) so that the start does not open the DiSEqC setup. The channel base gets
+		/// the given channels.
 		/// </summary>
 		public static void Clean(params CChannel[] channels)
 		{
@@ -119,13 +120,7 @@ namespace ElmeVex.Tests
 
 		public static T Get<T>(object o, string name)
 		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
-				if (fi != null)
-					return (T)fi.GetValue(o);
-			}
-			throw new MissingFieldException(o.GetType().Name, name);
+			return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
 		}
 
 		public static void Set(object o, string name, object value)
@@ -507,7 +502,11 @@ namespace ElmeVex.Tests
 			Assert.True(Viewer.Get<Control>(f, "MainMenu").Visible);
 			Viewer.Click(f, "tVWindowToolStripMenuItem1");
 			Assert.Equal(FormBorderStyle.None, f.FormBorderStyle);
-			Viewer.Stop(f);
+			int width = Viewer.Get<Control>(f, "m_LeftPanel").Width;
+			// File > Exit.
+			Viewer.Click(f, "exitToolStripMenuItem");
+			Assert.True(f.IsDisposed || !f.Visible);
+			f.Dispose();
 
 			f = Viewer.Start();
 			Assert.Equal(EMainFormMode.TvWindow, Viewer.Get<EMainFormMode>(f, "m_Mode"));
@@ -520,6 +519,7 @@ namespace ElmeVex.Tests
 			// Back to normal: the menus, the channel list; the bars stay off as chosen.
 			Viewer.Click(f, "normalScreenToolStripMenuItem");
 			Assert.True(Viewer.Get<Control>(f, "m_LeftPanel").Visible);
+			Assert.Equal(width, Viewer.Get<Control>(f, "m_LeftPanel").Width);
 			Assert.False(Viewer.Get<ToolStripMenuItem>(f, "toolbarToolStripMenuItem").Checked);
 			Viewer.Stop(f);
 		}
@@ -611,7 +611,8 @@ namespace ElmeVex.Tests
 			// The module dialogs: from the Service menu, the EPG and Teletext buttons.
 			List<string> shown = new List<string>();
 			Action<Form> close = d => { shown.Add(d.Text); d.Close(); };
-			Viewer.Answering(() => Viewer.Get<ToolStripMenuItem>(f, "serviceToolStripMenuItem").DropDownItems[ModuleItems(f).Count > 0 ? Viewer.Get<ToolStripMenuItem>(f, "serviceToolStripMenuItem").DropDownItems.Count - 1 : 0].PerformClick(), close);
+			ToolStripItemCollection service = Viewer.Get<ToolStripMenuItem>(f, "serviceToolStripMenuItem").DropDownItems;
+			Viewer.Answering(() => service[service.Count - 1].PerformClick(), close);
 			Viewer.Answering(() => Viewer.Click(f, "ToolButtonEpg"), close);
 			Viewer.Answering(() => Viewer.Click(f, "ToolButtonTeletext"), close);
 			Assert.Equal(new List<string> { "Teletext and subtitles", "Programme guide", "Teletext and subtitles" }, shown);

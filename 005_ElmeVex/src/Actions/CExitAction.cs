@@ -24,8 +24,9 @@ namespace ElmeVex.Actions
 
         public override bool Execute(string/*!*/ cmd)
         {
-            // Only asks the message loop to end. Forms close after this method returns.
-            Application.Exit();
+            // Closes the main window, which ends the message loop. Its FormClosed saves the layout;
+            // Mono's Application.Exit raises FormClosing alone.
+            Application.OpenForms[0].Close();
             return true;
         }
 
