@@ -14,10 +14,6 @@ namespace DaldeRix.Skins
     {
         IWindowsFormsEditorService wfes;
 
-        public SkinCreateUITypeEditor()
-        {
-        }
-
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.DropDown;

@@ -1,179 +1,141 @@
 using System;
-using System.Windows.Forms;
-using System.Drawing;
 using System.ComponentModel;
+using System.Windows.Forms;
 
 namespace DaldeRix.Skins
 {
+	#region SkinFlatButtonAppearance class
+
 	/// <summary>
-	/// Skin flat button appearance class.
+	/// Represents a skin item of design of flat button.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
 	public class SkinFlatButtonAppearance : ISkinObject
 	{
-        #region SkinFlatButtonAppearance
+		#region Private members
 
-        /// <summary>FlatButtonAppearance</summary>
-        private FlatButtonAppearance _flat;
+		private FlatButtonAppearance _flat;
 
-        /// <summary>
-        /// Internal constructor.
-        /// </summary>
-        /// <param name="flat">flat button appearance</param>
-        internal SkinFlatButtonAppearance(FlatButtonAppearance flat)
+		#endregion
+
+		#region Internal constructors
+
+		/// <summary>
+		/// Creates <see cref="SkinFlatButtonAppearance"/>.
+		/// </summary>
+		/// <param name="flat">An instanace of <see cref="FlatButtonAppearance"/>.</param>
+		internal SkinFlatButtonAppearance(FlatButtonAppearance flat)
 		{
-			// Holds no state of its own. Every property reads and writes flat directly, so changes
-			// apply to the wrapped appearance at once.
 			_flat = flat;
 		}
 
+		#endregion
+
+		#region Properties
+
 		/// <summary>
-		///     Border color of the button.
+		/// Gets or sets a border color appearance of flat button.
 		/// </summary>
-		public Color BorderColor
+		public System.Drawing.Color BorderColor
 		{
-			get
-			{
-				return _flat.BorderColor;
-			}
-			set
-			{
-				_flat.BorderColor = value;
-            }
+			get { return _flat.BorderColor; }
+			set { _flat.BorderColor = value; }
 		}
 
 		/// <summary>
-		///     Border size of the button in pixels.
+		/// Gets or sets a border color size of flat button.
 		/// </summary>
 		public int BorderSize
 		{
-			get
-			{
-				return _flat.BorderSize;
-			}
-			set
-			{
-				_flat.BorderSize = value;
-			}
-
+			get { return _flat.BorderSize; }
+			set { _flat.BorderSize = value; }
 		}
 
 		/// <summary>
-		///     Button background color when the button is in the checked state.
+		/// Gets or sets a checked background color appearance of flat button.
 		/// </summary>
-		public Color CheckedBackColor
+		public System.Drawing.Color CheckedBackColor
 		{
-			get
-			{
-				return _flat.CheckedBackColor;
-			}
-			set
-			{
-				_flat.CheckedBackColor = value;
-            }
+			get { return _flat.CheckedBackColor; }
+			set { _flat.CheckedBackColor = value; }
 		}
 
 		/// <summary>
-		///     Button background color to display when the user clicks the control
-		///     with the mouse.
+		/// Gets or sets a moude down background color appearance of flat button.
 		/// </summary>
-		public Color MouseDownBackColor
+		public System.Drawing.Color MouseDownBackColor
 		{
-			get
-			{
-				return _flat.MouseDownBackColor;
-			}
-			set
-			{
-				_flat.MouseDownBackColor = value;
-			}
-
+			get { return _flat.MouseDownBackColor; }
+			set { _flat.MouseDownBackColor = value; }
 		}
 
 		/// <summary>
-		///     Color of the background of a control when the mouse pointer is positioned over it.
+		/// Gets or sets a moude over background color appearance of flat button.
 		/// </summary>
-		public Color MouseOverBackColor
+		public System.Drawing.Color MouseOverBackColor
 		{
-			get
-			{
-				return _flat.MouseOverBackColor;
-            }
-			set
-			{
-				_flat.MouseOverBackColor = value;
-			}
-
+			get { return _flat.MouseOverBackColor; }
+			set { _flat.MouseOverBackColor = value; }
 		}
 
-        #endregion
+		#endregion
 
-        //-------
+		#region Skinning
 
-        #region ISkinObject メンバ
+		/// <summary>
+		/// Gets a <see cref="SkinObject"/> wiche represents a current instance of class.
+		/// </summary>
+		/// <returns>A <see cref="SkinObject"/></returns>
+		public SkinObject GetSkinObject()
+		{
+			SkinObjectCollection col = SkinObject.GetSkinProperties(this.GetType(), this);
+			return new SkinItemsObject(null, this.GetType(), col);
+		}
 
-        /// <summary> SkinObject
-        /// </summary>
-        public SkinObject GetSkinObject()
-        {
-            SkinObjectCollection properties = SkinObject.GetSkinProperties(this.GetType(), this);
-            // The returned object wraps the property collection read for this type and instance,
-            // with no name.
-            return new SkinItemsObject(null, this.GetType(), properties);
-        }
+		/// <summary>
+		/// Sets skininng object.
+		/// </summary>
+		/// <param name="skinObject">An instanace of <see cref="SkinObject"/>.</param>
+		public void SetSkinObject(SkinObject skinObject)
+		{
+			SkiningEventArgs e = new SkiningEventArgs();
+			OnSkining(e);
+			if (e.Cancel)
+				return;
 
-        /// <summary>
-        /// SetSkinObject
-        /// </summary>
-        /// <param name="skinObject">skin object</param>
-        public void SetSkinObject(SkinObject skinObject)
-        {
-            // Skining is raised before any change. If a handler sets Cancel, nothing is applied
-            // and Skined is not raised.
-            SkiningEventArgs args = new SkiningEventArgs();
-            OnSkining(args);
-            if (args.Cancel)
-                return;
+			if (skinObject != null)
+				SkinObject.SetSkinProperties(this.GetType(), this, ((SkinItemsObject)skinObject).Items);
 
-            // A null skinObject applies nothing but still raises Skined. A non-null one must be a
-            // SkinItemsObject or the cast throws.
-            if (skinObject != null)
-                SkinObject.SetSkinProperties(this.GetType(), this, ((SkinItemsObject)skinObject).Items);
-			
-            OnSkined();
-        }
-        #endregion
+			OnSkined();
+		}
 
-        #region event
+		/// <summary>
+		/// Occurs after skinning.
+		/// </summary>
+		public event SkinedHandler Skined;
+		protected virtual void OnSkined()
+		{
+			if (Skined != null)
+				Skined(this, new EventArgs());
+		}
 
-        /// <summary>Skined event.</summary>
-        public event SkinedHandler Skined;
+		/// <summary>
+		/// Raises when changes appearance of instance before it.
+		/// </summary>
+		public event SkiningHandler Skining;
 
-        /// <summary>
-        /// ISkinObject Skined
-        /// </summary>
-        protected virtual void OnSkined()
-        {
-            if (Skined != null)
-            {
-                Skined(this, new EventArgs());
-            }
-        }
+		/// <summary>
+		/// Raises when changes appearance of instance before it.
+		/// </summary>
+		/// <param name="e">An instanace of <see cref="SkiningEventArgs"/>.</param>
+		protected virtual void OnSkining(SkiningEventArgs e)
+		{
+			if (Skining != null)
+				Skining(this, e);
+		}
 
-        /// <summary>Skining event.</summary>
-        public event SkiningHandler Skining;
+		#endregion
+	}
 
-        /// <summary>
-        /// ISkinObject Skining
-        /// </summary>
-        /// <param name="e">SkiningEventArgs</param>
-        protected virtual void OnSkining(SkiningEventArgs e)
-        {
-            if (Skining != null)
-            {
-                Skining(this, e);
-            }
-        }
-        #endregion
-    }
+	#endregion
 }

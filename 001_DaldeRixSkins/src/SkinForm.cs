@@ -24,7 +24,6 @@ namespace DaldeRix.Skins
 		/// </summary>
 		public const string AutoCreatedPrefix = "__AutoCreated_";
 
-		private const int WM_NCHITTEST = 0x84;
 		private const int WS_EX_TOOLWINDOW = 0x80;
 		private const int WS_EX_APPWINDOW = 0x40000;
 
@@ -632,7 +631,7 @@ namespace DaldeRix.Skins
 		{
 			base.WndProc(ref m);
 
-			if (m.Msg == WM_NCHITTEST && (int)m.Result == (int)HitPanelType.Client)
+			if (m.Msg == CPC.WmConst.WM_NCHITTEST && (int)m.Result == (int)HitPanelType.Client)
 			{
 				HitPanelType hit = _currentHitType;
 				_currentHitType = HitPanelType.None;

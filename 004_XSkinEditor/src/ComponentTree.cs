@@ -401,8 +401,9 @@ namespace XSkinEditor
 
       this._mainForm = newTree._mainForm;
       this._nodes = newTree.Nodes;
-      // The taken nodes report parent changes to the new tree, which passes them on to this one.
-      newTree.ControlParentChanged += delegate(object sender, ControlParentChangedEventArgs args) { OnControlParentChanged(args); };
+      // The taken nodes belong to this tree from now on, so they report parent changes to it.
+      this._nodes.SetParentTree(this);
+      foreach (ComponentTreeNode node in this._nodes) node.SetParentTree(this);
 
     }
 

@@ -287,7 +287,7 @@ namespace XSkinEditor
 		//
 		private void SetComponentInfo(ComponentTreeNode node)
 		{
-			SkinTypeDescriptor desc = new SkinTypeDescriptor(node.Component, node.Component.GetType());
+			SkinTypeDescriptor desc = new SkinTypeDescriptor(node.Component);
 			propertyGrid.SelectedObject = desc;
 			propertyGrid.Enabled = node.CanEdit;
 			ViewRectPanel(node);

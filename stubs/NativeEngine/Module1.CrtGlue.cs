@@ -95,7 +95,7 @@ internal partial class Module1
 	{
 		for (int i = 0; i < list.Count; i++)
 		{
-			result_list[i].m_Managed = GCHandle.ToIntPtr(GCHandle.Alloc((CChannel)list[i]));
+			result_list[i].m_Managed = EngineFormat.Alloc((CChannel)list[i]);
 		}
 		return list.Count;
 	}

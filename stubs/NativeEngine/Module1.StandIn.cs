@@ -378,18 +378,18 @@ internal partial class Module1
 			if (env.m_bExclusive && E.m_Current != null && E.m_Current.m_ID.m_DevID.Compare2(env.m_Device) == 0)
 				E.SetCurrent(null);
 		}
-		return GCHandle.ToIntPtr(GCHandle.Alloc(env)).ToPointer();
+		return EngineFormat.Alloc(env).ToPointer();
 	}
 
 	public unsafe static partial bool Scanner_DestroyEnvironment(void* p0)
 	{
-		GCHandle.FromIntPtr((IntPtr)p0).Free();
+		EngineFormat.Free((IntPtr)p0);
 		return true;
 	}
 
 	public unsafe static partial bool Scanner_Terminated(void* p0)
 	{
-		((CStandInEngine.CScanEnv)GCHandle.FromIntPtr((IntPtr)p0).Target).m_bTerminated = true;
+		((CStandInEngine.CScanEnv)CStandInEngine.Target((IntPtr)p0)).m_bTerminated = true;
 		return true;
 	}
 
@@ -399,7 +399,7 @@ internal partial class Module1
 	/// </summary>
 	public unsafe static partial int Scanner_ScanTrasponder(void* p0, TTransponderInfo4* p1, bool p2)
 	{
-		CStandInEngine.CScanEnv env = (CStandInEngine.CScanEnv)GCHandle.FromIntPtr((IntPtr)p0).Target;
+		CStandInEngine.CScanEnv env = (CStandInEngine.CScanEnv)CStandInEngine.Target((IntPtr)p0);
 		bool vert = p1->m_IsVertPol != 0;
 		CStandInEngine.CTransponder t = null;
 		lock (E)
@@ -430,7 +430,7 @@ internal partial class Module1
 			ch.m_RollOff = (ERollOffValues)p1->m_RollOff;
 			ch.m_Pilot = (EPilotValues)p1->m_Pilot;
 			ch.m_bIsDVB_S2 = p1->m_bDVB_S2 != 0;
-			(&env.m_pBuffer->m_Channels)[n].m_Managed = GCHandle.ToIntPtr(GCHandle.Alloc(ch));
+			(&env.m_pBuffer->m_Channels)[n].m_Managed = EngineFormat.Alloc(ch);
 		}
 		env.m_pBuffer->m_Count = n;
 		return n;
@@ -529,8 +529,8 @@ internal partial class Module1
 				return false;
 			m.m_VideoFormat = (s == null) ? "MPEG-2 TS" : (s.m_Video == 0) ? "" : s.m_bH264 ? "H.264" : "MPEG-2";
 			m.m_AudioFormat = "MPEG audio";
-			m.m_VideoBitrate = (s == null) ? CStandInEngine.PlaybackByteRate * 8 : (s.m_Video == 0) ? 0 : 2000000;
-			m.m_AudioBitrare = 192000;
+			m.m_VideoBitrate = (s == null) ? CStandInEngine.PlaybackByteRate * 8 : (s.m_Video == 0) ? 0 : CStandInEngine.VideoBitRate;
+			m.m_AudioBitrare = CStandInEngine.AudioBitRate;
 			m.m_RenderMode = E.m_State.m_AV.m_VrType.ToString();
 			m.m_FrameRate = m.m_Ratio = "";
 			return true;

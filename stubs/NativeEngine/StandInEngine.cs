@@ -24,6 +24,9 @@ namespace MinoBex
         /// <summary>File playback runs at a nominal 2 Mbit/s.</summary>
         internal const int PlaybackByteRate = 250000;
 
+        /// <summary>A service carries 2 Mbit/s of video and 192 kbit/s per audio stream.</summary>
+        internal const int VideoBitRate = 2000000, AudioBitRate = 192000;
+
         internal class CSection
         {
             public string m_Name;
@@ -425,10 +428,10 @@ namespace MinoBex
             return m_Transponder.m_Level * (2 * tol - m_Offset) / (2 * tol);
         }
 
-        /// <summary>The service's stream rate in bytes per second: 2 Mbit/s of video, 192 kbit/s per audio stream.</summary>
+        /// <summary>The service's stream rate in bytes per second.</summary>
         internal static int ByteRate(CService s)
         {
-            return (s == null) ? 0 : ((s.m_Video != 0 ? 2000000 : 0) + 192000 * s.m_Audio.Length) / 8;
+            return (s == null) ? 0 : ((s.m_Video != 0 ? VideoBitRate : 0) + AudioBitRate * s.m_Audio.Length) / 8;
         }
 
         /// <summary>Takes the PIDs, names and access of the service as its tables give them.</summary>

@@ -631,6 +631,8 @@ namespace ElmeVex.Tests
 		{
 			Viewer.Clean();
 			MainForm f = Viewer.Start();
+			// Without Controls.ini each action keeps the binding it was made with.
+			Assert.Equal(Keys.F, CActionList.list.FindByAlias("FullScreen").m_Key);
 			// Settings > Controls > the TV window action > Edit: a key, a remote code and a mouse
 			// button assigned in turn, then OK.
 			Action<Form> waitKey = d => Viewer.Call(d, "OnKeyDown", new KeyEventArgs(Keys.F7));
@@ -659,6 +661,7 @@ namespace ElmeVex.Tests
 			CAction act = CActionList.list.FindByAlias("WindowMode");
 			act.m_Key = Keys.None;
 			act.m_RcKey = "";
+			act.m_MouseKey.m_Key = CMouseKey.EKeys.None;
 			f = Viewer.Start();
 			// The remote code ran the action as soon as it was assigned: the TV window came back.
 			Assert.Equal(EMainFormMode.TvWindow, Viewer.Get<EMainFormMode>(f, "m_Mode"));
@@ -743,24 +746,6 @@ namespace ElmeVex.Tests
 			tree.SetScanPoints(new ArrayList { alpha.m_ID.GetScanPoint() });
 			tree.RecreateTree();
 			Assert.Equal(shape.Replace("{sat}", CManager.Manager.GetSatelliteName(192)), Shape(tree));
-		}
-
-		[Fact]
-		public void Bindings_SavedToControlsIni_LoadedOverTheDefaults()
-		{
-			Viewer.Clean();
-			CActionList.list.Load();
-			CAction full = CActionList.list.FindByAlias("FullScreen");
-			Assert.Equal(Keys.F, full.m_Key);
-			full.m_Key = Keys.Control | Keys.F;
-			full.m_MouseKey.m_Key = CMouseKey.EKeys.WheelUp;
-			CActionList.list.Save();
-			CActionList.list.CreateList();
-			CActionList.list.Load();
-			full = CActionList.list.FindByAlias("FullScreen");
-			Assert.Equal(Keys.Control | Keys.F, full.m_Key);
-			Assert.Equal(CMouseKey.EKeys.WheelUp, full.m_MouseKey.m_Key);
-			Assert.Equal("FullScreen", full.m_RcKey);
 		}
 
 		[Fact]

@@ -16,8 +16,6 @@ namespace ElmeVex.Tests
 	/// </summary>
 	public class SetupAndScanJobsTests
 	{
-		static string Dir { get { return COptionsClass.GetMyPath(); } }
-
 		/// <summary>Only the devices of these types stay enabled (the shipped choice: satellite and cable).</summary>
 		static void Enable(params ETunerTypes[] types)
 		{
@@ -33,9 +31,9 @@ namespace ElmeVex.Tests
 		static void FirstRun()
 		{
 			foreach (string f in new string[] { "ElmeVex.ini", "Controls.ini", "DiseqTree.ini" })
-				File.Delete(Dir + f);
-			if (Directory.Exists(Dir + "Channels"))
-				Directory.Delete(Dir + "Channels", true);
+				File.Delete(Viewer.Dir + f);
+			if (Directory.Exists(Viewer.Dir + "Channels"))
+				Directory.Delete(Viewer.Dir + "Channels", true);
 			Enable(ETunerTypes.DVB_S, ETunerTypes.DVB_C);
 		}
 

@@ -12,7 +12,7 @@ namespace MinoBex
         {
             // The native result is marshalled as a one-byte boolean, as the return attribute
             // requires.
-            return CDeviceInfo.StaticCheckAttributes(GetCurrentDevice().m_ID, CDeviceInfo.EAttributes.IsHardmode);
+            return GetCurrentDevice().CheckAttributes(CDeviceInfo.EAttributes.IsHardmode);
         }
 
         /// <summary>проверка CiModule: показ диалогов разрешен именно ему?!</summary>

@@ -4,13 +4,11 @@ using System.Windows.Forms;
 namespace ElmeVex.Actions
 {
     /// <summary>
-    /// Changes the volume (0-100) by VolumeStep and leaves the mute state as it is. Bound to the
+    /// Changes the volume (0-100) by CVolumeUpAction.VolumeStep and leaves the mute state as it is. Bound to the
     /// numpad Subtract key, the "VolumeDown" remote code and the mouse wheel.
     /// </summary>
     class CVolumeDownAction : CAction
     {
-        public const int VolumeStep = 5;
-
         public CVolumeDownAction()
         {
             m_RcKey = "VolumeDown";
@@ -28,7 +26,7 @@ namespace ElmeVex.Actions
 
         public override bool Execute(string/*!*/ cmd)
         {
-            int v = AV.GetVolume() - VolumeStep;
+            int v = AV.GetVolume() - CVolumeUpAction.VolumeStep;
             if (v < 0) v = 0;
             AV.SetVolume2(v, AV.GetMute());
             return true;
