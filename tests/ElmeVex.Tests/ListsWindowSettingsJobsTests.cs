@@ -90,6 +90,9 @@ namespace ElmeVex.Tests
 
 		public static MainForm Start()
 		{
+			// As at the program's start, the main window is the first open form (CExitAction closes it).
+			foreach (Form open in new ArrayList(Application.OpenForms))
+				open.Dispose();
 			MainForm f = new MainForm();
 			f.Show();
 			Application.DoEvents();
