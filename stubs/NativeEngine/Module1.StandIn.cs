@@ -272,9 +272,21 @@ internal partial class Module1
 	}
 
 	/// <summary>The stand-in's tuners have no settings dialog.</summary>
+	/// <summary>The tuner's own settings dialog (null: the current graph's tuner): a plain window naming it.</summary>
 	public unsafe static partial bool Device_ShowDialog(TShowDevDialogParams* p0)
 	{
-		return false;
+		ChListFormat.TDeviceID dev;
+		if (p0 != null)
+			dev = p0->m_DeviceID;
+		else if (!Engine_GetDeviceOfGraph(0, &dev))
+			return false;
+		CDeviceID id = new CDeviceID();
+		id.FromEngineFormat(&dev);
+		CDeviceInfo d = E.FindDevice(id);
+		if (d == null)
+			return false;
+		ShowNamedWindow(d.m_Name2, d.m_Name2 + "\n" + d.m_FileName + "  " + Engine.VersionAsString(d.m_Version));
+		return true;
 	}
 
 	/// <summary>Locked: the transponder's level, the quality falling with the tuning offset.</summary>
@@ -892,19 +904,24 @@ internal partial class Module1
 		CStandInEngine.CModule m = FindModule(&p0->m_ID);
 		if (m == null)
 			return false;
+		ShowNamedWindow(m.m_Name, m.m_Name + "\n" + m.m_File + "  " + Engine.VersionAsString(m.m_Version));
+		return true;
+	}
+
+	private static void ShowNamedWindow(string caption, string text)
+	{
 		using (Form f = new Form())
 		{
 			Label l = new Label();
 			l.Dock = DockStyle.Fill;
 			l.TextAlign = ContentAlignment.MiddleCenter;
-			l.Text = m.m_Name + "\n" + m.m_File + "  " + Engine.VersionAsString(m.m_Version);
-			f.Text = m.m_Name;
+			l.Text = text;
+			f.Text = caption;
 			f.ClientSize = new Size(320, 100);
 			f.StartPosition = FormStartPosition.CenterScreen;
 			f.Controls.Add(l);
 			f.ShowDialog();
 		}
-		return true;
 	}
 
 	private unsafe static CStandInEngine.CModule FindModule(TModuleInfo.ID* id)

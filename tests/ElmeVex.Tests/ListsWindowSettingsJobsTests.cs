@@ -619,8 +619,9 @@ namespace ElmeVex.Tests
 			Viewer.Answering(() => Viewer.Click(f, "ToolButtonEpg"), close);
 			Viewer.Answering(() => Viewer.Click(f, "ToolButtonTeletext"), close);
 			Assert.Equal(new List<string> { "Teletext and subtitles", "Programme guide", "Teletext and subtitles" }, shown);
-			// Settings > Device options: the current tuner's own dialog (the stand-in's tuners have none).
-			Viewer.Click(f, "deviceOptionsToolStripMenuItem");
+			// Settings > Device options: the current tuner's own dialog.
+			Viewer.Answering(() => Viewer.Click(f, "deviceOptionsToolStripMenuItem"), close);
+			Assert.StartsWith("Stand-in DVB", shown[3]);
 			Viewer.Stop(f);
 
 			f = Viewer.Start();
