@@ -187,15 +187,7 @@ namespace DaldeRix.Skins
 		/// </summary>
 		public SkinObject GetSkinObject()
 		{
-			SkinControlObject skin = new SkinControlObject(Name, GetType(), this);
-			SkinArrayObject items = new SkinArrayObject("Items", typeof(ToolStripItem[]));
-			foreach (ToolStripItem item in Items)
-			{
-				if (item is ISkinObject)
-					items.Items.Add(((ISkinObject)item).GetSkinObject());
-			}
-			skin.Items.Add(items);
-			return skin;
+			return SkinToolStripItemEngine.GetSkinObjectWithItems(this, Items);
 		}
 
 		public void SetSkinObject(SkinObject skinObject)
@@ -205,10 +197,7 @@ namespace DaldeRix.Skins
 			if (e.Cancel)
 				return;
 
-			SkinControlObject skin = (SkinControlObject)skinObject;
-			SkinControlObject.SetSkinObject(this, skin);
-			if (skin != null && skin.Items["Items"] is SkinArrayObject)
-				SkinToolStripItemEngine.SetSkinObjectForItems(this, Items, (SkinArrayObject)skin.Items["Items"]);
+			SkinToolStripItemEngine.SetSkinObjectWithItems(this, Items, (SkinControlObject)skinObject);
 
 			OnSkined();
 		}

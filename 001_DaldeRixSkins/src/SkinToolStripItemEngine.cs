@@ -9,6 +9,32 @@ namespace DaldeRix.Skins
 	public static class SkinToolStripItemEngine
 	{
 		/// <summary>
+		/// A strip's skin: its properties, with the skins of its skinnable items under "Items".
+		/// </summary>
+		public static SkinControlObject GetSkinObjectWithItems(Control owner, ToolStripItemCollection items)
+		{
+			SkinControlObject skin = new SkinControlObject(owner.Name, owner.GetType(), owner);
+			SkinArrayObject itemSkins = new SkinArrayObject("Items", typeof(ToolStripItem[]));
+			foreach (ToolStripItem item in items)
+			{
+				if (item is ISkinObject)
+					itemSkins.Items.Add(((ISkinObject)item).GetSkinObject());
+			}
+			skin.Items.Add(itemSkins);
+			return skin;
+		}
+
+		/// <summary>
+		/// Applies a skin written by GetSkinObjectWithItems: the strip's properties, then its items.
+		/// </summary>
+		public static void SetSkinObjectWithItems(Control owner, ToolStripItemCollection items, SkinControlObject skin)
+		{
+			SkinControlObject.SetSkinObject(owner, skin);
+			if (skin != null && skin.Items["Items"] is SkinArrayObject)
+				SetSkinObjectForItems(owner, items, (SkinArrayObject)skin.Items["Items"]);
+		}
+
+		/// <summary>
 		/// Each skin goes to the item of its name, else to the item at its index. An item missing
 		/// from the collection is taken from the owner's form by name or created from the skin's
 		/// type, and added. Items end up in the skin's order.
