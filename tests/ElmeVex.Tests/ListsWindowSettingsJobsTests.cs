@@ -46,7 +46,7 @@ namespace ElmeVex.Tests
 					t.SetPort(0, lnb);
 				}
 				else
-					t.m_CableTrList = "0";
+					t.m_CableTrList = "Cable";
 			}
 			CManager.Manager.SaveTree();
 			if (channels.Length > 0)

@@ -40,24 +40,8 @@ namespace ElmeVex.Tests
 		/// <summary>As set up once: an LNB at 19.2E, the cable list; the channel base holds channels.</summary>
 		static void SetUp(params CChannel[] channels)
 		{
-			FirstRun();
-			CManager.Manager.LoadTree();
-			for (int i = 0; i < CManager.Manager.GetPortCount(); i++)
-			{
-				CTuner t = (CTuner)CManager.Manager.GetPort(i);
-				if (t.m_DeviceID.m_Type == ETunerTypes.DVB_S)
-				{
-					CLnb lnb = new CLnb(t);
-					lnb.SetDefaultPosition(192);
-					t.SetPort(0, lnb);
-				}
-				else
-					t.m_CableTrList = "Cable";
-			}
-			CManager.Manager.SaveTree();
-			ChannelList.List.m_Channels = new ArrayList(channels);
-			Directory.CreateDirectory(ChannelList.GetChannelsPath());
-			ChannelList.List.Save(ChannelList.GetChannelsPath());
+			Enable(ETunerTypes.DVB_S, ETunerTypes.DVB_C);
+			Viewer.Clean(channels);
 		}
 
 		static CDeviceID Tuner(ETunerTypes type)
