@@ -61,23 +61,20 @@ internal partial class Module1
 	/// <summary>Stores the lock object in lockHandle as a GCHandle.</summary>
 	internal unsafe static void kc(object value)
 	{
-		lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
+		lockHandle = EngineFormat.Alloc(value).ToPointer();
 	}
 
 	/// <summary>The lock object, or null while none exists.</summary>
 	internal unsafe static object kd()
 	{
-		return (lockHandle == null) ? null : GCHandle.FromIntPtr(new IntPtr(lockHandle)).Target;
+		return CStandInEngine.Target(new IntPtr(lockHandle));
 	}
 
 	/// <summary>Releases the lock object.</summary>
 	internal unsafe static void ke()
 	{
-		if (lockHandle != null)
-		{
-			GCHandle.FromIntPtr(new IntPtr(lockHandle)).Free();
-			lockHandle = null;
-		}
+		EngineFormat.Free(new IntPtr(lockHandle));
+		lockHandle = null;
 	}
 
 	/// <summary>TChannel constructor: an empty channel.</summary>

@@ -118,9 +118,7 @@ internal partial class Module1
 	{
 		lock (E)
 		{
-			CDeviceInfo d = E.FindDevice(E.m_TunedDevice);
-			if (d == null)
-				d = E.m_Devices.Find(CStandInEngine.IsEnabled);
+			CDeviceInfo d = E.GraphDevice();
 			*p1 = default(ChListFormat.TDeviceID);
 			if (d == null)
 				return false;
@@ -271,21 +269,15 @@ internal partial class Module1
 		return 0;
 	}
 
-	/// <summary>The stand-in's tuners have no settings dialog.</summary>
 	/// <summary>The tuner's own settings dialog (null: the current graph's tuner): a plain window naming it.</summary>
 	public unsafe static partial bool Device_ShowDialog(TShowDevDialogParams* p0)
 	{
-		ChListFormat.TDeviceID dev;
-		if (p0 != null)
-			dev = p0->m_DeviceID;
-		else if (!Engine_GetDeviceOfGraph(0, &dev))
-			return false;
-		CDeviceID id = new CDeviceID();
-		id.FromEngineFormat(&dev);
-		CDeviceInfo d = E.FindDevice(id);
+		CDeviceInfo d;
+		lock (E)
+			d = (p0 != null) ? E.FindDevice(new CDeviceID(&p0->m_DeviceID)) : E.GraphDevice();
 		if (d == null)
 			return false;
-		ShowNamedWindow(d.m_Name2, d.m_Name2 + "\n" + d.m_FileName + "  " + Engine.VersionAsString(d.m_Version));
+		ShowNamedWindow(d.m_Name2, d.m_FileName, d.m_Version);
 		return true;
 	}
 
@@ -721,7 +713,7 @@ internal partial class Module1
 			if (p0 != 0 || E.m_Rec == null)
 				return false;
 			p1->m_Elapsed.m_Value = (DateTime.UtcNow - E.m_RecStart).Ticks;
-			p1->m_FileSize = new FileInfo(E.m_RecFile).Length;
+			p1->m_FileSize = E.m_RecWritten;
 			p1->m_FreeOnDisk = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(E.m_RecFile))).AvailableFreeSpace;
 			EngineFormat.CopyString(E.m_RecFile, p1->m_FileName, 260);
 			return true;
@@ -788,10 +780,8 @@ internal partial class Module1
 	{
 		lock (E)
 		{
-			if (E.m_PlayFile == null && E.m_Current == null)
+			if (!E.NavSeek(E.NavPos()))
 				return false;
-			E.m_NavBase = E.NavPos();
-			E.m_NavFrom = DateTime.UtcNow;
 			E.m_bPaused = !E.m_bPaused;
 		}
 		if (E.m_Panel != null)
@@ -904,19 +894,19 @@ internal partial class Module1
 		CStandInEngine.CModule m = FindModule(&p0->m_ID);
 		if (m == null)
 			return false;
-		ShowNamedWindow(m.m_Name, m.m_Name + "\n" + m.m_File + "  " + Engine.VersionAsString(m.m_Version));
+		ShowNamedWindow(m.m_Name, m.m_File, m.m_Version);
 		return true;
 	}
 
-	private static void ShowNamedWindow(string caption, string text)
+	private static void ShowNamedWindow(string name, string file, int version)
 	{
 		using (Form f = new Form())
 		{
 			Label l = new Label();
 			l.Dock = DockStyle.Fill;
 			l.TextAlign = ContentAlignment.MiddleCenter;
-			l.Text = text;
-			f.Text = caption;
+			l.Text = name + "\n" + file + "  " + Engine.VersionAsString(version);
+			f.Text = name;
 			f.ClientSize = new Size(320, 100);
 			f.StartPosition = FormStartPosition.CenterScreen;
 			f.Controls.Add(l);

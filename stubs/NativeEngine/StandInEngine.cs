@@ -385,6 +385,12 @@ namespace MinoBex
             return null;
         }
 
+        /// <summary>The tuned device, else the first enabled one.</summary>
+        internal CDeviceInfo GraphDevice()
+        {
+            return FindDevice(m_TunedDevice) ?? m_Devices.Find(IsEnabled);
+        }
+
         internal static bool IsEnabled(CDeviceInfo d)
         {
             return d != null && d.m_State == EDeviceState.Started;
