@@ -29,7 +29,6 @@ namespace DaldeRix.Skins
 			_panel = panel;
 			_panelOwner = panelOwner;
 			_panelDock = panel.Dock;
-			Text = panelOwner.Text;
 			panel.Dock = DockStyle.None;
 			panel.Parent = this;
 			panel.Click += Panel_Click;
@@ -83,7 +82,7 @@ namespace DaldeRix.Skins
 
 		private int ShadowWidth
 		{
-			get { return Style.PanelAddX - BorderWidth * 2 - Style.ItemPadding.Horizontal; }
+			get { return Style.ShadowWidth; }
 		}
 
 		private Rectangle FrameBounds

@@ -52,7 +52,8 @@ namespace DaldeRix.Skins
 		private static void Render(Graphics g, DockForm form)
 		{
 			GraphicsState state = g.Save();
-			g.TranslateTransform(form.LocationDock.X, form.LocationDock.Y);
+			Point location = form.LocationDock;
+			g.TranslateTransform(location.X, location.Y);
 			g.IntersectClip(new Rectangle(Point.Empty, form.Size));
 			RenderControl(g, form);
 			g.Restore(state);

@@ -348,7 +348,7 @@ namespace DaldeRix.Skins.StyleModes
         /// Fixed at 5 with no setter. It is reserved on the right and bottom only, so it is counted
         /// once in each axis.
         /// </summary>
-        private int ShadowWidth
+        internal int ShadowWidth
         {
             get { return this._shadowWidth; }
         }
