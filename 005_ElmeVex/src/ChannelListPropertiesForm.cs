@@ -215,7 +215,7 @@ namespace ElmeVex
 			this.PerformLayout();
 		}
 
-		private static bool IsSamePoint(ChFormat.CDynamicListFilterItem a, ChFormat.CDynamicListFilterItem b)
+		internal static bool IsSamePoint(ChFormat.CDynamicListFilterItem a, ChFormat.CDynamicListFilterItem b)
 		{
 			return a.m_Lnb == b.m_Lnb && a.m_Position == b.m_Position && a.m_DeviceID.Compare2(b.m_DeviceID) == 0;
 		}

@@ -527,7 +527,8 @@ namespace ElmeVex
 
             StatusBar_EpgLine.Text = ""; 
             // The recording's elapsed time took the channel name's place; the name comes back.
-            StatusBar_ChannelCaption.Text = Engine.GetCurrentChannel() != null ? Engine.GetCurrentChannel().m_Caption : "";
+            CChannel channel = Engine.GetCurrentChannel();
+            StatusBar_ChannelCaption.Text = channel != null ? channel.m_Caption : "";
 
             ToolButtonRecord.Checked = startRecord;
             // Tray image 0 is used when idle and image 1 while recording, so the tray image list

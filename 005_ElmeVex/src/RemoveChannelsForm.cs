@@ -136,8 +136,7 @@ namespace ElmeVex
 			ChFormat.CDynamicListFilterItem p = ch.m_ID.GetScanPoint();
 			for (int i = 0; i < m_Points.Count; i++)
 			{
-				ChFormat.CDynamicListFilterItem point = (ChFormat.CDynamicListFilterItem)m_Points[i];
-				if (point.m_Lnb == p.m_Lnb && point.m_Position == p.m_Position && point.m_DeviceID.Compare2(p.m_DeviceID) == 0)
+				if (ChannelListPropertiesForm.IsSamePoint((ChFormat.CDynamicListFilterItem)m_Points[i], p))
 					return PointsListBox.GetItemChecked(i);
 			}
 			return false;

@@ -29,7 +29,7 @@ namespace ElmeVex.Actions
         /// </summary>
         public override bool Execute(string/*!*/ cmd)
         {
-            if (Device.GetCurrentDevice().CheckAttributes(CDeviceInfo.EAttributes.IsHardmode))
+            if (Device.IsHardMode())
                 return false;
 
             if (CGraph.GetCurrentValue().Record.IsRecording())

@@ -18,7 +18,7 @@ namespace ElmeVex.Actions
         }
         public override bool Execute(string/*!*/ cmd)
         {
-            if (Device.GetCurrentDevice().CheckAttributes(CDeviceInfo.EAttributes.IsHardmode))
+            if (Device.IsHardMode())
                 return false;
 
             if (!CGraph.GetCurrentValue().Record.IsRecording())
