@@ -854,14 +854,7 @@ internal partial class Module1
 			if ((p0 != EModuleType.EEnum.None && (int)m.m_Type != (int)p0) || (p2 && !m.m_bEnabled))
 				continue;
 			if (p1 != null)
-			{
-				p1[n].m_ID.m_Type = (int)m.m_Type;
-				EngineFormat.CopyString(m.m_File, p1[n].m_ID.m_FileName, 260);
-				EngineFormat.CopyString(m.m_Name, p1[n].m_Name, 128);
-				p1[n].m_Version = m.m_Version;
-				p1[n].m_ApiVersion = m.m_ApiVersion;
-				p1[n].m_bEnabled = (byte)(m.m_bEnabled ? 1 : 0);
-			}
+				m.ToEngineFormat(&p1[n]);
 			n++;
 		}
 		return n;
@@ -876,7 +869,7 @@ internal partial class Module1
 			if (m != null)
 				m.m_bEnabled = p1[i].m_bEnabled != 0;
 		}
-		E.m_State.m_EnabledModules = E.m_Modules.FindAll(m => m.m_bEnabled).ConvertAll(m => m.m_File);
+		E.m_State.m_EnabledModules = E.m_Modules.FindAll(m => m.m_bEnabled).ConvertAll(m => m.m_FileName);
 		E.Save();
 		return true;
 	}
@@ -894,7 +887,7 @@ internal partial class Module1
 		CStandInEngine.CModule m = FindModule(&p0->m_ID);
 		if (m == null)
 			return false;
-		ShowNamedWindow(m.m_Name, m.m_File, m.m_Version);
+		ShowNamedWindow(m.m_Name, m.m_FileName, m.m_Version);
 		return true;
 	}
 
@@ -917,6 +910,6 @@ internal partial class Module1
 	private unsafe static CStandInEngine.CModule FindModule(TModuleInfo.ID* id)
 	{
 		string file = new string(id->m_FileName);
-		return E.m_Modules.Find(m => string.Compare(m.m_File, file, StringComparison.OrdinalIgnoreCase) == 0);
+		return E.m_Modules.Find(m => string.Compare(m.m_FileName, file, StringComparison.OrdinalIgnoreCase) == 0);
 	}
 }

@@ -59,12 +59,9 @@ namespace MinoBex
             public List<CService> m_Services = new List<CService>();
         }
 
-        internal class CModule
+        internal class CModule : CModuleInfo
         {
-            public string m_Name, m_File, m_Serves;
-            public EModuleClass m_Type;
-            public int m_Version, m_ApiVersion;
-            public bool m_bEnabled;
+            public string m_Serves;
         }
 
         internal class CEpgItem
@@ -179,12 +176,12 @@ namespace MinoBex
             {
                 CModule m = new CModule();
                 m.m_Name = s.Get("Name", "");
-                m.m_File = s.Get("File", "");
+                m.m_FileName = s.Get("File", "");
                 m.m_Type = (EModuleClass)Enum.Parse(typeof(EModuleClass), s.Get("Type", "None"));
                 m.m_Version = int.Parse(s.Get("Version", "0"));
                 m.m_ApiVersion = int.Parse(s.Get("ApiVersion", "0"));
                 m.m_Serves = s.Get("Serves", "");
-                m.m_bEnabled = (m_State.m_EnabledModules == null) ? s.Get("Enabled", "1") == "1" : m_State.m_EnabledModules.Contains(m.m_File);
+                m.m_bEnabled = (m_State.m_EnabledModules == null) ? s.Get("Enabled", "1") == "1" : m_State.m_EnabledModules.Contains(m.m_FileName);
                 m_Modules.Add(m);
             }
             XmlDocument epg = new XmlDocument();

@@ -245,6 +245,10 @@ namespace MinoBex
 
     public partial class CModuleInfo
     {
+        internal CModuleInfo()
+        {
+        }
+
         internal unsafe CModuleInfo(TModuleInfo* info)
         {
             m_Type = (EModuleClass)info->m_ID.m_Type;
