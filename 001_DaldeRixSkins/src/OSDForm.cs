@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using DaldeRix.Skins.Docking;
 
@@ -36,9 +35,9 @@ namespace DaldeRix.Skins
 
 			using (Graphics g = Graphics.FromImage(bitmap))
 			{
-				Render(g, main);
+				RenderControlAt(g, main, main.LocationDock);
 				foreach (DockForm form in main.DockForms)
-					Render(g, form);
+					RenderControlAt(g, form, form.LocationDock);
 			}
 
 			Bitmap old = _lastBitmap;
@@ -47,16 +46,6 @@ namespace DaldeRix.Skins
 
 			if (old != null)
 				old.Dispose();
-		}
-
-		private static void Render(Graphics g, DockForm form)
-		{
-			GraphicsState state = g.Save();
-			Point location = form.LocationDock;
-			g.TranslateTransform(location.X, location.Y);
-			g.IntersectClip(new Rectangle(Point.Empty, form.Size));
-			RenderControl(g, form);
-			g.Restore(state);
 		}
 
 		protected virtual void OnDrawOSD(DrawOSDEventArgs e)

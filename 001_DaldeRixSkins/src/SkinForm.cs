@@ -243,9 +243,7 @@ namespace DaldeRix.Skins
 		/// </summary>
 		public void SetSkins(string fileName)
 		{
-			SkinInfo skinInfo;
-			SkinObjectCollection skins = SkinObjectCollection.LoadFrom(fileName, out skinInfo);
-			SkinObject skin = skins[Name];
+			SkinObject skin = SkinObjectCollection.LoadFrom(fileName)[Name];
 
 			if (skin != null)
 				SetSkinObject(skin);
@@ -473,15 +471,7 @@ namespace DaldeRix.Skins
 		/// </summary>
 		public SkinForm GetOwnerForm(Component component)
 		{
-			List<SkinForm> forms = GetDockGroup();
-			forms.Insert(0, this);
-			forms.AddRange(GetOtherForms());
-
-			foreach (SkinForm form in forms)
-				if (form.GetDeclaredComponents().Contains(component))
-					return form;
-
-			return null;
+			return GetFormsInSearchOrder().Find(form => form.GetDeclaredComponents().Contains(component));
 		}
 
 		/// <summary>
@@ -489,18 +479,15 @@ namespace DaldeRix.Skins
 		/// </summary>
 		public SkinForm GetOtherForm(string name)
 		{
-			if (Name == name)
-				return this;
+			return GetFormsInSearchOrder().Find(form => form.Name == name);
+		}
 
-			foreach (SkinForm form in GetDockGroup())
-				if (form.Name == name)
-					return form;
-
-			foreach (SkinForm form in GetOtherForms())
-				if (form.Name == name)
-					return form;
-
-			return null;
+		private List<SkinForm> GetFormsInSearchOrder()
+		{
+			List<SkinForm> forms = GetDockGroup();
+			forms.Insert(0, this);
+			forms.AddRange(GetOtherForms());
+			return forms;
 		}
 
 		/// <summary>
@@ -772,12 +759,20 @@ namespace DaldeRix.Skins
 				if ((Winapi.GetWindowLong(c.Handle, Winapi.GWL_STYLE) & Winapi.WS_VISIBLE) == 0)
 					continue;
 
-				System.Drawing.Drawing2D.GraphicsState state = g.Save();
-				g.TranslateTransform(c.Left, c.Top);
-				g.IntersectClip(new Rectangle(Point.Empty, c.Size));
-				RenderControl(g, c);
-				g.Restore(state);
+				RenderControlAt(g, c, c.Location);
 			}
+		}
+
+		/// <summary>
+		/// Draws the control with its top left corner at location, clipped to its size.
+		/// </summary>
+		internal static void RenderControlAt(Graphics g, Control control, Point location)
+		{
+			System.Drawing.Drawing2D.GraphicsState state = g.Save();
+			g.TranslateTransform(location.X, location.Y);
+			g.IntersectClip(new Rectangle(Point.Empty, control.Size));
+			RenderControl(g, control);
+			g.Restore(state);
 		}
 		#endregion
 

@@ -556,14 +556,8 @@ namespace DaldeRix.Skins
 
         static void CopyLook(SkinToolStripDropDownMenu source, SkinToolStripDropDownMenu target)
         {
-            SkinControlObject skinObject = (SkinControlObject)source.GetSkinObject();
-
             // Only the look is copied, not the menu items.
-            SkinObject itemsObject = skinObject.Items.GetSkinObject("Items");
-            if (itemsObject != null)
-                skinObject.Items.Remove(itemsObject);
-
-            target.SetSkinObject(skinObject);
+            target.SetSkinObject(new SkinControlObject(source.Name, source.GetType(), source));
         }
 
         void OwnerDropDown_Skined(object sender, DropDownSkinedEventArgs e)
