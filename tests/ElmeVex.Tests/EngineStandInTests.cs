@@ -15,14 +15,8 @@ namespace ElmeVex.Tests
     {
         private static CDiseqTreeItem Item(ETunerTypes type, int position)
         {
-            ArrayList devices = new ArrayList();
-            Device.GetList(devices, true);
             CDiseqTreeItem item = new CDiseqTreeItem();
-            foreach (CDeviceInfo d in devices)
-            {
-                if (d.m_ID.m_Type == type)
-                    item.m_DeviceID = d.m_ID;
-            }
+            item.m_DeviceID = Viewer.Tuner(type);
             item.m_AngularPositionX10 = position;
             return item;
         }

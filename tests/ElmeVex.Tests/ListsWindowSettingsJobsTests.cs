@@ -29,12 +29,7 @@ namespace ElmeVex.Tests
 		/// </summary>
 		public static void Clean(params CChannel[] channels)
 		{
-			foreach (string f in new string[] { "ElmeVex.ini", "Controls.ini", "DiseqTree.ini" })
-				File.Delete(Dir + f);
-			if (Directory.Exists(Dir + "Channels"))
-				Directory.Delete(Dir + "Channels", true);
-			CActionList.list.CreateList();
-			COptionsClass.o.SetDefault();
+			Forget();
 			CManager.Manager.LoadTree();
 			for (int i = 0; i < CManager.Manager.GetPortCount(); i++)
 			{
@@ -56,14 +51,39 @@ namespace ElmeVex.Tests
 			}
 		}
 
-		public static CDeviceID SatTuner()
+		/// <summary>As at a first start: nothing the program writes, default bindings and options.</summary>
+		public static void Forget()
+		{
+			foreach (string f in new string[] { "ElmeVex.ini", "Controls.ini", "DiseqTree.ini" })
+				File.Delete(Dir + f);
+			if (Directory.Exists(Dir + "Channels"))
+				Directory.Delete(Dir + "Channels", true);
+			CActionList.list.CreateList();
+			COptionsClass.o.SetDefault();
+		}
+
+		public static CDeviceID Tuner(ETunerTypes type)
 		{
 			ArrayList list = new ArrayList();
-			Device.GetList(list, true);
+			Device.GetList(list, false);
 			foreach (CDeviceInfo d in list)
-				if (d.m_ID.m_Type == ETunerTypes.DVB_S)
+				if (d.m_ID.m_Type == type)
 					return d.m_ID;
-			throw new InvalidOperationException("no satellite tuner");
+			throw new InvalidOperationException(type.ToString());
+		}
+
+		/// <summary>The folder or channel node with this text.</summary>
+		public static TreeNode Node(ChTreeView tree, string text)
+		{
+			foreach (TreeNode g in tree.Nodes)
+			{
+				if (g.Text == text)
+					return g;
+				foreach (TreeNode n in g.Nodes)
+					if (n.Text == text)
+						return n;
+			}
+			return null;
 		}
 
 		/// <summary>A channel at 19.2E as a scan would bring it; radio when video is 0.</summary>
@@ -83,7 +103,7 @@ namespace ElmeVex.Tests
 			ch.m_LngStreams = new CChannelLngStream[] { audio };
 			ch.m_CurrentAudio = 0;
 			ch.m_CurrentSubtitle = -1;
-			ch.m_ID.m_DevID = SatTuner();
+			ch.m_ID.m_DevID = Tuner(ETunerTypes.DVB_S);
 			ch.m_ID.SetDvbChannelID2(freq, false, 0, 192, sid);
 			return ch;
 		}
@@ -107,7 +127,7 @@ namespace ElmeVex.Tests
 		{
 			MainForm f = Start();
 			ChFormat.CDynamicListFilterItem point = new ChFormat.CDynamicListFilterItem();
-			point.m_DeviceID = SatTuner();
+			point.m_DeviceID = Tuner(ETunerTypes.DVB_S);
 			point.m_Position = 192;
 			ChannelList.List.UpdateDynamicTrees(point);
 			ChannelList.List.Save();
@@ -153,8 +173,18 @@ namespace ElmeVex.Tests
 		/// </summary>
 		public static void Answering(Action action, params Action<Form>[] answers)
 		{
-			List<Form> seen = new List<Form>();
 			int next = 0;
+			Answering(action, f => next++ < answers.Length ? answers[next - 1] : d => { throw new InvalidOperationException("unexpected dialog " + d.Text); });
+			Assert.Equal(answers.Length, next);
+		}
+
+		/// <summary>
+		/// Runs action; each modal form it opens is handed, once shown, to the answer that choose
+		/// gives it (a form given none runs on its own).
+		/// </summary>
+		public static void Answering(Action action, Func<Form, Action<Form>> choose)
+		{
+			List<Form> seen = new List<Form>();
 			Exception error = null;
 			ThreadExceptionEventHandler failed = (s, e) => error = error ?? e.Exception;
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -165,17 +195,16 @@ namespace ElmeVex.Tests
 				{
 					if (!f.Modal || !f.Visible || seen.Contains(f))
 						continue;
+					Action<Form> answer = choose(f);
+					if (answer == null)
+						continue;
 					seen.Add(f);
-					Action<Form> answer = next < answers.Length ? answers[next] : null;
-					next++;
 					// Runs after the tick, so that a dialog the answer opens is seen too. A dialog
 					// that the answer cannot handle, or one not expected, is cancelled.
 					f.BeginInvoke((MethodInvoker)delegate
 					{
 						try
 						{
-							if (answer == null)
-								throw new InvalidOperationException("unexpected dialog " + f.Text);
 							answer(f);
 						}
 						catch (Exception e)
@@ -200,7 +229,6 @@ namespace ElmeVex.Tests
 			}
 			if (error != null)
 				throw new Exception("dialog failed", error);
-			Assert.Equal(answers.Length, next);
 		}
 
 		public static Control Find(Control parent, string name)
@@ -258,19 +286,6 @@ namespace ElmeVex.Tests
 				Viewer.Channel(6201, "Stadt TV", "Stadt Media", 11597000, 6211) };
 		}
 
-		static TreeNode Node(ChTreeView tree, string text)
-		{
-			foreach (TreeNode g in tree.Nodes)
-			{
-				if (g.Text == text)
-					return g;
-				foreach (TreeNode n in g.Nodes)
-					if (n.Text == text)
-						return n;
-			}
-			return null;
-		}
-
 		/// <summary>Group texts, each with its channel texts: "A[x,y] B[]".</summary>
 		static string Shape(ChTreeView tree)
 		{
@@ -318,17 +333,17 @@ namespace ElmeVex.Tests
 			// A new folder after it; drag a channel into it, cut another and paste it there.
 			Viewer.Click(f, "newFolderToolStripMenuItem");
 			fav.Nodes[1].EndEdit(true);
-			fav.SelNode = Node(fav, "Valley Radio One");
+			fav.SelNode = Viewer.Node(fav, "Valley Radio One");
 			Viewer.Set(fav, "m_DragTreeText", fav.CopyToText());
 			Viewer.Call(fav, "treeView1_DragDrop", fav, new DragEventArgs(new DataObject(fav.SelNode), 0,
 				fav.PointToScreen(fav.Nodes[1].Bounds.Location).X + 2, fav.PointToScreen(fav.Nodes[1].Bounds.Location).Y + 2,
 				DragDropEffects.Move, DragDropEffects.Move));
-			fav.SelNode = Node(fav, "Valley Sport");
+			fav.SelNode = Viewer.Node(fav, "Valley Sport");
 			Viewer.Click(f, "cutToolStripMenuItem");
-			fav.SelNode = Node(fav, "Valley Radio One");
+			fav.SelNode = Viewer.Node(fav, "Valley Radio One");
 			Viewer.Click(f, "pasteToolStripMenuItem");
 			// Delete asks first.
-			fav.SelNode = Node(fav, "Stadt TV");
+			fav.SelNode = Viewer.Node(fav, "Stadt TV");
 			Viewer.Answering(() => Viewer.Click(f, "deleteToolStripMenuItem1"), Viewer.Yes);
 			Assert.Equal("Mine[Valley News] New folder[Valley Radio One,Valley Sport]", Shape(fav));
 			Viewer.Stop(f);
@@ -349,13 +364,13 @@ namespace ElmeVex.Tests
 			ChTreeView all = Viewer.Tree(f);
 			// Numbers run down the list; by SID they are the service ids.
 			Viewer.Click(f, "reToolStripMenuItem");
-			Assert.Equal(4, ((CChannel)Node(all, "Valley Radio One").Tag).m_ChannelNumber);
+			Assert.Equal(4, ((CChannel)Viewer.Node(all, "Valley Radio One").Tag).m_ChannelNumber);
 			Viewer.Click(f, "renumberBySIDToolStripMenuItem");
-			Assert.Equal(6103, ((CChannel)Node(all, "Valley Radio One").Tag).m_ChannelNumber);
+			Assert.Equal(6103, ((CChannel)Viewer.Node(all, "Valley Radio One").Tag).m_ChannelNumber);
 			// Renamed in place, then the captions come back from the service names.
-			Rename(all, Node(all, "Stadt TV"), "Stadt");
+			Rename(all, Viewer.Node(all, "Stadt TV"), "Stadt");
 			Viewer.Click(f, "updateChannelCaptionsToolStripMenuItem");
-			Assert.NotNull(Node(all, "Stadt TV"));
+			Assert.NotNull(Viewer.Node(all, "Stadt TV"));
 			// Find selects the first match after the selection, Find next the one after it.
 			all.SelNode = all.Nodes[0];
 			Viewer.Answering(() => Viewer.Click(f, "findChannelToolStripMenuItem"),
@@ -390,23 +405,23 @@ namespace ElmeVex.Tests
 			Viewer.Clean(Channels());
 			MainForm f = Viewer.StartScanned();
 			ChTreeView all = Viewer.Tree(f);
-			all.SelNode = Node(all, "Valley News");
+			all.SelNode = Viewer.Node(all, "Valley News");
 			// Properties: a new name, an English audio track and a subtitle added through the
 			// language lists.
 			Viewer.Answering(() => Viewer.Click(f, "channelPropertyToolStripMenuItem"),
 				d => { Viewer.Find(d, "CaptionTextBox").Text = "VN"; Viewer.Press(d, "Audio..."); Viewer.Press(d, "Subtitles..."); Viewer.Press(d, "OK"); },
 				l => { Viewer.Press(l, "Add..."); Viewer.Press(l, "OK"); }, Language("eng", 6113),
 				l => { Viewer.Press(l, "Add..."); Viewer.Press(l, "OK"); }, Language("fra", 6115));
-			Assert.NotNull(Node(all, "VN"));
+			Assert.NotNull(Viewer.Node(all, "VN"));
 			// A new channel on the first scan point (19.2E).
 			Viewer.Answering(() => Viewer.Click(f, "newChannelToolStripMenuItem"),
 				d => { Viewer.Find(d, "CaptionTextBox").Text = "Own feed"; Viewer.Find(d, "FreqTextBox").Text = "11719000"; Viewer.Press(d, "OK"); });
-			CChannel own = (CChannel)Node(all, "Own feed").Tag;
+			CChannel own = (CChannel)Viewer.Node(all, "Own feed").Tag;
 			Assert.Equal(192, own.m_ID.GetPosition2());
 			Viewer.Stop(f);
 
 			f = Viewer.Start();
-			CChannel vn = (CChannel)Node(Viewer.Tree(f), "VN").Tag;
+			CChannel vn = (CChannel)Viewer.Node(Viewer.Tree(f), "VN").Tag;
 			Assert.Equal(new string[] { "Audio deu 6102", "Audio eng 6113", "Subtitle fra 6115" },
 				Array.ConvertAll(vn.m_LngStreams, l => l.m_StreamType + " " + l.m_LanguageID.GetLanguageID() + " " + l.m_Pid));
 			Assert.NotNull(ChannelList.List.FindChannel(own.m_ID));
@@ -491,7 +506,7 @@ namespace ElmeVex.Tests
 			MainForm f = Viewer.StartScanned();
 			Viewer.Answering(() => Viewer.Click(f, "newToolStripMenuItem"), Viewer.Ok);
 			Viewer.Get<TabControl>(f, "ChannelsTabControl").SelectedIndex = 1;
-			CActionList.list.OnChannelChangeByID(((CChannel)Node((ChTreeView)Viewer.Get<TabControl>(f, "ChannelsTabControl").TabPages[0].Tag, "Valley Sport").Tag).m_ID);
+			CActionList.list.OnChannelChangeByID(((CChannel)Viewer.Node((ChTreeView)Viewer.Get<TabControl>(f, "ChannelsTabControl").TabPages[0].Tag, "Valley Sport").Tag).m_ID);
 			// View: the bars off, stay on top on.
 			foreach (string item in new string[] { "toolbarToolStripMenuItem", "statusbarToolStripMenuItem", "navigationBarToolStripMenuItem", "stayOnTopToolStripMenuItem1" })
 				Viewer.Click(f, item);

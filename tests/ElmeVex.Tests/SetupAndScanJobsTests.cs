@@ -30,10 +30,7 @@ namespace ElmeVex.Tests
 		/// <summary>A first start: nothing the program writes, the devices as shipped.</summary>
 		static void FirstRun()
 		{
-			foreach (string f in new string[] { "ElmeVex.ini", "Controls.ini", "DiseqTree.ini" })
-				File.Delete(Viewer.Dir + f);
-			if (Directory.Exists(Viewer.Dir + "Channels"))
-				Directory.Delete(Viewer.Dir + "Channels", true);
+			Viewer.Forget();
 			Enable(ETunerTypes.DVB_S, ETunerTypes.DVB_C);
 		}
 
@@ -44,16 +41,6 @@ namespace ElmeVex.Tests
 			Viewer.Clean(channels);
 		}
 
-		static CDeviceID Tuner(ETunerTypes type)
-		{
-			ArrayList list = new ArrayList();
-			Device.GetList(list, false);
-			foreach (CDeviceInfo d in list)
-				if (d.m_ID.m_Type == type)
-					return d.m_ID;
-			throw new InvalidOperationException(type.ToString());
-		}
-
 		/// <summary>A channel as a scan at that place finds it (position 0 off satellite).</summary>
 		static CChannel Channel(ETunerTypes type, int freq, int position, ushort sid, string name)
 		{
@@ -61,7 +48,7 @@ namespace ElmeVex.Tests
 			ch.m_Caption = name;
 			ch.m_ProviderName = ch.m_NetworkName = "old";
 			ch.m_Frequency = freq;
-			ch.m_ID.m_DevID = Tuner(type);
+			ch.m_ID.m_DevID = Viewer.Tuner(type);
 			ch.m_ID.SetDvbChannelID2(freq, false, 0, (ushort)position, sid);
 			return ch;
 		}
@@ -78,32 +65,15 @@ namespace ElmeVex.Tests
 		static void Answering(Action action, params KeyValuePair<Type, Action<Form>>[] answers)
 		{
 			List<KeyValuePair<Type, Action<Form>>> left = new List<KeyValuePair<Type, Action<Form>>>(answers);
-			List<Form> seen = new List<Form>();
-			Timer timer = new Timer();
-			timer.Interval = 50;
-			timer.Tick += delegate
+			Viewer.Answering(action, f =>
 			{
-				foreach (Form f in Application.OpenForms)
-				{
-					int i = left.FindIndex(a => a.Key == f.GetType());
-					if (!f.Modal || !f.Visible || seen.Contains(f) || i < 0)
-						continue;
-					seen.Add(f);
-					Action<Form> answer = left[i].Value;
-					left.RemoveAt(i);
-					f.BeginInvoke((MethodInvoker)delegate { answer(f); });
-				}
-			};
-			timer.Start();
-			try
-			{
-				action();
-			}
-			finally
-			{
-				timer.Stop();
-				timer.Dispose();
-			}
+				int i = left.FindIndex(a => a.Key == f.GetType());
+				if (i < 0)
+					return null;
+				Action<Form> answer = left[i].Value;
+				left.RemoveAt(i);
+				return answer;
+			});
 			Assert.Empty(left);
 		}
 
@@ -219,7 +189,7 @@ namespace ElmeVex.Tests
 				Assert.Equal(EObjID.Positioner, CManager.Manager.GetPort(0).GetPort(0).GetID());
 				Assert.True(CManager.Manager.IsTreeComplited());
 				CChannelID id = new CChannelID();
-				id.m_DevID = Tuner(ETunerTypes.DVB_S);
+				id.m_DevID = Viewer.Tuner(ETunerTypes.DVB_S);
 				id.SetDvbChannelID2(11000000, false, 0, 130, 1);
 				Assert.Equal(EDiseqTypes.DT_Positioner, CManager.Manager.FindObjectForChannel(id, EObjectFindMode.Full).m_DiseqDevices[1].m_Type);
 			}
@@ -352,7 +322,7 @@ namespace ElmeVex.Tests
 		public void UpdateChannels_WithoutReport_UpdatesKnownAddsNewKeepsTheRest()
 		{
 			ChFormat.CDynamicListFilterItem point = new ChFormat.CDynamicListFilterItem();
-			point.m_DeviceID = Tuner(ETunerTypes.DVB_S);
+			point.m_DeviceID = Viewer.Tuner(ETunerTypes.DVB_S);
 			point.m_Position = 192;
 			CChannel known = Channel(ETunerTypes.DVB_S, 11494000, 192, 1, "Known");
 			CChannel locked = Channel(ETunerTypes.DVB_S, 11494000, 192, 2, "Locked");

@@ -70,34 +70,16 @@ namespace ElmeVex.Tests
 			Assert.True(done(), "line " + line);
 		}
 
-		static void Protected(object o, string method, params object[] args)
-		{
-			for (Type t = o.GetType(); t != null; t = t.BaseType)
-			{
-				MethodInfo m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (m != null)
-				{
-					m.Invoke(o, args);
-					return;
-				}
-			}
-			throw new MissingMethodException(o.GetType().Name, method);
-		}
-
 		/// <summary>The mouse on the channel's node of the tree, then a double click (or a left click).</summary>
 		static void Choose(MainForm f, string channel, bool singleClick = false)
 		{
 			ChTreeView tree = Viewer.Tree(f);
-			TreeNode node = null;
-			foreach (TreeNode g in tree.Nodes)
-				foreach (TreeNode n in g.Nodes)
-					if (n.Text == channel)
-						node = n;
+			TreeNode node = Viewer.Node(tree, channel);
 			Cursor.Position = tree.PointToScreen(new Point(node.Bounds.X + 4, node.Bounds.Y + node.Bounds.Height / 2));
 			if (singleClick)
-				Protected(tree, "OnMouseClickEx", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+				Viewer.Call(tree, "OnMouseClickEx", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 			else
-				Protected(tree, "OnDoubleClick", EventArgs.Empty);
+				Viewer.Call(tree, "OnDoubleClick", EventArgs.Empty);
 			Application.DoEvents();
 		}
 
@@ -207,7 +189,7 @@ namespace ElmeVex.Tests
 				Until(() => volume.Value == 50 && mute.ImageIndex == 0);
 
 				// Right arrow on the volume bar: one step up, and the sound is on again.
-				Protected(volume, "OnKeyDown", new KeyEventArgs(Keys.Right));
+				Viewer.Call(volume, "OnKeyDown", new KeyEventArgs(Keys.Right));
 				Assert.Equal(51, AV.GetVolume());
 				Assert.False(AV.GetMute());
 				Until(() => mute.ImageIndex == 1);
@@ -324,8 +306,7 @@ namespace ElmeVex.Tests
 			File.WriteAllBytes(file, new byte[32 << 20]);
 			try
 			{
-				Viewer.Get<OpenFileDialog>(f, "openFileDialog1").FileName = file;
-				Viewer.Answering(() => Viewer.Click(f, "openFileToolStripMenuItem"), d => Viewer.Press(d, "Open"));
+				Viewer.Answering(() => Viewer.Click(f, "openFileToolStripMenuItem"), Viewer.OpenFile(file));
 				Assert.True(CPlayback.IsRun());
 				Tick(f);
 				Assert.Equal(32, Viewer.Get<SkinTrackBar>(f, "NavigationTrackBar").Maximum);
@@ -378,8 +359,8 @@ namespace ElmeVex.Tests
 				Assert.True(bar.Maximum >= 3 && bar.Value >= 2);
 				// The user moves the bar to its start with the arrow keys; the view goes there.
 				while (bar.Value > 0)
-					Protected(bar, "OnKeyDown", new KeyEventArgs(Keys.Left));
-				Protected(bar, "OnKeyUp", new KeyEventArgs(Keys.Left));
+					Viewer.Call(bar, "OnKeyDown", new KeyEventArgs(Keys.Left));
+				Viewer.Call(bar, "OnKeyUp", new KeyEventArgs(Keys.Left));
 				CPlayback.CTimeShiftStatus st = CPlayback.NavGetTimeShiftStatus();
 				Assert.True((st.m_ViewTime - st.m_BeginTime).TotalSeconds < 1);
 				Assert.True((st.m_EndTime - st.m_ViewTime).TotalSeconds >= 2);
