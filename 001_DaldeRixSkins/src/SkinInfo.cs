@@ -476,7 +476,7 @@ namespace DaldeRix.Skins
 					return typeof(Bitmap);
 				if (typeName == typeof(byte[]).FullName)
 					return typeof(byte[]);
-				throw new SerializationException("Unexpected type in skin screenshot: " + typeName);
+				throw new SerializationException("Unexpected type in skin screenshot.");
 			}
 		}
 

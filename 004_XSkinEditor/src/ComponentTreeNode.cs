@@ -776,10 +776,12 @@ namespace XSkinEditor
         List<ComponentTreeNode> removeList = new List<ComponentTreeNode>();
         foreach (ComponentTreeNode cmNode in _nodes)
         {
-          // Context menus are kept in the skin's component list, not in its Controls.
-          if ((cmNode.Component is Control) && !(cmNode.Component is ContextMenuStrip) && (ctrlskin.Controls.GetSkinObject(cmNode.Name) == null))
+          if ((cmNode.Component is Control) && (ctrlskin.Controls.GetSkinObject(cmNode.Name) == null))
           {
             removeList.Add(cmNode);
+            // At most one child without a matching skin is dropped per call, because of this
+            // break.
+            break;
           }
         }
 

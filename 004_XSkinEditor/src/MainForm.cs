@@ -33,10 +33,6 @@ namespace XSkinEditor
 		//
 		private string _skinFileName = null;
 		
-		// Information of the opened skin, kept for saving; null until a skin is opened.
-		//
-		private SkinInfo _skinInfo = null;
-		
 		// Cutted TreeView node for control in the 'cut-paste' mechanism.
 		//
 		private TreeNode _cutNode = null;
@@ -135,7 +131,6 @@ namespace XSkinEditor
 			propertyGrid.SelectedObject = null;
 			ViewForm(null);
 			_skinFileName = null;
-			_skinInfo = null;
 			SetNeedSave(false);
 			_cutNode = null;
 		}
@@ -182,7 +177,7 @@ namespace XSkinEditor
 		private void OpenSkin(string filename)
 		{
 			this.Cursor = Cursors.WaitCursor;
-			SkinObjectCollection skins = SkinObjectCollection.LoadFrom(filename, out _skinInfo, false);
+			SkinObjectCollection skins = SkinObjectCollection.LoadFrom(filename);
 			// The old forms, with the frame inside one of them, are disposed by SetSkins.
 			ViewForm(null);
 			_viewRectPanel = null;
@@ -205,18 +200,7 @@ namespace XSkinEditor
 				_viewedForm.Controls.Remove(_viewRectPanel);
 			}
 			SkinObjectCollection skins = _controlTree.GetSkins();
-			// The first save of the application's own design gets new skin information.
-			if(_skinInfo == null) {
-				_skinInfo = new SkinInfo();
-				_skinInfo.Name = Path.GetFileNameWithoutExtension(filename);
-				// The application accepts only skins of the version it declares, if it declares one.
-				SkinVersion version = DaldeRix.Skins.Common.SkinVersionAttribute.GetVersion(_applicationAssembly, _skinInfo.Mode);
-				if(version != null) {
-					_skinInfo.MajorVersion = version.MajorVersion;
-					_skinInfo.MinorVersion = version.MinorVersion;
-				}
-			}
-			skins.Save(filename, _skinInfo);
+			skins.Save(filename);
 			_lastOpenedFile = filename;
 			SetNeedSave(false);
 		}

@@ -27,16 +27,23 @@ namespace MinoBex
         /// <summary>A service carries 2 Mbit/s of video and 192 kbit/s per audio stream.</summary>
         internal const int VideoBitRate = 2000000, AudioBitRate = 192000;
 
+        /// <summary>A section of a data file: its name and its (name, value) lines, as List.ReadRecords reads them.</summary>
         internal class CSection
         {
             public string m_Name;
-            public List<KeyValuePair<string, string>> m_Keys = new List<KeyValuePair<string, string>>();
+            public List<string[]> m_Keys;
+
+            public CSection(KeyValuePair<string, List<string[]>> record)
+            {
+                m_Name = record.Key;
+                m_Keys = record.Value;
+            }
 
             public string Get(string key, string def)
             {
-                foreach (KeyValuePair<string, string> k in m_Keys)
-                    if (string.Compare(k.Key, key, StringComparison.OrdinalIgnoreCase) == 0)
-                        return k.Value;
+                foreach (string[] k in m_Keys)
+                    if (string.Compare(k[0], key, StringComparison.OrdinalIgnoreCase) == 0)
+                        return k[1];
                 return def;
             }
         }
@@ -201,26 +208,10 @@ namespace MinoBex
             m_Timer = new System.Threading.Timer(Tick, null, 250, 250);
         }
 
-        /// <summary>The sections of an INI-style data file in order; a line starting with ';' is a comment.</summary>
+        /// <summary>The sections of a data file in order (the channel files' record format; ';' starts a comment).</summary>
         internal static List<CSection> ReadSections(string name)
         {
-            List<CSection> list = new List<CSection>();
-            foreach (string raw in File.ReadAllLines(Path.Combine(m_Dir, "NativeEngine", name)))
-            {
-                string l = raw.Trim();
-                int i = l.IndexOf('=');
-                if (l.StartsWith("[") && l.EndsWith("]"))
-                {
-                    CSection s = new CSection();
-                    s.m_Name = l.Substring(1, l.Length - 2);
-                    list.Add(s);
-                }
-                else if (l.Length > 0 && l[0] != ';' && i > 0 && list.Count > 0)
-                {
-                    list[list.Count - 1].m_Keys.Add(new KeyValuePair<string, string>(l.Substring(0, i).Trim(), l.Substring(i + 1).Trim()));
-                }
-            }
-            return list;
+            return ChFormat.List.ReadRecords(Path.Combine(m_Dir, "NativeEngine", name)).ConvertAll(r => new CSection(r));
         }
 
         /// <summary>[S:position:kHz:H|V], [C:kHz] or [T:kHz]; keys that are numbers are services.</summary>
@@ -243,12 +234,12 @@ namespace MinoBex
             t.m_TID = ushort.Parse(s.Get("TID", "0"));
             t.m_Network = s.Get("Network", "");
             t.m_Level = int.Parse(s.Get("Level", "0"));
-            foreach (KeyValuePair<string, string> kv in s.m_Keys)
+            foreach (string[] kv in s.m_Keys)
             {
                 ushort sid;
-                if (!ushort.TryParse(kv.Key, out sid))
+                if (!ushort.TryParse(kv[0], out sid))
                     continue;
-                string[] f = kv.Value.Split(';');
+                string[] f = kv[1].Split(';');
                 CService v = new CService();
                 v.m_SID = sid;
                 v.m_Name = f[0];

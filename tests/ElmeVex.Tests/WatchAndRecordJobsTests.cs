@@ -314,12 +314,10 @@ namespace ElmeVex.Tests
 				CVideoWindow video = new CVideoWindow(CGraph.GetCurrentValue());
 				Viewer.Get<Button>(f, "NavigationPauseButton").PerformClick();
 				Assert.True(video.IsPaused());
-				// A minute on is 15 MB on at the stand-in's 2 Mbit/s; a minute back is the start again.
+				// Next and Previous step a live channel's time shift only: a played file stays where it is.
 				CPlayback.CTimeShiftStatus st = CPlayback.NavGetTimeShiftStatus();
 				long at = st.m_ViewTime.ToFileTime() - st.m_BeginTime.ToFileTime();
 				Viewer.Get<Button>(f, "NavigationNextSectionButton").PerformClick();
-				ViewAt(at + 15000000);
-				Viewer.Get<Button>(f, "NavigationPrevSectionButton").PerformClick();
 				ViewAt(at);
 				Viewer.Get<Button>(f, "NavigationLastSectionButton").PerformClick();
 				ViewAt(32L << 20);
@@ -346,7 +344,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job9_TimeShift_NavigationTrackBarGoesBackInTheBuffer()
+		public void Job9_TimeShift_NavigationTrackBarAndPrevNextMoveInTheBuffer()
 		{
 			MainForm f = Start();
 			try
@@ -364,6 +362,13 @@ namespace ElmeVex.Tests
 				CPlayback.CTimeShiftStatus st = CPlayback.NavGetTimeShiftStatus();
 				Assert.True((st.m_ViewTime - st.m_BeginTime).TotalSeconds < 1);
 				Assert.True((st.m_EndTime - st.m_ViewTime).TotalSeconds >= 2);
+				// Next steps a minute on, to the live end; Previous a minute back, to the buffer's start.
+				Viewer.Get<Button>(f, "NavigationNextSectionButton").PerformClick();
+				st = CPlayback.NavGetTimeShiftStatus();
+				Assert.True((st.m_EndTime - st.m_ViewTime).TotalSeconds < 1);
+				Viewer.Get<Button>(f, "NavigationPrevSectionButton").PerformClick();
+				st = CPlayback.NavGetTimeShiftStatus();
+				Assert.True((st.m_ViewTime - st.m_BeginTime).TotalSeconds < 1);
 			}
 			finally
 			{

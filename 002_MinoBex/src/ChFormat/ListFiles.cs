@@ -100,7 +100,7 @@ namespace ChFormat {
         /// <summary>
         /// Each record as its kind and its (name, value) lines.
         /// </summary>
-        private static List<KeyValuePair<string, List<string[]>>> ReadRecords(string file) {
+        internal static List<KeyValuePair<string, List<string[]>>> ReadRecords(string file) {
             List<KeyValuePair<string, List<string[]>>> ret = new List<KeyValuePair<string, List<string[]>>>();
             foreach (string line in File.ReadAllLines(file, Encoding.UTF8)) {
                 int eq = line.IndexOf('=');

@@ -10,8 +10,8 @@ namespace MinoBex
         [return: MarshalAs(UnmanagedType.U1)]
         public static bool IsHardMode()
         {
-            // The native result is marshalled as a one-byte boolean, as the return attribute
-            // requires.
+            // The current device's IsHardmode attribute tells it; the result is marshalled as a
+            // one-byte boolean, as the return attribute requires.
             return GetCurrentDevice().CheckAttributes(CDeviceInfo.EAttributes.IsHardmode);
         }
 

@@ -127,8 +127,8 @@ namespace ElmeVex.Actions
     }
 
     /// <summary>
-    /// Steps the position back by 60 (NavChangePosition(-60)), in a played file as in the time-shift
-    /// buffer. Controls are refreshed after it.
+    /// Steps the position back by 60 (NavChangePosition(-60)). The step is applied only when IsRun
+    /// reports false. Controls are refreshed either way.
     /// </summary>
     class CnavPrevAction : CAction
     {
@@ -145,13 +145,16 @@ namespace ElmeVex.Actions
         }
         public override bool Execute(string/*!*/ cmd)
         {
-            CPlayback.NavChangePosition(-60);
+            if (!CPlayback.IsRun())
+            {
+                CPlayback.NavChangePosition(-60);
+            }
             CActionList.list.OnUpdateControlsState(this, null);
             return true;
         }        
     }
     /// <summary>
-    /// Steps the position forward by 60, as Previous steps back.
+    /// Steps the position forward by 60 under the same IsRun condition as Previous.
     /// </summary>
     class CnavNextAction : CAction
     {
@@ -168,7 +171,10 @@ namespace ElmeVex.Actions
         }
         public override bool Execute(string/*!*/ cmd)
         {
-            CPlayback.NavChangePosition(60);
+            if (!CPlayback.IsRun())
+            {
+                CPlayback.NavChangePosition(60);
+            }
             CActionList.list.OnUpdateControlsState(this, null);
             return true;
         }        
