@@ -149,7 +149,7 @@ namespace MinoBex
             if (File.Exists(state))
             {
                 using (FileStream f = File.OpenRead(state))
-                    m_State = (CState)new DataContractSerializer(typeof(CState)).ReadObject(f);
+                    m_State = (CState)StateSerializer().ReadObject(f);
             }
             else
             {
@@ -329,10 +329,44 @@ namespace MinoBex
             return o;
         }
 
+        /// <summary>The serializer of the kept state; a render type is kept as the number it was given.</summary>
+        private static DataContractSerializer StateSerializer()
+        {
+            return new DataContractSerializer(typeof(CState), null, int.MaxValue, false, false, new CRenderTypeSurrogate());
+        }
+
+        /// <summary>
+        /// Writes AV.ERenderType as its name, or as its number where the enum names none: the native engine keeps
+        /// any number it is given (AudioVideoSettingsForm passes the index of the renderer list).
+        /// </summary>
+        private class CRenderTypeSurrogate : IDataContractSurrogate
+        {
+            public Type GetDataContractType(Type type) { return (type == typeof(AV.ERenderType)) ? typeof(CRenderTypeText) : type; }
+            public object GetObjectToSerialize(object obj, Type targetType) { return (obj is AV.ERenderType) ? new CRenderTypeText(obj.ToString()) : obj; }
+            public object GetDeserializedObject(object obj, Type targetType) { return (obj is CRenderTypeText) ? Enum.Parse(targetType, ((CRenderTypeText)obj).m_Text) : obj; }
+            public object GetCustomDataToExport(System.Reflection.MemberInfo memberInfo, Type dataContractType) { return null; }
+            public object GetCustomDataToExport(Type clrType, Type dataContractType) { return null; }
+            public void GetKnownCustomDataTypes(System.Collections.ObjectModel.Collection<Type> customDataTypes) { }
+            public Type GetReferencedTypeOnImport(string typeName, string typeNamespace, object customData) { return null; }
+            public System.CodeDom.CodeTypeDeclaration ProcessImportedType(System.CodeDom.CodeTypeDeclaration typeDeclaration, System.CodeDom.CodeCompileUnit compileUnit) { return typeDeclaration; }
+        }
+
+        /// <summary>A render type as the text of its element, as the serializer writes an enum.</summary>
+        private class CRenderTypeText : System.Xml.Serialization.IXmlSerializable
+        {
+            public string m_Text;
+
+            public CRenderTypeText() { }
+            public CRenderTypeText(string text) { m_Text = text; }
+            public System.Xml.Schema.XmlSchema GetSchema() { return null; }
+            public void ReadXml(XmlReader reader) { m_Text = reader.ReadElementContentAsString(); }
+            public void WriteXml(XmlWriter writer) { writer.WriteString(m_Text); }
+        }
+
         internal void Save()
         {
             using (FileStream f = File.Create(Path.Combine(m_Dir, "NativeEngineState.xml")))
-                new DataContractSerializer(typeof(CState)).WriteObject(f, m_State);
+                StateSerializer().WriteObject(f, m_State);
         }
 
         /// <summary>Copies the public fields of one settings object into another of its class.</summary>

@@ -338,6 +338,10 @@ namespace ElmeVex.Tests
 			Viewer.Call(fav, "treeView1_DragDrop", fav, new DragEventArgs(new DataObject(fav.SelNode), 0,
 				fav.PointToScreen(fav.Nodes[1].Bounds.Location).X + 2, fav.PointToScreen(fav.Nodes[1].Bounds.Location).Y + 2,
 				DragDropEffects.Move, DragDropEffects.Move));
+			// The move is written at once, as every other edit of the list.
+			ChFormat.CTreeNode moved = ChFormat.List.LoadTree(Viewer.Get<string>(fav, "m_NameForSave")).m_Nodes[1];
+			Assert.Equal("New folder", moved.m_Caption);
+			Assert.Single(moved.m_IDs);
 			fav.SelNode = Viewer.Node(fav, "Valley Sport");
 			Viewer.Click(f, "cutToolStripMenuItem");
 			fav.SelNode = Viewer.Node(fav, "Valley Radio One");
@@ -569,9 +573,11 @@ namespace ElmeVex.Tests
 		{
 			Viewer.Clean();
 			MainForm f = Viewer.Start();
-			// Record as transport stream, the process below normal, minimise to the tray.
+			// Record as transport stream, the process below normal, minimise to the tray, the renderer
+			// "VMR-7 windowless" (a number the renderer type does not name).
 			Viewer.Answering(() => Viewer.Click(f, "aduioAndVideoSettinsgToolStripMenuItem"), d =>
 			{
+				((ComboBox)Viewer.Find(d, "RenderCB")).SelectedIndex = 3;
 				((ComboBox)Viewer.Find(d, "RecordFormatComboBox")).SelectedIndex = 1;
 				((ComboBox)Viewer.Find(d, "PrioritycomboBox")).SelectedIndex = 1;
 				((CheckBox)Viewer.Find(d, "MinimizeTrayBarCheckBox")).Checked = true;
@@ -587,11 +593,11 @@ namespace ElmeVex.Tests
 			int[] shown = null;
 			Viewer.Answering(() => Viewer.Click(f, "aduioAndVideoSettinsgToolStripMenuItem"), d =>
 			{
-				shown = new int[] { ((ComboBox)Viewer.Find(d, "RecordFormatComboBox")).SelectedIndex, ((ComboBox)Viewer.Find(d, "PrioritycomboBox")).SelectedIndex };
+				shown = new int[] { ((ComboBox)Viewer.Find(d, "RecordFormatComboBox")).SelectedIndex, ((ComboBox)Viewer.Find(d, "PrioritycomboBox")).SelectedIndex, ((ComboBox)Viewer.Find(d, "RenderCB")).SelectedIndex };
 				((ComboBox)Viewer.Find(d, "PrioritycomboBox")).SelectedIndex = 2;
 				Viewer.Press(d, "OK");
 			});
-			Assert.Equal(new int[] { 1, 1 }, shown);
+			Assert.Equal(new int[] { 1, 1, 3 }, shown);
 			Assert.True(COptionsClass.o.m_bMinimizeToTrey);
 			Viewer.Stop(f);
 		}

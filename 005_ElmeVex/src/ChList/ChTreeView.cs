@@ -115,6 +115,7 @@ namespace ElmeVex.ChList
 					DeleteSelected();
 					SelNode = targetNode;
 					InsertFromText(m_DragTreeText, targetNode, true);
+					Save();
 				}
 				if(targetNode != null)
 					targetNode.Expand();
