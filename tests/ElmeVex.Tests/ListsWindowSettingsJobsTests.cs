@@ -508,6 +508,7 @@ namespace ElmeVex.Tests
 		{
 			Viewer.Clean(Channels());
 			MainForm f = Viewer.StartScanned();
+			f.Location = new System.Drawing.Point(37, 41);
 			Viewer.Answering(() => Viewer.Click(f, "newToolStripMenuItem"), Viewer.Ok);
 			Viewer.Get<TabControl>(f, "ChannelsTabControl").SelectedIndex = 1;
 			CActionList.list.OnChannelChangeByID(((CChannel)Viewer.Node((ChTreeView)Viewer.Get<TabControl>(f, "ChannelsTabControl").TabPages[0].Tag, "Valley Sport").Tag).m_ID);
@@ -542,6 +543,7 @@ namespace ElmeVex.Tests
 			Viewer.Click(f, "normalScreenToolStripMenuItem");
 			Assert.True(Viewer.Get<Control>(f, "m_LeftPanel").Visible);
 			Assert.Equal(width, Viewer.Get<Control>(f, "m_LeftPanel").Width);
+			Assert.Equal(new System.Drawing.Point(37, 41), f.Location);
 			Assert.False(Viewer.Get<ToolStripMenuItem>(f, "toolbarToolStripMenuItem").Checked);
 			Viewer.Stop(f);
 		}
