@@ -1108,7 +1108,9 @@ namespace DaldeRix.Skins
 					_defaultPageSkins = skinControl.Controls.Clone();
 					foreach (SkinControlObject ps in _defaultPageSkins)
 						ps.Items.Remove("Text");
-					foreach (TabPage page in TabPages)
+					// SetSkinForPage moves each page to the end: the pages are gone through as they
+					// stood before (Mono's page enumerator follows the moves).
+					foreach (TabPage page in new System.Collections.ArrayList(TabPages))
 						if (page is SkinTabPage)
 							SetSkinForPage((SkinTabPage) page);
 				}

@@ -10,7 +10,7 @@ namespace DaldeRix.Skins
     /// Displays a combination menu and button, with support for skining.
     /// </summary>
     [ToolboxBitmap(typeof(ToolStripSplitButton))]
-    public class SkinToolStripSplitButton : ToolStripSplitButton, ISkinComponent, IDropDownSkined, ISkinPaintControl
+    public class SkinToolStripSplitButton : ToolStripSplitButton, ISkinComponent, ISkinObject, IDropDownSkined, ISkinPaintControl
     {
         /// <summary>
         /// Set once the base has asked CreateDefaultDropDown for a drop-down. From then on,

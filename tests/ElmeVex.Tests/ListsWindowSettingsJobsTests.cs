@@ -554,6 +554,11 @@ namespace ElmeVex.Tests
 			Viewer.Clean();
 			string file = Viewer.Dir + "Red.xskin";
 			MainForm f = Viewer.Start();
+			Viewer.Answering(() => Viewer.Click(f, "newToolStripMenuItem"), Viewer.Ok);
+			TabControl tabs = Viewer.Get<TabControl>(f, "ChannelsTabControl");
+			ToolStripItemCollection tools = Viewer.Get<ToolStrip>(f, "ToolBar").Items;
+			object[] order = new ArrayList(tools).ToArray();
+			object[] pages = new ArrayList(tabs.TabPages).ToArray();
 			// A skin made from the main window with a red status bar.
 			Control bar = Viewer.Get<Control>(f, "StatusBarPanel");
 			System.Drawing.Color old = bar.BackColor;
@@ -563,6 +568,9 @@ namespace ElmeVex.Tests
 			// Settings > Change skin, the file chosen in the dialog.
 			Viewer.Answering(() => Viewer.Click(f, "CHangeSkinToolStripMenuItem"), Viewer.OpenFile(file));
 			Assert.Equal(System.Drawing.Color.Red.ToArgb(), Viewer.Get<Control>(f, "StatusBarPanel").BackColor.ToArgb());
+			// The tool bar and the channel-list tabs keep their order.
+			Assert.Equal(order, new ArrayList(tools).ToArray());
+			Assert.Equal(pages, new ArrayList(tabs.TabPages).ToArray());
 			Viewer.Stop(f);
 
 			f = Viewer.Start();
