@@ -742,12 +742,18 @@ namespace MinoBex
                 return new MouseEventArgs(e.Button, e.Clicks, e.X + Left, e.Y + Top, e.Delta);
             }
 
+            /// <summary>
+            /// The second press of a double-click is the double-click itself (a window's WM_xBUTTONDBLCLK), not a
+            /// press: the press handler captures the mouse for the main window, which would take the release
+            /// that completes a double-click here.
+            /// </summary>
             protected override void OnMouseDown(MouseEventArgs e)
             {
                 base.OnMouseDown(e);
                 Focus();
-                if (CVideoWindow.OnMouseDown != null)
-                    CVideoWindow.OnMouseDown(this, ToParent(e));
+                MouseEventHandler handler = (e.Clicks == 2) ? CVideoWindow.OnMouseDoubleClick : CVideoWindow.OnMouseDown;
+                if (handler != null)
+                    handler(this, ToParent(e));
             }
 
             protected override void OnMouseUp(MouseEventArgs e)
@@ -755,13 +761,6 @@ namespace MinoBex
                 base.OnMouseUp(e);
                 if (CVideoWindow.OnMouseUp != null)
                     CVideoWindow.OnMouseUp(this, ToParent(e));
-            }
-
-            protected override void OnMouseDoubleClick(MouseEventArgs e)
-            {
-                base.OnMouseDoubleClick(e);
-                if (CVideoWindow.OnMouseDoubleClick != null)
-                    CVideoWindow.OnMouseDoubleClick(this, ToParent(e));
             }
 
             protected override void OnKeyDown(KeyEventArgs e)

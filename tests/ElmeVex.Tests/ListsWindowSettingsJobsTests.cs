@@ -668,6 +668,13 @@ namespace ElmeVex.Tests
 			MainForm f = Viewer.Start();
 			// Without Controls.ini each action keeps the binding it was made with.
 			Assert.Equal(Keys.F, CActionList.list.FindByAlias("FullScreen").m_Key);
+			// A left double-click on the video (its second press) runs FullScreen's default binding.
+			Control video = Viewer.Get<Control>(f, "m_VideoPanel").Controls[0];
+			Viewer.Call(video, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+			Viewer.Call(video, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+			Viewer.Call(video, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));
+			Assert.Equal(EMainFormMode.Fullscreen, Viewer.Get<EMainFormMode>(f, "m_Mode"));
+			Viewer.Click(f, "normalScreenToolStripMenuItem");
 			// Settings > Controls > the TV window action > Edit: a key, a remote code and a mouse
 			// button assigned in turn, then OK.
 			Action<Form> waitKey = d => Viewer.Call(d, "OnKeyDown", new KeyEventArgs(Keys.F7));
