@@ -113,6 +113,8 @@ namespace ElmeVex.Tests
 			// As at the program's start, the main window is the first open form (CExitAction closes it).
 			foreach (Form open in new ArrayList(Application.OpenForms))
 				open.Dispose();
+			// A new process has no video window handlers of an earlier main window.
+			CVideoWindow.OnMouseDown = CVideoWindow.OnMouseUp = CVideoWindow.OnMouseDoubleClick = null;
 			MainForm f = new MainForm();
 			f.Show();
 			Application.DoEvents();
