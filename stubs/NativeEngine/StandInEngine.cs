@@ -329,7 +329,7 @@ namespace MinoBex
             return o;
         }
 
-        /// <summary>The serializer of the kept state; a render type is kept as the number it was given.</summary>
+        /// <summary>The serializer of the kept state; a render type is kept whatever its number (CRenderTypeSurrogate).</summary>
         private static DataContractSerializer StateSerializer()
         {
             return new DataContractSerializer(typeof(CState), null, int.MaxValue, false, false, new CRenderTypeSurrogate());
