@@ -272,6 +272,15 @@ namespace DaldeRix.Skins
 			OnMouseClickEx(new MouseEventArgs(e.Button, e.Clicks, e.X, e.Y, 0));
 		}
 
+		protected override void OnItemDrag(ItemDragEventArgs e)
+		{
+			// A drag from a node outside the selection picks it first, as a click on it would.
+			TreeNode node = e.Item as TreeNode;
+			if (node != null && !IsNodeSelected(node))
+				SelectByClick(node);
+			base.OnItemDrag(e);
+		}
+
 		private void SelectByClick(TreeNode node)
 		{
 			Keys keys = ModifierKeys;

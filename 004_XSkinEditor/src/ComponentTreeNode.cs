@@ -776,7 +776,7 @@ namespace XSkinEditor
         List<ComponentTreeNode> removeList = new List<ComponentTreeNode>();
         foreach (ComponentTreeNode cmNode in _nodes)
         {
-          if ((cmNode.Component is Control) && (ctrlskin.Controls.GetSkinObject(cmNode.Name) == null))
+          if ((cmNode.Component is Control) && !(cmNode.Component is SkinContextMenuStrip) && (ctrlskin.Controls.GetSkinObject(cmNode.Name) == null))
           {
             removeList.Add(cmNode);
             // At most one child without a matching skin is dropped per call, because of this

@@ -10,11 +10,20 @@ namespace ElmeVex.Tests
 {
 	public class EditorRoundTripTests
 	{
+		/// <summary>The control of the node named name among the nodes the tree shows.</summary>
 		private static Control GetControl(ComponentTree tree, string name)
 		{
-			foreach (ComponentTreeNode node in tree.GetAllNodes())
-				if (node.Name == name)
-					return (Control)node.Component;
+			return GetControl(tree.Nodes, name);
+		}
+
+		private static Control GetControl(ComponentTreeNodeCollection nodes, string name)
+		{
+			foreach (ComponentTreeNode node in nodes)
+			{
+				Control found = node.Name == name ? (Control)node.Component : GetControl(node.Nodes, name);
+				if (found != null)
+					return found;
+			}
 			return null;
 		}
 
@@ -39,7 +48,8 @@ namespace ElmeVex.Tests
 			Assert.Equal(Color.Blue, loaded.BackColor);
 			// The images of the application's image lists and its context menus come back too.
 			Assert.NotEmpty(((ButtonBase)GetControl(tree, "NavigationPlayButton")).ImageList.Images);
-			Assert.NotNull(GetControl(tree, "VideoPanelPopupMenu"));
+			foreach (string menu in new string[] { "VideoPanelPopupMenu", "ChannelListContextMenu", "TreeListContextMenuStrip", "TrayContextMenuStrip1" })
+				Assert.NotNull(GetControl(tree, menu));
 		}
 
 		[Fact]

@@ -335,9 +335,14 @@ namespace ElmeVex.Tests
 			// A new folder after it; drag a channel into it, cut another and paste it there.
 			Viewer.Click(f, "newFolderToolStripMenuItem");
 			fav.Nodes[1].EndEdit(true);
-			fav.SelNode = Viewer.Node(fav, "Valley Radio One");
+			// The press is on a channel while the folder is selected; the drag moves the channel.
+			// The tree's own DoDragDrop needs a real mouse, so the test captures and drops as it would.
+			fav.SelNode = fav.Nodes[0];
+			TreeNode pressed = Viewer.Node(fav, "Valley Radio One");
+			fav.ItemDrag -= (ItemDragEventHandler)Delegate.CreateDelegate(typeof(ItemDragEventHandler), fav, "treeView1_ItemDrag");
+			Viewer.Call(fav, "OnItemDrag", new ItemDragEventArgs(MouseButtons.Left, pressed));
 			Viewer.Set(fav, "m_DragTreeText", fav.CopyToText());
-			Viewer.Call(fav, "treeView1_DragDrop", fav, new DragEventArgs(new DataObject(fav.SelNode), 0,
+			Viewer.Call(fav, "treeView1_DragDrop", fav, new DragEventArgs(new DataObject(pressed), 0,
 				fav.PointToScreen(fav.Nodes[1].Bounds.Location).X + 2, fav.PointToScreen(fav.Nodes[1].Bounds.Location).Y + 2,
 				DragDropEffects.Move, DragDropEffects.Move));
 			// The move is written at once, as every other edit of the list.
@@ -790,6 +795,20 @@ namespace ElmeVex.Tests
 			tree.SetScanPoints(new ArrayList { alpha.m_ID.GetScanPoint() });
 			tree.RecreateTree();
 			Assert.Equal(shape.Replace("{sat}", CManager.Manager.GetSatelliteName(192)), Shape(tree));
+		}
+
+		[Fact]
+		public void TreeSelection_DragFromOneOfThePickedNodes_KeepsThemAll()
+		{
+			using (DaldeRix.Skins.MSTreeView tree = new DaldeRix.Skins.MSTreeView())
+			{
+				tree.CreateControl();
+				TreeNode a = tree.Nodes.Add("a"), b = tree.Nodes.Add("b");
+				tree.MultiSelect = DaldeRix.Skins.TreeViewMultiSelect.Multi;
+				Viewer.Get<List<TreeNode>>(tree, "_selectedNodes").AddRange(new TreeNode[] { a, b });
+				Viewer.Call(tree, "OnItemDrag", new ItemDragEventArgs(MouseButtons.Left, b));
+				Assert.Equal(new TreeNode[] { a, b }, tree.SelectedNodes);
+			}
 		}
 
 		[Fact]
