@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace DaldeRix.Skins
@@ -18,6 +19,7 @@ namespace DaldeRix.Skins
 	{
 		private const int WM_LBUTTONDOWN = 0x201;
 		private const int WM_LBUTTONDBLCLK = 0x203;
+		private const int WM_RBUTTONDOWN = 0x204;
 
 		private TreeViewMultiSelect _multiSelect = TreeViewMultiSelect.Classic;
 		private bool _expendCollapceByDoubleClick = true;
@@ -27,6 +29,7 @@ namespace DaldeRix.Skins
 		private List<TreeNode> _selectedNodes = new List<TreeNode>();
 		private TreeNode _anchorNode;
 		private TreeNode _nodeBeforeClick;
+		private TreeNode _pressedNode;
 		private bool _inDoubleClick;
 
 		private Dictionary<TreeNode, NodeImage> _nodeImages = new Dictionary<TreeNode, NodeImage>();
@@ -206,9 +209,12 @@ namespace DaldeRix.Skins
 
 		protected override void WndProc(ref Message m)
 		{
-			// The node focused before a click decides what Ctrl and Shift extend.
+			// The node focused before a click decides what Ctrl and Shift extend; the pressed node is
+			// the one a drag from this press moves.
 			if (m.Msg == WM_LBUTTONDOWN)
 				_nodeBeforeClick = SelectedNode;
+			if (m.Msg == WM_LBUTTONDOWN || m.Msg == WM_RBUTTONDOWN)
+				_pressedNode = GetNodeAt((short)(long)m.LParam, (short)((long)m.LParam >> 16));
 
 			if (m.Msg == WM_LBUTTONDBLCLK && !_expendCollapceByDoubleClick)
 			{
@@ -274,11 +280,18 @@ namespace DaldeRix.Skins
 
 		protected override void OnItemDrag(ItemDragEventArgs e)
 		{
-			// A drag from a node outside the selection picks it first, as a click on it would.
-			TreeNode node = e.Item as TreeNode;
+			// Mono gives the node under the pointer at the drag's first move, .NET the pressed one: the
+			// drag moves the pressed node. A drag from a node outside the selection picks it first, as a
+			// click on it would.
+			TreeNode node = _pressedNode ?? e.Item as TreeNode;
 			if (node != null && !IsNodeSelected(node))
 				SelectByClick(node);
-			base.OnItemDrag(e);
+			// Mono keeps a press on an unfocused node pending through the drag, and on each move away
+			// reads the highlighted node, which a SelectedNode set to null clears: the drag ends the press.
+			FieldInfo pending = typeof(TreeView).GetField("select_mmove", BindingFlags.Instance | BindingFlags.NonPublic);
+			if (pending != null)
+				pending.SetValue(this, false);
+			base.OnItemDrag(node != null ? new ItemDragEventArgs(e.Button, node) : e);
 		}
 
 		private void SelectByClick(TreeNode node)

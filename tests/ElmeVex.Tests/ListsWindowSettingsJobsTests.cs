@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Threading;
 using System.Reflection;
@@ -302,6 +303,36 @@ namespace ElmeVex.Tests
 			return string.Join(" ", groups.ToArray());
 		}
 
+		/// <summary>
+		/// A press in the middle of the row at pressed and a move to over; the drag that this starts
+		/// goes on to drop as the tree's DoDragDrop would (it needs a real mouse; its moves reach the
+		/// tree with no button), and the button is released there.
+		/// </summary>
+		static void Drag(ChTreeView tree, Rectangle pressed, Point over, Point drop)
+		{
+			ItemDragEventHandler drag = (s, e) =>
+			{
+				Viewer.Set(tree, "m_DragTreeText", tree.CopyToText());
+				Point screen = tree.PointToScreen(drop);
+				DragEventArgs d = new DragEventArgs(new DataObject(e.Item), 1, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
+				Viewer.Call(tree, "treeView1_DragOver", tree, d);
+				Mouse(tree, 0x200, 0, drop);
+				Viewer.Call(tree, "treeView1_DragDrop", tree, d);
+			};
+			tree.ItemDrag -= (ItemDragEventHandler)Delegate.CreateDelegate(typeof(ItemDragEventHandler), tree, "treeView1_ItemDrag");
+			tree.ItemDrag += drag;
+			Mouse(tree, 0x201, 1, new Point(pressed.X + 2, pressed.Y + pressed.Height / 2));
+			Mouse(tree, 0x200, 1, over);
+			Mouse(tree, 0x202, 0, drop);
+			tree.ItemDrag -= drag;
+		}
+
+		/// <summary>A mouse message at p with these buttons down (1 the left one).</summary>
+		static void Mouse(Control c, int msg, int buttons, Point p)
+		{
+			Viewer.Call(c, "WndProc", Message.Create(c.Handle, msg, (IntPtr)buttons, (IntPtr)((p.Y << 16) | p.X)));
+		}
+
 		static void Rename(ChTreeView tree, TreeNode node, string text)
 		{
 			tree.LabelEditEventProc(tree, new NodeLabelEditEventArgs(node, text));
@@ -335,16 +366,12 @@ namespace ElmeVex.Tests
 			// A new folder after it; drag a channel into it, cut another and paste it there.
 			Viewer.Click(f, "newFolderToolStripMenuItem");
 			fav.Nodes[1].EndEdit(true);
-			// The press is on a channel while the folder is selected; the drag moves the channel.
-			// The tree's own DoDragDrop needs a real mouse, so the test captures and drops as it would.
+			// The press is on a channel while the folder is selected, and a quick move up is over the
+			// channel above when the drag starts: the drag moves the pressed channel.
 			fav.SelNode = fav.Nodes[0];
-			TreeNode pressed = Viewer.Node(fav, "Valley Radio One");
-			fav.ItemDrag -= (ItemDragEventHandler)Delegate.CreateDelegate(typeof(ItemDragEventHandler), fav, "treeView1_ItemDrag");
-			Viewer.Call(fav, "OnItemDrag", new ItemDragEventArgs(MouseButtons.Left, pressed));
-			Viewer.Set(fav, "m_DragTreeText", fav.CopyToText());
-			Viewer.Call(fav, "treeView1_DragDrop", fav, new DragEventArgs(new DataObject(pressed), 0,
-				fav.PointToScreen(fav.Nodes[1].Bounds.Location).X + 2, fav.PointToScreen(fav.Nodes[1].Bounds.Location).Y + 2,
-				DragDropEffects.Move, DragDropEffects.Move));
+			fav.ExpandAll();
+			Rectangle pressed = Viewer.Node(fav, "Valley Radio One").Bounds;
+			Drag(fav, pressed, new Point(pressed.X + 2, pressed.Y - 6), fav.Nodes[1].Bounds.Location + new Size(2, 2));
 			// The move is written at once, as every other edit of the list.
 			ChFormat.CTreeNode moved = ChFormat.List.LoadTree(Viewer.Get<string>(fav, "m_NameForSave")).m_Nodes[1];
 			Assert.Equal("New folder", moved.m_Caption);
@@ -357,13 +384,18 @@ namespace ElmeVex.Tests
 			fav.SelNode = Viewer.Node(fav, "Stadt TV");
 			Viewer.Answering(() => Viewer.Click(f, "deleteToolStripMenuItem1"), Viewer.Yes);
 			Assert.Equal("Mine[Valley News] New folder[Valley Radio One,Valley Sport]", Shape(fav));
+			// A channel pressed while another is selected and dropped below the last node goes to the end.
+			fav.SelNode = Viewer.Node(fav, "Valley Sport");
+			pressed = Viewer.Node(fav, "Valley News").Bounds;
+			Drag(fav, pressed, new Point(pressed.X + 2, pressed.Bottom), new Point(pressed.X, fav.Nodes[1].LastNode.Bounds.Bottom + 20));
+			Assert.Equal("Mine[] New folder[Valley Radio One,Valley Sport,Valley News]", Shape(fav));
 			Viewer.Stop(f);
 
 			f = Viewer.Start();
 			tabs = Viewer.Get<TabControl>(f, "ChannelsTabControl");
 			Assert.Equal(2, tabs.TabPages.Count);
 			Assert.Equal("Favourites", tabs.SelectedTab.Text);
-			Assert.Equal("Mine[Valley News] New folder[Valley Radio One,Valley Sport]", Shape(Viewer.Tree(f)));
+			Assert.Equal("Mine[] New folder[Valley Radio One,Valley Sport,Valley News]", Shape(Viewer.Tree(f)));
 			Viewer.Stop(f);
 		}
 
