@@ -86,7 +86,8 @@ namespace DaldeRix.Skins.Channels
             {
                 if (s.Stream != null)
                 {
-                    res = Image.FromStream(s.Stream);
+                    using (Image tmp = Image.FromStream(s.Stream))
+                        res = new Bitmap(tmp);
                 }
                 else if (s.FileName != null)
                 {
