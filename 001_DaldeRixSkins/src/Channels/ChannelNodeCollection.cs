@@ -57,13 +57,14 @@ namespace DaldeRix.Skins.Channels
         public void Clear()
         {
             // A snapshot is taken so every node gets BeforeRemove while still stored and
-            // AfterRemove after the dictionary is emptied. Count is not reset.
+            // AfterRemove after the dictionary is emptied. Count falls back to the virtual size.
             ChannelNode[] nodes = GetAllLoadedItems();
 
             foreach (ChannelNode node in nodes)
                 BeforeRemove(node);
 
             _dictionary.Clear();
+            _count = _virtualSize;
 
             foreach (ChannelNode node in nodes)
                 AfterRemove(node);
