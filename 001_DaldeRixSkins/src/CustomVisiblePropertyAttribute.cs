@@ -54,7 +54,7 @@ namespace DaldeRix.Skins
 			// listed values the setting is hidden.
 			foreach (object value in Values)
 			{
-				if (propertyValue.Equals(value))
+				if (object.Equals(propertyValue, value))
 					return true;
 			}
 
