@@ -438,9 +438,8 @@ namespace DaldeRix.Skins
             }
             this._fittedFormMode = fittedFormMode;
             this._multiMonitorMode = multiMonitorMode;
-            // The stored monitor is always cleared, even when a screen was passed in, so
-            // FullScreenMonitor reads null after every change.
-            this._fullScreenMonitor = null;
+            // The monitor passed in is stored, so FullScreenMonitor reads it after every change.
+            this._fullScreenMonitor = screen2;
             this._fittedBorderStyle = borderStyle;
         }
 
@@ -498,10 +497,17 @@ namespace DaldeRix.Skins
         /// </summary>
         private void HideDockingForms()
         {
-            this._dockingFormVisibles = new List<bool>(this.DockForms.Count);
+            bool record = this._dockingFormVisibles == null;
+            if (record)
+            {
+                this._dockingFormVisibles = new List<bool>(this.DockForms.Count);
+            }
             foreach (DockForm i in this.DockForms)
             {
-                this._dockingFormVisibles.Add(i.Visible);
+                if (record)
+                {
+                    this._dockingFormVisibles.Add(i.Visible);
+                }
                 i.Visible = false;
             }
         }
@@ -564,6 +570,7 @@ namespace DaldeRix.Skins
                     j.Visible = this._dockingFormVisibles[i];
                     i++;
                 }
+                this._dockingFormVisibles = null;
             }
 
             // The panel has been taken off the temporary full-screen host form, so that form is no
