@@ -360,7 +360,7 @@ namespace DaldeRix.Skins
 			}
 			Rectangle imageBounds;
 			Rectangle textBounds;
-			SkinControlPaint.GetTextImageRectangles(new Rectangle(0, 0, nodeBounds.Width, nodeBounds.Height), image, node.Text, style.TextImageRelation, out textBounds, out imageBounds);
+			SkinControlPaint.GetTextImageRectangles(nodeBounds, image, node.Text, style.TextImageRelation, out textBounds, out imageBounds);
 			if (imageBounds.Contains(pt))
 			{
 				return true;
