@@ -102,7 +102,7 @@ namespace DaldeRix.Skins.Menu
     {
       base.BeforeInsert(item);
       _list.Insert(index, item);
-      base.AfterInsert(item);
+      AfterInsert(item);
     }
     /// <summary>
     /// The indexer throws for a bad index before any remove hook runs.
@@ -149,7 +149,7 @@ namespace DaldeRix.Skins.Menu
     {
       base.BeforeRemove(item);
       bool isRemoved = _list.Remove(item);
-      base.AfterRemove(item);
+      AfterRemove(item);
       return isRemoved;
     }
     #endregion
