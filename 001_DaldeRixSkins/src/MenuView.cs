@@ -402,14 +402,14 @@ namespace DaldeRix.Skins
                 // The search is bounded the same way as in GotoDown, so non-selectable nodes are
                 // skipped without looping forever.
                 int stopRecurs = SelectedCollection.Count;
-                while (stopRecurs >= 0 && !CabSelectNode(SelectedCollection[index % SelectedCollection.Count]))
+                while (stopRecurs >= 0 && !CabSelectNode(SelectedCollection[(index % SelectedCollection.Count + SelectedCollection.Count) % SelectedCollection.Count]))
                 {
                     index--;
                     stopRecurs--;
                 }                
                 if (stopRecurs >= 0)
                 {
-                    SelectedNode = SelectedCollection[index % SelectedCollection.Count];
+                    SelectedNode = SelectedCollection[(index % SelectedCollection.Count + SelectedCollection.Count) % SelectedCollection.Count];
                 }
             }
         }
@@ -494,7 +494,7 @@ namespace DaldeRix.Skins
             {
                 // Scroll down one node at a time, each step taking back the height of the node
                 // that leaves the view, until the selection's bottom is within BottomLine.
-                for (int i = selectedRec.Bottom; i > BottomLine && FirstNodeIndex < SelectedCollection.Count; i -= GetNodeHeight(SelectedCollection[FirstNodeIndex]))
+                for (int i = selectedRec.Bottom; i > BottomLine && FirstNodeIndex < SelectedCollection.Count; i -= GetNodeHeight(SelectedCollection[FirstNodeIndex - 1]))
                 {
                     FirstNodeIndex++;
                 }

@@ -143,6 +143,11 @@ namespace ElmeVex.Tests
 				Assert.True(opened);
 				Assert.Same(video, menu.SelectedNode);
 				Assert.Equal(MenuViewMode.SubMenu, menu.Mode);
+				// Up in a level where nothing can be chosen keeps the selection.
+				video.IsDisabled = back.IsDisabled = true;
+				menu.GotoUp();
+				Assert.Same(video, menu.SelectedNode);
+				video.IsDisabled = back.IsDisabled = false;
 
 				menu.GotoNode(back);
 				Assert.Equal("Return", clicked);
