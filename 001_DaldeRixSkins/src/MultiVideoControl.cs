@@ -94,7 +94,7 @@ namespace DaldeRix.Skins
 				if (this._selectedPanel != value)
 				{
 					this._selectedPanel = value;
-					if (this.Mode == MultiVideoControlMode.Table)
+					if (this.Mode == MultiVideoControlMode.OneMain)
 					{
 						this.ReinitializeRectangles();
 					}
@@ -120,7 +120,12 @@ namespace DaldeRix.Skins
 			}
 			set
 			{
-				// Negative values are not checked here, and values at or above Count are ignored.
+				// Negative values clear the selection, and values at or above Count are ignored.
+				if (value < 0)
+				{
+					this.SelectedPanel = null;
+					return;
+				}
 				if (value < this._items.Count)
 				{
 					this.SelectedPanel = this._items[value].Panel;
