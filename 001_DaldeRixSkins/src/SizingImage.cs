@@ -316,10 +316,9 @@ namespace DaldeRix.Skins
         }
 
         /// <summary>
-        /// Copies fields directly, bypassing the setters, so no Changed event fires, no new
-        /// transparent copies are made, and Changed handlers are not carried over. The clone holds
-        /// the same image instances as this one, including the cached result and the transparent
-        /// copies.
+        /// Copies fields directly, bypassing the setters, so no Changed event fires and Changed
+        /// handlers are not carried over. The clone holds the same source pieces as this one, with
+        /// its own copies of the transparent images and no cached result.
         /// </summary>
         public object Clone() => new SizingImage
         {
@@ -329,21 +328,21 @@ namespace DaldeRix.Skins
             _center = _center,
             _height = _height,
             _left = _left,
-            _resultImage = _resultImage,
+            _resultImage = null,
             _right = _right,
             _top = _top,
             _topLeft = _topLeft,
             _topRight = _topRight,
             _transparentColor = _transparentColor,
-            _trBottom = _trBottom,
-            _trBottomLeft = _trBottomLeft,
-            _trBottomRight = _trBottomRight,
-            _trCenter = _trCenter,
-            _trLeft = _trLeft,
-            _trRight = _trRight,
-            _trTop = _trTop,
-            _trTopLeft = _trTopLeft,
-            _trTopRight = _trTopRight,
+            _trBottom = (Image) _trBottom?.Clone(),
+            _trBottomLeft = (Image) _trBottomLeft?.Clone(),
+            _trBottomRight = (Image) _trBottomRight?.Clone(),
+            _trCenter = (Image) _trCenter?.Clone(),
+            _trLeft = (Image) _trLeft?.Clone(),
+            _trRight = (Image) _trRight?.Clone(),
+            _trTop = (Image) _trTop?.Clone(),
+            _trTopLeft = (Image) _trTopLeft?.Clone(),
+            _trTopRight = (Image) _trTopRight?.Clone(),
             _width = _width
         };
 
