@@ -161,7 +161,7 @@ namespace DaldeRix.Skins
 
 		public override SkinObject Clone()
 		{
-			return new SkinControlObject(Name, ValueType) { _controls = _controls.Clone(), _items = _items.Clone(), _ownerFormName = _ownerFormName };
+			return new SkinControlObject(Name, ValueType) { _controls = _controls.Clone(), _items = _items == null ? null : _items.Clone(), _ownerFormName = _ownerFormName };
 		}
 
 		private void CreateControlsFromXml(XmlElement xmlElement, SkinObjectCollection topCollection)
@@ -294,7 +294,7 @@ namespace DaldeRix.Skins
 					var ctrl = GetControl(skinCtrl, parentFrom, control);
 					if (ctrl == null)
 					{
-						if (skinCtrl == null) return;
+						if (skinCtrl == null) continue;
 						// A control named in the skin but not found is created from its type's
 						// assembly and remembered, so it can be scaled after the skin is applied.
 						ctrl = (Control)skinCtrl.ValueType.Assembly.CreateInstance(skinCtrl.ValueType.FullName);
