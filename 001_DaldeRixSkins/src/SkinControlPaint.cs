@@ -990,6 +990,7 @@ namespace DaldeRix.Skins
             // 16bpp ones, throws here.
             if (pixelSize != 4 && pixelSize != 3)
             {
+                bitmap.UnlockBits(bitmapData);
                 throw new SkinBitmapFormatException("Error bitmap pixel format:" + bitmap.PixelFormat.ToString() + ".");
             }
             // The absolute stride is the byte length of one row including padding, and nOff is
