@@ -77,8 +77,8 @@ namespace DaldeRix.Skins
 		internal SkinFontObject(XmlElement xmlElement, SkinObjectCollection topCollection) : base(xmlElement, topCollection)
 		{
 			string fontFamily = xmlElement.GetAttribute("FontFamily");
-			// The scale is applied on load, while GetXmlElement writes the scaled size back, so
-			// saving at a scale other than 1 stores the scaled value.
+			// The scale is applied on load, and GetXmlElement divides it out again, so the
+			// stored value stays unscaled.
 			float sizeFloat = SkinComponentEngine.ParseToFloat(xmlElement.GetAttribute("Size")) * DaldeRix.Skins.Common.MyGuiScale.g_FontScaleDivBySys;
 			// Enum.Parse, byte.Parse and bool.Parse throw on a missing or malformed attribute;
 			// only the font creation below has a fallback.
@@ -156,7 +156,7 @@ namespace DaldeRix.Skins
 			element.SetAttribute("FontFamily", _font.FontFamily.Name);
 			// Size is written with the current culture, so ParseToFloat must accept that format
 			// when the file is read back.
-			element.SetAttribute("Size", _font.Size.ToString());
+			element.SetAttribute("Size", (_font.Size / DaldeRix.Skins.Common.MyGuiScale.g_FontScaleDivBySys).ToString());
 			element.SetAttribute("Style", _font.Style.ToString());
 			element.SetAttribute("Unit", _font.Unit.ToString());
 			element.SetAttribute("GdiCharSet", _font.GdiCharSet.ToString());
