@@ -670,6 +670,7 @@ namespace DaldeRix.Skins
                 // alpha matrix change what is drawn.
                 g.DrawImage(image, new Rectangle(dstPoint.X, dstPoint.Y, dstSize.Width, dstSize.Height),
                     0, 0, image.Width, image.Height, GraphicsUnit.Pixel, imageAttr);
+                image.Dispose();
             }
         }
 
@@ -732,7 +733,7 @@ namespace DaldeRix.Skins
                         AeroHelper.DrawImageAndTextOnGlass(hdc, Image, Text, Font, clientRectangle, 
                             true, ImageAlign, TextAlign, ForeColor, AutoEllipsis, GlowSize);
 
-                        Winapi.DeleteObject(hdc);
+                        Winapi.ReleaseDC(Handle, hdc);
                     }
 
                     // Returns so that base.WndProc is not called a second time for WM_PAINT.
