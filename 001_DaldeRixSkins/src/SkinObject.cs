@@ -158,7 +158,8 @@ namespace DaldeRix.Skins
                 xmlElement.SetAttribute(ATTR_NAME, _name);
 
             xmlElement.SetAttribute(ATTR_OBJTYPE, GetType().FullName);
-            xmlElement.SetAttribute(ATTR_VALUETYPE, _valueType.FullName);
+            if (_valueType != null)
+                xmlElement.SetAttribute(ATTR_VALUETYPE, _valueType.FullName);
 
             if (_referenceSkinPath != null && _referenceSkinPath != "")
                 xmlElement.SetAttribute(ATTR_REFERENCESKIN, _referenceSkinPath);
