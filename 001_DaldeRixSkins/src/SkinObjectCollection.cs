@@ -123,7 +123,7 @@ namespace DaldeRix.Skins
                 if (so is SkinControlObject)
                     so2 = ((SkinControlObject)so).Controls;
                 else
-                    so = null;
+                    so2 = new SkinObjectCollection();
 
                 if (so == null)
                     break;
