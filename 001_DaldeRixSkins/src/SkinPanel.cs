@@ -343,6 +343,8 @@ public class SkinPanel : Panel, ISkinObject, ISkinComponent, ISkinChildrenRegion
   {
     foreach (Control c in panel.Controls)
     {
+      if (!c.Visible)
+        continue;
       MyPaintHelper3(c, e);
     }
   }
