@@ -698,8 +698,11 @@ namespace DaldeRix.Skins
 				// Vertical axis, using the same rules as the horizontal one.
 				if ((_anchor & AnchorStyles.Top) == 0 && (_anchor & AnchorStyles.Bottom) == 0)
 				{
-					K = (float)(height - _height) / (float)(_parentHeight - _height);
-					_positionY *= K;
+					if ( _parentHeight != _height )
+					{
+						K = (float)(height - _height) / (float)(_parentHeight - _height);
+						_positionY *= K;
+					}
 				}
 				else if ((_anchor & AnchorStyles.Top) == 0 && (_anchor & AnchorStyles.Bottom) != 0)
 				{
