@@ -182,6 +182,7 @@ namespace DaldeRix.Skins
 		public void RemoveAt(int index)
 		{
 			_list.RemoveAt(index);
+			OnChanged(false);
 		}
 
 		/// <summary>
@@ -429,6 +430,7 @@ namespace DaldeRix.Skins
 		public void Clear()
 		{
 			_list.Clear();
+			OnChanged(false);
 		}
 
 		/// <summary>
@@ -460,11 +462,12 @@ namespace DaldeRix.Skins
 		{
 			SkinRegion sr = (SkinRegion)value;
 			// Here the handler is attached before fitting. A fitting that changes anything raises
-			// the collection's Changed with parentSizeChanged true, and Insert raises nothing
-			// itself.
+			// the collection's Changed with parentSizeChanged true, and Insert then raises one
+			// more Changed once the region is in the list.
 			sr.Changed += new SkinRergionChangedEventHandler(SkinRegion_Changed);
 			sr.ChangeParentSize(_width, _height);
 			_list.Insert(index, sr);
+			OnChanged(false);
 		}
 
 		/// <summary>
@@ -503,7 +506,11 @@ namespace DaldeRix.Skins
 			}
 			set
 			{
-				_list[index] = (SkinRegion)value;
+				SkinRegion sr = (SkinRegion)value;
+				sr.ChangeParentSize(_width, _height);
+				sr.Changed += new SkinRergionChangedEventHandler(SkinRegion_Changed);
+				_list[index] = sr;
+				OnChanged(false);
 			}
 		}
 
