@@ -320,6 +320,7 @@ namespace DaldeRix.Skins
                     if (this.IsHandleCreated)
                     {
                         this.RecreateHandle();
+                        FindUpDown();
                     }
 
 					Invalidate();
@@ -730,7 +731,10 @@ namespace DaldeRix.Skins
 		{
 			bool find = false;
 			if (_scUpDown != null)
+			{
 				_scUpDown.SubClassedWndProc -= new SubClass.SubClassWndProcEventHandler(scUpDown_SubClassedWndProc);
+				_scUpDown.ReleaseHandle();
+			}
 
 			IntPtr h = Winapi.GetWindow(Handle, Winapi.GW_CHILD);
 			while (h != IntPtr.Zero)
@@ -1068,7 +1072,7 @@ namespace DaldeRix.Skins
                 var childrenControlsParents = new List<ChildrenControlsParent>();
                 foreach (TabPage page in TabPages)
                 {
-                    foreach (Control control in page.Controls)
+                    foreach (Control control in new System.Collections.ArrayList(page.Controls))
                     {
                         childrenControlsParents.Add(new ChildrenControlsParent(control, control.Parent));
 
@@ -1121,9 +1125,6 @@ namespace DaldeRix.Skins
 
 			ResumeLayout(false);
 
-			FindUpDown();
-			UpdateUpDown();
-
 			OnSkined();
 
             // The handle is recreated so that the native control picks up styles and sizes the
@@ -1132,6 +1133,9 @@ namespace DaldeRix.Skins
             {
                 this.RecreateHandle();
             }
+
+			FindUpDown();
+			UpdateUpDown();
 		}
 
 		public event SkinedHandler Skined;
