@@ -68,8 +68,8 @@ namespace DaldeRix.Skins
                     {
                         _skinRegions.Changed += new SkinRergionChangedEventHandler(SkinRegions_Changed);
                     }
-                    // Reapplies the region at once, including for null; SkinRegions_Changed reads
-                    // _skinRegions without a null check.
+                    // Reapplies the region at once, including for null; SkinRegions_Changed then
+                    // restores the region captured at construction.
                     SkinRegions_Changed(this, new EventArgs());
                     this.Invalidate();
                 }
@@ -203,7 +203,7 @@ namespace DaldeRix.Skins
 
         private void SkinRegions_Changed(object sender, EventArgs e)
         {
-            Region rgn = _skinRegions.GetRegion();
+            Region rgn = _skinRegions != null ? _skinRegions.GetRegion() : null;
             if (rgn == null)
             {
                 // A null region from the skin brings back the region captured at construction,
