@@ -323,7 +323,7 @@ namespace DaldeRix.Skins
 
 				using (Brush b = new SolidBrush(item.BackColor))
 				{
-					e.Graphics.FillRectangle(b, sep.Bounds);
+					e.Graphics.FillRectangle(b, new Rectangle(0, 0, sep.Width, sep.Height));
 				}
 
 				int y = 0;
