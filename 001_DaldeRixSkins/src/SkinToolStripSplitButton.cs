@@ -418,10 +418,11 @@ namespace DaldeRix.Skins
             if (Owner is SkinToolStripDropDownMenu)
             {
                 // When nested in a skinned menu, the skin comes from that menu. Updates arrive
-                // through the menu's owner item, which must implement IDropDownSkined.
+                // through the menu's owner item, if any, which must implement IDropDownSkined.
                 skinDefaultdButtonDropDown = (SkinToolStripDropDownMenu)Owner;
 
-                ((IDropDownSkined)skinDefaultdButtonDropDown.OwnerItem).DropDownSkined += OwnerDropDown_Skined;
+                if (skinDefaultdButtonDropDown.OwnerItem != null)
+                    ((IDropDownSkined)skinDefaultdButtonDropDown.OwnerItem).DropDownSkined += OwnerDropDown_Skined;
             }
             else if (Owner is ISkinToolStrip)
             {
@@ -619,7 +620,7 @@ namespace DaldeRix.Skins
         protected virtual void OnDropDownSkined()
         {
             // we are sending the drop down instead of this to avoid the IDropDownSkined/DropDownSkinedEvent in the container that is using this method directly
-            DropDownSkined?.Invoke(this, new DropDownSkinedEventArgs((SkinToolStripDropDownMenu)DropDown));
+            DropDownSkined?.Invoke(this, new DropDownSkinedEventArgs(DropDown as SkinToolStripDropDownMenu));
         }
 
         /// <summary>
