@@ -1,4 +1,5 @@
 using DaldeRix.Skins.Polynom;
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -31,9 +32,10 @@ namespace DaldeRix.Skins.StyleModes
 
         public double GetValue(int x)
         {
-            int valueWidth = GetXForValueNumber(1);
+            int valueWidth = GetXForValueNumber(1) - Control.MinimumX;
             // Rounds to the nearest item index by adding 0.5 before truncating.
-            int index = (int)((double)x / valueWidth + 0.5);
+            int index = (int)((double)(x - Control.MinimumX) / valueWidth + 0.5);
+            index = Math.Max(0, Math.Min(index, Control.Items.Count - 1));
             return Control.Items[index];
         }
         public override void Paint(PaintEventArgs pe)
