@@ -70,7 +70,7 @@ namespace DaldeRix.Skins.StyleModes
                         {
                             valueQuota = 1;
                         }
-                        else if (valueQuota < 0)
+                        else if (!(valueQuota >= 0))
                         {
                             valueQuota = 0;
                         }
