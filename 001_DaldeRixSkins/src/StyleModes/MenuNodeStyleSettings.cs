@@ -1491,6 +1491,8 @@ namespace DaldeRix.Skins.StyleModes
 				    this.ShouldSerializeBackAngle() ||
 				    this.ShouldSerializeBackColor1() ||
 				    this.ShouldSerializeBackColor2() ||
+				    this.ShouldSerializeCenterPaddingLeft() ||
+				    this.ShouldSerializeCenterPaddingRight() ||
 				    this.ShouldSerializeCheckboxAngle() ||
 				    this.ShouldSerializeCheckboxBorderColor() ||
 				    this.ShouldSerializeCheckboxColor1() ||
