@@ -102,8 +102,8 @@ namespace DaldeRix.Skins.StyleModes
             }
         }
         /// <summary>
-        /// The setter only raises OnChanged. It does not clear _borderPen, so a pen that is already
-        /// cached keeps the old width.
+        /// The setter clears _borderPen so the next BorderPen read picks up the new width, then
+        /// raises OnChanged.
         /// </summary>
         [DefaultValue(1)]
         public int BorderWidth
@@ -114,6 +114,7 @@ namespace DaldeRix.Skins.StyleModes
                 if (this._borderWidth != value)
                 {
                     this._borderWidth = value;
+                    this._borderPen = null;
                     this.OnChanged();
                 }
             }
@@ -261,8 +262,8 @@ namespace DaldeRix.Skins.StyleModes
             }
         }
         /// <summary>
-        /// The setter only raises OnChanged. It does not clear _selectedBorderPen, so a cached pen
-        /// keeps the old width.
+        /// The setter clears _selectedBorderPen so the next SelectedBorderPen read picks up the new
+        /// width, then raises OnChanged.
         /// </summary>
         [DefaultValue(2)]
         public int SelectedBorderWidth
@@ -273,6 +274,7 @@ namespace DaldeRix.Skins.StyleModes
                 if (this._selectedBorderWidth != value)
                 {
                     this._selectedBorderWidth = value;
+                    this._selectedBorderPen = null;
                     this.OnChanged();
                 }
             }
