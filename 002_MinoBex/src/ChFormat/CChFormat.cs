@@ -49,6 +49,8 @@ namespace ChFormat {
             this.m_bRadio = b.m_bRadio;
             this.m_bOther = b.m_bOther;
             this.m_bCompactStyle = b.m_bCompactStyle;
+            this.m_MaxBitrate = b.m_MaxBitrate;
+            this.m_MinBitrate = b.m_MinBitrate;
             this.m_DynamicListFilterItems = b.m_DynamicListFilterItems;
         }
 
