@@ -1458,12 +1458,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The stored unit is one tenth of the millisecond value, for example 250 ms becomes 2500. A
-	/// very large input could overflow a long.
+	/// The stored unit is 100 ns, so each millisecond is 10000 units, for example 250 ms becomes
+	/// 2500000. A very large input could overflow a long.
 	/// </summary>
 	internal unsafe static TTimeSpan* TimeSpanFromMilliseconds(TTimeSpan* b, long ms)
 	{
-		TimeSpanConstruct(b, ms * 10);
+		TimeSpanConstruct(b, ms * 10000);
 		return b;
 	}
 
