@@ -21,19 +21,22 @@ namespace DaldeRix.SkinEditor.Design
         private ControlEngine() { }
 
 		/// <summary>
-		/// Copies the skin of originalForm onto form, handling dock forms first. Dock forms are
-		/// paired by index, so form needs at least as many DockForms as originalForm, in matching
-		/// order.
+		/// Copies the skin of originalForm onto form, handling dock forms first. SkinForm dock forms
+		/// of originalForm are paired in order with form's DockForms, so form needs one for each of
+		/// them, in matching order.
 		/// </summary>
 		public static void ApplySkin(SkinForm form, SkinForm originalForm)
         {
             SkinObject oldSkinObject;
             SkinControlObject newSkinControlObject;
             //создание субформ
+            int j = 0;
             for (int i = 0; i < originalForm.DockForms.Count; i++)
             {
-                SkinForm _form = (SkinForm)form.DockForms[i];
-                SkinForm _originalForm = (SkinForm)originalForm.DockForms[i];
+                SkinForm _originalForm = originalForm.DockForms[i] as SkinForm;
+                if (_originalForm == null)
+                    continue;
+                SkinForm _form = (SkinForm)form.DockForms[j++];
                 ControlEngine.ApplySkin(_form, _originalForm);
                 _form.LocationMain = _originalForm.LocationMain;
             }
