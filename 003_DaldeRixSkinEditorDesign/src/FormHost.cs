@@ -770,7 +770,7 @@ namespace DaldeRix.SkinEditor.Design
 							{
 								// Files that fail to load as a bitmap are skipped, so stray files
 								// in the folder do nothing.
-								loadedImage = new Bitmap(file.FullName);
+								loadedImage = new Bitmap(new MemoryStream(File.ReadAllBytes(file.FullName)));
 							}
 							catch
 							{
@@ -905,7 +905,7 @@ namespace DaldeRix.SkinEditor.Design
 			{
 				try
 				{
-					image = new Bitmap(fis[0].FullName);
+					image = new Bitmap(new MemoryStream(File.ReadAllBytes(fis[0].FullName)));
 				}
 				catch (Exception)
 				{
@@ -927,7 +927,7 @@ namespace DaldeRix.SkinEditor.Design
 				Image loadedImage;
 				try
 				{
-					loadedImage = new Bitmap(fi.FullName);
+					loadedImage = new Bitmap(new MemoryStream(File.ReadAllBytes(fi.FullName)));
 				}
 				catch
 				{
@@ -1788,7 +1788,7 @@ namespace DaldeRix.SkinEditor.Design
 			ToolStrip oldParent = tsi.Owner;
 			ToolStrip newParent = (ToolStrip)parent;
 			ComponentHost oldParentCh = formHost.GetComponentHost(oldParent);
-			ComponentHost newParentCh = formHost.GetComponentHost(newParent);
+			ComponentHost newParentCh = FindComponentHostInManager(formHost, newParent);
 			FormHost newFormHost = formHost.Manager.GetFormHost(newParentCh);
 
 			ToolStripItem[] collection1 = new ToolStripItem[newParent.Items.Count];
@@ -1840,7 +1840,7 @@ namespace DaldeRix.SkinEditor.Design
 			ToolStripItem tsi = (ToolStripItem)componentHost.Component;
 			ToolStrip oldToolStrip = tsi.Owner;
 			ComponentHost oldToolStripCh = formHost.GetComponentHost(oldToolStrip);
-			ComponentHost newParentCh = formHost.GetComponentHost(parent);
+			ComponentHost newParentCh = FindComponentHostInManager(formHost, parent);
 			FormHost newFormHost = formHost.Manager.GetFormHost(newParentCh);
 
 			// An auto-created strip wraps the lone item so a toolbar item can sit on a plain
@@ -1929,7 +1929,7 @@ namespace DaldeRix.SkinEditor.Design
 			Control oldStrip = oldPanel.Parent;
 			ComponentHost oldPanelCh = formHost.GetComponentHost(oldPanel);
 			ToolStrip newParent = (ToolStrip)parent;
-			ComponentHost newParentCh = formHost.GetComponentHost(parent);
+			ComponentHost newParentCh = FindComponentHostInManager(formHost, parent);
 			FormHost newFormHost = formHost.Manager.GetFormHost(newParentCh);
 
 			bool old_ts_autoSize = tsi.AutoSize;
@@ -2019,6 +2019,19 @@ namespace DaldeRix.SkinEditor.Design
 			// An item that is alone in an auto-created strip is moved by moving the whole strip as
 			// a control.
 			return ChangeLocation_Control(formHost, ownerHost, parent, location);
+		}
+
+		private static ComponentHost FindComponentHostInManager(FormHost formHost, Component comp)
+		{
+			foreach (FormHost fh in formHost.Manager.FormHostes)
+			{
+				ComponentHost ch = fh.GetComponentHost(comp);
+				if (ch != null)
+				{
+					return ch;
+				}
+			}
+			return null;
 		}
 
 		/// <summary>
