@@ -594,10 +594,12 @@ namespace DaldeRix.SkinEditor.Design
 			GridItem controlItem = item;
 			object componentObj = null;
 
-			// Walk up the grid items until the value is one of the edited components; the selected
-			// item must lie under such a component or the walk runs past the root.
+			// Walk up the grid items until the value is one of the edited components; if none is
+			// found before the root, null is returned.
 			while(true)
 			{
+				if(controlItem == null)
+					return null;
 				componentObj = controlItem.Value;
 				if(componentObj is SkinTypeDescriptor)
 				{
