@@ -130,6 +130,7 @@ namespace DaldeRix.SkinEditor.Design
 					}
 					else if(value is ToolStripItem)
 					{
+						Visible = true;
 						GetControlLocation(((ToolStripItem)_selectedComponent).Owner);
 					}
 					if(_selectedComponent != null)
@@ -378,9 +379,16 @@ namespace DaldeRix.SkinEditor.Design
 
 					// The new position is the frame's screen origin expressed in the target's
 					// client coordinates.
-					Point origin = PointToScreen(new Point(0, 0));
-					Point newPos = ControlEngine.PointToClient((ExForm)ctrl.FindForm(), this.Parent, ctrl, origin);
-					_formHost.ChangeLocation(_componentHost, ctrl, newPos);
+					if(ctrl == null)
+					{
+						Location = _mouseDownLocation;
+					}
+					else
+					{
+						Point origin = PointToScreen(new Point(0, 0));
+						Point newPos = ControlEngine.PointToClient((ExForm)ctrl.FindForm(), this.Parent, ctrl, origin);
+						_formHost.ChangeLocation(_componentHost, ctrl, newPos);
+					}
 				}
 
 				UpdateRegions();
