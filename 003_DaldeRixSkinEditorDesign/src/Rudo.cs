@@ -80,7 +80,7 @@ namespace DaldeRix.SkinEditor.Design
 			{
 				// Properties declared on a ToolStrip type but recorded against a ToolStripItem
 				// apply to the item's owner strip.
-				if(this.Instance is ToolStripItem && this.Property.ComponentType.IsSubclassOf(typeof(ToolStrip)))
+				if(this.Instance is ToolStripItem && this.Property != null && this.Property.ComponentType.IsSubclassOf(typeof(ToolStrip)))
 				{
 					return ((ToolStripItem)this.Instance).Owner;
 				}
