@@ -393,7 +393,7 @@ namespace DaldeRix.SkinEditor.Design
 				case RudoNodeType.ChangeLocation:
 					return "Location of " + rudo.Name + " hes been changed";
 				case RudoNodeType.Property:
-					return rudo.Name + " {" + rudo.Property.Name + " = " + rudo.NewValue.ToString() + "}";
+					return rudo.Name + " {" + rudo.Property.Name + " = " + (rudo.NewValue != null ? rudo.NewValue.ToString() : "null") + "}";
 				#endregion
 
 				#region Rename
