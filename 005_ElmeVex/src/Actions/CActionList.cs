@@ -336,7 +336,7 @@ namespace ElmeVex.Actions
             {
                 // The high word of WParam holds the signed wheel delta. The cast to short keeps
                 // its sign, for example 0xFF880000 gives -120.
-                SendMouseEvent(false, MouseButtons.None, (short)((int)m.WParam >> 16));
+                SendMouseEvent(false, MouseButtons.None, (short)(m.WParam.ToInt64() >> 16));
                 // The wheel message is always swallowed, even if no action matched.
                 return true;
             }
