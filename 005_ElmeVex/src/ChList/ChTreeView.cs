@@ -108,7 +108,7 @@ namespace ElmeVex.ChList
 			TreeNode targetNode = GetNodeAt(p);
 			TreeNode nodeMoving = (TreeNode)e.Data.GetData(typeof(TreeNode));
 
-			if(!nodeMoving.Equals(targetNode))
+			if(nodeMoving != null && !nodeMoving.Equals(targetNode))
 			{
 				if(e.Effect == DragDropEffects.Move)
 				{
