@@ -753,6 +753,11 @@ namespace ElmeVex
 			ProviderText.Text = m_Channel.m_ProviderName;
 			NetworkText.Text = m_Channel.m_NetworkName;
 
+			SplitStreams();
+			FillScanPoints();
+		}
+		private void SplitStreams()
+		{
 			// This splits the channel's combined stream array into separate audio, subtitle and
 			// other lists. The selected audio and subtitle positions are translated from array
 			// indices to indices within each list, the reverse of what GetPropertiesFromForm does.
@@ -835,7 +840,9 @@ namespace ElmeVex
 					++CurrentIndex;
 				}
 			}
-
+		}
+		private void FillScanPoints()
+		{
 			// The scan point whose device, LNB and satellite position all match the channel is
 			// preselected. If none matches, the first one is used. The index stays -1 only when
 			// there are no scan points.
@@ -867,7 +874,16 @@ namespace ElmeVex
 		}
 		private void OKButton_Click(object sender, EventArgs e)
 		{
-			GetPropertiesFromForm();
+			try
+			{
+				GetPropertiesFromForm();
+			}
+			catch (FormatException)
+			{
+				DialogResult = DialogResult.None;
+				MessageBox.Show(this, "Please enter a valid number.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 			m_OldChannel.Assign(m_Channel, true);
 			// The list is re-sorted before saving because the edit may have changed fields the
 			// sort order depends on.
@@ -980,7 +996,15 @@ namespace ElmeVex
 
 			// The whole form is read back before notifying plugins, so they see every pending edit
 			// and not just the new ECM PID.
-			GetPropertiesFromForm();
+			try
+			{
+				GetPropertiesFromForm();
+			}
+			catch (FormatException)
+			{
+				MessageBox.Show(this, "Please enter a valid number.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 			Modules.UpdateChannelForPlugins(m_Channel);
 		}
 
@@ -1000,10 +1024,18 @@ namespace ElmeVex
 			TpInfo.m_bDVB_S2 = DvbS2checkBox.Checked;
 			TpInfo.m_DeviceID = ScanPoit.m_DeviceID;
 			TpInfo.m_FEC = (EFecValues)FECcomboBox.SelectedIndex;
-			TpInfo.m_Frequency = Convert.ToInt32(FreqTextBox.Text);
+			try
+			{
+				TpInfo.m_Frequency = Convert.ToInt32(FreqTextBox.Text);
+				TpInfo.m_SymbolRate = Convert.ToInt32(SymbolRateComboBox.Text) * 1000;
+			}
+			catch (FormatException)
+			{
+				MessageBox.Show(this, "Please enter a valid number.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
 			TpInfo.m_IsVertPol = PolComboBox.SelectedIndex == 1;
 			TpInfo.m_Modulation = (EModulationValues)QamComboBox.SelectedIndex;
-			TpInfo.m_SymbolRate = Convert.ToInt32(SymbolRateComboBox.Text) * 1000;
 
 			// The current channel is passed in as the scan target. It is overwritten only when the
 			// scan succeeds, and the environment is torn down either way.
@@ -1014,6 +1046,13 @@ namespace ElmeVex
 			if (Scanner.ScanTrasponder(TpInfo, Channels))
 			{
 				m_Channel.Assign((CChannel)Channels[0], true);
+				m_AudioPids.Clear();
+				m_SubtilePids.Clear();
+				m_OtherPids.Clear();
+				CaListView.Items.Clear();
+				m_CurrentAudio = -1;
+				m_CurrentSubtile = -1;
+				SplitStreams();
 				PutPropertiesToForm();
 			}
 			Scanner.DestroyEnvironment();

@@ -450,9 +450,11 @@ namespace ElmeVex.Tests
 			ChTreeView all = Viewer.Tree(f);
 			all.SelNode = Viewer.Node(all, "Valley News");
 			// Properties: a new name, an English audio track and a subtitle added through the
-			// language lists.
+			// language lists; an empty frequency is refused first and the dialog stays open.
 			Viewer.Answering(() => Viewer.Click(f, "channelPropertyToolStripMenuItem"),
-				d => { Viewer.Find(d, "CaptionTextBox").Text = "VN"; Viewer.Press(d, "Audio..."); Viewer.Press(d, "Subtitles..."); Viewer.Press(d, "OK"); },
+				d => { Control freq = Viewer.Find(d, "FreqTextBox"); string was = freq.Text; freq.Text = ""; Viewer.Press(d, "OK"); freq.Text = was;
+					Viewer.Find(d, "CaptionTextBox").Text = "VN"; Viewer.Press(d, "Audio..."); Viewer.Press(d, "Subtitles..."); Viewer.Press(d, "OK"); },
+				m => Viewer.Press(m, "OK"),
 				l => { Viewer.Press(l, "Add..."); Viewer.Press(l, "OK"); }, Language("eng", 6113),
 				l => { Viewer.Press(l, "Add..."); Viewer.Press(l, "OK"); }, Language("fra", 6115));
 			Assert.NotNull(Viewer.Node(all, "VN"));
