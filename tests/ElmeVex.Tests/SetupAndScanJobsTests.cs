@@ -181,6 +181,11 @@ namespace ElmeVex.Tests
 				Application.DoEvents();
 				((RadioButton)Viewer.Find(d, "SwitchRadioButton")).Checked = true;
 				Assert.Equal(EObjID.LNB, CManager.Manager.GetPort(0).GetPort(0).GetPort(0).GetID());
+				// The switch's properties closed with OK keep the LNB behind it.
+				TreeView tv = (TreeView)Viewer.Find(d, "TreeView");
+				tv.SelectedNode = tv.Nodes[0].Nodes[0];
+				Viewer.Answering(() => Viewer.Press(d, "PropertiesButton"), s => Viewer.Press(s, "OkButton"));
+				Assert.Equal(EObjID.LNB, CManager.Manager.GetPort(0).GetPort(0).GetPort(0).GetID());
 				((RadioButton)Viewer.Find(d, "PositionerRadioButton")).Checked = true;
 				((CLnb)CManager.Manager.GetPort(0).GetPort(0).GetPort(0)).SetDefaultPosition(130);
 				Viewer.Press(d, "OkButton");

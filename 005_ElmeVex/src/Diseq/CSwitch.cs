@@ -72,7 +72,8 @@ namespace ElmeVex.Diseq {
             dlg.m_Type = m_Type;
             if( dlg.ShowDialog() != DialogResult.OK )
                 return false;
-            SetSwitchType( dlg.m_Type );
+            if( dlg.m_Type != m_Type )
+                SetSwitchType( dlg.m_Type );
             return true;
         }
 
