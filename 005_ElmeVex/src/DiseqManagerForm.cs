@@ -174,7 +174,7 @@ namespace ElmeVex
 
         private void AddSwitchButton_Click(object sender, EventArgs e)
         {
-            if (TreeView.SelectedNode == null || TreeView.SelectedNode.Parent == null)
+            if (TreeView.SelectedNode == null || TreeView.SelectedNode.Parent == null || TreeView.SelectedNode.Tag != null)
                 return;
             CObject parent = (CObject)TreeView.SelectedNode.Parent.Tag;
 
@@ -183,7 +183,7 @@ namespace ElmeVex
 
         private void AddPositionerButton_Click(object sender, EventArgs e)
         {
-            if (TreeView.SelectedNode == null || TreeView.SelectedNode.Parent == null)
+            if (TreeView.SelectedNode == null || TreeView.SelectedNode.Parent == null || TreeView.SelectedNode.Tag != null)
                 return;
             CObject parent = (CObject)TreeView.SelectedNode.Parent.Tag;
             NewObjectDialog(new CPositioner(parent));
