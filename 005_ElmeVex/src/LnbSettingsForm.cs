@@ -322,6 +322,8 @@ namespace ElmeVex
 			m_Lnb.m_LOF1 = Convert.ToInt32(Lof1TextBox.Text) * 1000;
 			m_Lnb.m_LOF2 = Convert.ToInt32(Lof2TextBox.Text) * 1000;
 			m_Lnb.m_Switch = Convert.ToInt32(SwitchTextBox.Text) * 1000;
+			if (SatComboBox.SelectedIndex < 0)
+				return;
 			// The first four characters of the satellite name are read as its position.
 			int longitude = Convert.ToInt32(SatComboBox.Text.Substring(0, 4));
 			// An unknown position replaces the entry at index 0 rather than being appended.
