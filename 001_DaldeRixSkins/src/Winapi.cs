@@ -97,6 +97,7 @@ namespace DaldeRix.Skins
 			[DllImport("user32.dll")] public static extern uint GetWindowLong(IntPtr hWnd, int nIndex);
 			[DllImport("user32.dll")] public static extern IntPtr GetWindowDC(IntPtr hWnd);
 			[DllImport("user32.dll")] public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+			[DllImport("user32.dll")] public static extern bool DestroyIcon(IntPtr hIcon);
 			[DllImport("user32.dll")] public static extern bool GetClientRect(IntPtr hWnd, ref RECT rect);
 			[DllImport("user32.dll")] public static extern bool GetWindowRect(IntPtr hWnd, ref RECT rect);
 			[DllImport("user32.dll")] public static extern bool ValidateRect(IntPtr hWnd, ref RECT rect);
@@ -145,6 +146,11 @@ namespace DaldeRix.Skins
 		public static int ReleaseDC(IntPtr hWnd, IntPtr hDC)
 		{
 			return _managed ? 0 : Native.ReleaseDC(hWnd, hDC);
+		}
+
+		public static bool DestroyIcon(IntPtr hIcon)
+		{
+			return _managed || Native.DestroyIcon(hIcon);
 		}
 
 		/// <summary>

@@ -219,6 +219,8 @@ namespace ElmeVex {
             if (ch != null) CActionList.list.OnChannelChangeByID(ch.m_ID);
         }
 
+        private IntPtr m_TrayIconHandle = IntPtr.Zero;
+
         private void SignalTimer_Tick(object sender, EventArgs e) {
             CSignalInfo si = Device.GetSignalState();
 
@@ -253,7 +255,12 @@ namespace ElmeVex {
                 // Toggles 0/1 each tick so the tray icon blinks between the first two images while
                 // recording.
                 m_TrayIconIndex = 1 - m_TrayIconIndex;
-                TrayIcon1.Icon = Icon.FromHandle(new Bitmap(TrayIconsIimageList1.Images[m_TrayIconIndex]).GetHicon());
+                using (Bitmap bmp = new Bitmap(TrayIconsIimageList1.Images[m_TrayIconIndex])) {
+                    IntPtr hIcon = bmp.GetHicon();
+                    TrayIcon1.Icon = Icon.FromHandle(hIcon);
+                    if (m_TrayIconHandle != IntPtr.Zero) Winapi.DestroyIcon(m_TrayIconHandle);
+                    m_TrayIconHandle = hIcon;
+                }
             }
 
             CPlayback.CTimeShiftStatus tm = CPlayback.NavGetTimeShiftStatus();
