@@ -124,18 +124,25 @@ namespace ElmeVex
 
 		private void OkButton_Click(object sender, EventArgs e)
 		{
-			m_PositionArray.Clear();
+			ArrayList checkedPositions = new ArrayList();
 			foreach (ListViewItem item in CheckedListBox.Items)
 			{
 				if (item.Checked)
 				{
 					// The alias text can be edited in place and must be a whole number. An empty
 					// alias means 0.
-					int alias = ((item.Text.Length == 0) ? ((ushort)0) : Convert.ToInt32(item.Text));
+					int alias = 0;
+					if (item.Text.Length != 0 && !int.TryParse(item.Text, out alias))
+					{
+						DialogResult = DialogResult.None;
+						return;
+					}
 					int pos = (int)item.Tag;
-					m_PositionArray.Add(new ElmeVex.Diseq.CLnb.CPositionInfo(pos, alias));
+					checkedPositions.Add(new ElmeVex.Diseq.CLnb.CPositionInfo(pos, alias));
 				}
 			}
+			m_PositionArray.Clear();
+			m_PositionArray.AddRange(checkedPositions);
 		}
 	}
 }

@@ -130,8 +130,14 @@ namespace ElmeVex.Tests
 				On<LnbSettingsForm>(l => { Viewer.Press(l, "SatListButton"); Viewer.Press(l, "OkButton"); }),
 				On<SatelliteListForm>(s =>
 				{
-					foreach (ListViewItem i in ((ListView)Viewer.Find(s, "CheckedListBox")).Items)
+					ListView list = (ListView)Viewer.Find(s, "CheckedListBox");
+					foreach (ListViewItem i in list.Items)
 						i.Checked = true;
+					// An alias that is no number keeps the list open.
+					list.Items[0].Text = "x";
+					Viewer.Press(s, "OkButton");
+					Assert.True(s.Visible);
+					list.Items[0].Text = "";
 					Viewer.Press(s, "OkButton");
 				}),
 				On<CableTrListForm>(c => Viewer.Press(c, "OkButton")));
