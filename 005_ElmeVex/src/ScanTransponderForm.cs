@@ -236,7 +236,16 @@ namespace ElmeVex
 
             CDynamicListFilterItem scanPoint = (CDynamicListFilterItem)m_ScanPoints[ScanPointsComboBox.SelectedIndex];
 
-            CTransponderInfo transp = GetTransponderParams(scanPoint);
+            CTransponderInfo transp;
+            try
+            {
+                transp = GetTransponderParams(scanPoint);
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("Frequency and symbol rate must be numbers.");
+                return;
+            }
 
             CDiseqTreeItem item = CManager.Manager.FindObjectForScanPoint(scanPoint);
 
@@ -258,7 +267,16 @@ namespace ElmeVex
             if (item == null)
                 return;
 
-            CTransponderInfo transp = this.GetTransponderParams(scanPoint);
+            CTransponderInfo transp;
+            try
+            {
+                transp = this.GetTransponderParams(scanPoint);
+            }
+            catch (FormatException)
+            {
+                MessageBox.Show("Frequency and symbol rate must be numbers.");
+                return;
+            }
 
             // Each scan builds the environment and tears it down again after use.
             CScanner scanner = new CScanner(true, false, false);
