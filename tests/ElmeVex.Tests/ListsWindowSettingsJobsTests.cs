@@ -339,7 +339,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job6_ListEditCommands_AreKeptAcrossRestart()
+		public void ListEditCommands_AreKeptAcrossRestart()
 		{
 			Viewer.Clean(Channels());
 			MainForm f = Viewer.StartScanned();
@@ -400,7 +400,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job6_RenumberCaptionsAndFind_AreKeptAcrossRestart()
+		public void RenumberCaptionsAndFind_AreKeptAcrossRestart()
 		{
 			Viewer.Clean(Channels());
 			MainForm f = Viewer.StartScanned();
@@ -443,7 +443,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job6_ChannelPropertiesAndNewChannel_AreKeptAcrossRestart()
+		public void ChannelPropertiesAndNewChannel_AreKeptAcrossRestart()
 		{
 			Viewer.Clean(Channels());
 			MainForm f = Viewer.StartScanned();
@@ -474,7 +474,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job6_RemoveChannelsFromBase_AndStatistics()
+		public void RemoveChannelsFromBase_AndStatistics()
 		{
 			Viewer.Clean(Channels());
 			MainForm f = Viewer.StartScanned();
@@ -519,7 +519,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job6_NewDeleteAndDynamicLists_AreKeptAcrossRestart()
+		public void NewDeleteAndDynamicLists_AreKeptAcrossRestart()
 		{
 			Viewer.Clean(Channels());
 			MainForm f = Viewer.StartScanned();
@@ -545,7 +545,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job11_WindowModesAndLayout_AreRestoredAtNextStart()
+		public void WindowModesAndLayout_AreRestoredAtNextStart()
 		{
 			Viewer.Clean(Channels());
 			MainForm f = Viewer.StartScanned();
@@ -590,7 +590,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job12_ChangeSkin_AppliesTheFileAndKeepsItForTheNextStart()
+		public void ChangeSkin_AppliesTheFileAndKeepsItForTheNextStart()
 		{
 			Viewer.Clean();
 			string file = Viewer.Dir + "Red.xskin";
@@ -620,7 +620,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job13_AudioVideoSettings_AreAppliedAndKept()
+		public void AudioVideoSettings_AreAppliedAndKept()
 		{
 			Viewer.Clean();
 			MainForm f = Viewer.Start();
@@ -675,7 +675,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job13_ModulesAndDeviceOptions()
+		public void ModulesAndDeviceOptions()
 		{
 			Viewer.Clean();
 			MainForm f = Viewer.Start();
@@ -703,7 +703,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job13_Controls_BindKeyRemoteAndMouse_KeptAndRun()
+		public void Controls_BindKeyRemoteAndMouse_KeptAndRun()
 		{
 			Viewer.Clean();
 			MainForm f = Viewer.Start();
@@ -758,7 +758,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job14_Tray_MinimiseRestoreAndMenu()
+		public void Tray_MinimiseRestoreAndMenu()
 		{
 			Viewer.Clean();
 			MainForm f = Viewer.Start();
@@ -795,7 +795,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job15_CommandLineSwitches_RunActions()
+		public void CommandLineSwitches_RunActions()
 		{
 			Viewer.Clean();
 			MainForm f = Viewer.Start();

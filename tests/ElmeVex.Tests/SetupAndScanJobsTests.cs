@@ -11,7 +11,7 @@ using Xunit;
 namespace ElmeVex.Tests
 {
 	/// <summary>
-	/// Jobs 1-4 of ElmeVex (DiSEqC setup, device list, channel search, scan one transponder), run
+	/// ElmeVex's DiSEqC setup, device list, channel search and scan of one transponder, run
 	/// from the main window's start in the test output folder on the engine stand-in.
 	/// </summary>
 	public class SetupAndScanJobsTests
@@ -109,7 +109,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job1_DiseqSetup_OpensAtFirstStart_IsSavedAndReadBack()
+		public void DiseqSetup_OpensAtFirstStart_IsSavedAndReadBack()
 		{
 			FirstRun();
 			MainForm f = null;
@@ -211,7 +211,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job2_DeviceList_ShowsStateAndCaps_EnablingIsKept()
+		public void DeviceList_ShowsStateAndCaps_EnablingIsKept()
 		{
 			try
 			{
@@ -260,7 +260,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job3_ChannelSearch_ReportsNewAndLost_OkAppliesWhatIsChecked()
+		public void ChannelSearch_ReportsNewAndLost_OkAppliesWhatIsChecked()
 		{
 			CChannel mine = Channel(ETunerTypes.DVB_S, 11494000, 192, 5001, "My Northlight");
 			CChannel gone = Channel(ETunerTypes.DVB_S, 11494000, 192, 5009, "Gone");
@@ -304,7 +304,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job4_ScanTransponder_AddsNewAndUpdatesKnownChannels()
+		public void ScanTransponder_AddsNewAndUpdatesKnownChannels()
 		{
 			CChannel mine = Channel(ETunerTypes.DVB_C, 346000, 0, 101, "My City");
 			SetUp(mine);

@@ -113,7 +113,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job5_ChannelChosenInTree_IsTunedAndShown_HistoryGoesBackAndForth()
+		public void ChannelChosenInTree_IsTunedAndShown_HistoryGoesBackAndForth()
 		{
 			MainForm f = Start();
 			try
@@ -153,7 +153,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job5_Option_DecidesWhetherSingleOrDoubleClickTunes()
+		public void Option_DecidesWhetherSingleOrDoubleClickTunes()
 		{
 			MainForm f = Start();
 			try
@@ -178,7 +178,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job7_VolumeBarMuteButtonAndAudioTrackMenu()
+		public void VolumeBarMuteButtonAndAudioTrackMenu()
 		{
 			MainForm f = Start();
 			try
@@ -219,7 +219,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job8_Recording_AsksFolder_StartsStopsCancels_ShowsItAndAsksOnLeaving()
+		public void Recording_AsksFolder_StartsStopsCancels_ShowsItAndAsksOnLeaving()
 		{
 			MainForm f = Start();
 			CRecord rec = CGraph.GetCurrentValue().Record;
@@ -299,7 +299,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job9_FilePlayback_OpenPauseNavigateStop_AndStatusWindow()
+		public void FilePlayback_OpenPauseNavigateStop_AndStatusWindow()
 		{
 			MainForm f = Start();
 			string file = Path.Combine(Path.GetTempPath(), "ElmeVex playback.ts");
@@ -344,7 +344,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job9_TimeShift_NavigationTrackBarAndPrevNextMoveInTheBuffer()
+		public void TimeShift_NavigationTrackBarAndPrevNextMoveInTheBuffer()
 		{
 			MainForm f = Start();
 			try
@@ -377,7 +377,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job10_Snapshot_SavesTheVideoPictureAndTheProgramGoesOn()
+		public void Snapshot_SavesTheVideoPictureAndTheProgramGoesOn()
 		{
 			MainForm f = Start();
 			string named = Path.Combine(Path.GetTempPath(), "ElmeVex shot.png");
@@ -415,7 +415,7 @@ namespace ElmeVex.Tests
 		}
 
 		[Fact]
-		public void Job16_About_ShowsEngineAsReportedUnregistered_AndMediaProperties()
+		public void About_ShowsEngineAsReportedUnregistered_AndMediaProperties()
 		{
 			MainForm f = Start();
 			try
