@@ -303,39 +303,39 @@ namespace DaldeRix.Skins
 				panelRect = Rectangle.Empty;
 				return new Rectangle[0];
 			}
-			// These are the sizes left for the main picture if the strip sits to the right (num)
-			// or along the bottom (num2). Both are fitted to the aspect ratio, and the layout that
-			// gives the larger picture is used.
-			int num = size.Width - itemSize.Width - scrollPanelSize;
-			int num2 = size.Height - itemSize.Height - scrollPanelSize;
-			Size size2 = MultiVideoItemControl.CalculatePanelSize(num, size.Height, addX, addY, ratio);
-			Size size3 = MultiVideoItemControl.CalculatePanelSize(size.Width, num2, addX, addY, ratio);
+			// These are the sizes left for the main picture if the strip sits to the right
+			// (mainWidth) or along the bottom (mainHeight). Both are fitted to the aspect ratio, and
+			// the layout that gives the larger picture is used.
+			int mainWidth = size.Width - itemSize.Width - scrollPanelSize;
+			int mainHeight = size.Height - itemSize.Height - scrollPanelSize;
+			Size rightStripPicture = MultiVideoItemControl.CalculatePanelSize(mainWidth, size.Height, addX, addY, ratio);
+			Size bottomStripPicture = MultiVideoItemControl.CalculatePanelSize(size.Width, mainHeight, addX, addY, ratio);
 			// The selected item is not in the strip, so it needs count - 1 slots.
 			List<Rectangle> list = new List<Rectangle>(count - 1);
 			// A bottom strip is used only when it gives a wider main picture. Thumbnails then run
 			// left to right inside the scrollable strip, one item width apart.
-			if (size2.Width < size3.Width)
+			if (rightStripPicture.Width < bottomStripPicture.Width)
 			{
-				selectedRectangle = new Rectangle(0, 0, size.Width, num2);
-				panelRect = new Rectangle(0, num2, size.Width, itemSize.Height + scrollPanelSize);
+				selectedRectangle = new Rectangle(0, 0, size.Width, mainHeight);
+				panelRect = new Rectangle(0, mainHeight, size.Width, itemSize.Height + scrollPanelSize);
 				int width = itemSize.Width;
-				int num3 = 0;
+				int x = 0;
 				for (int i = 0; i < count - 1; i++)
 				{
-					list.Add(new Rectangle(num3, 0, width, itemSize.Height));
-					num3 += width;
+					list.Add(new Rectangle(x, 0, width, itemSize.Height));
+					x += width;
 				}
 			}
 			else
 			{
-				selectedRectangle = new Rectangle(0, 0, num, size.Height);
-				panelRect = new Rectangle(num, 0, itemSize.Width + scrollPanelSize, size.Height);
+				selectedRectangle = new Rectangle(0, 0, mainWidth, size.Height);
+				panelRect = new Rectangle(mainWidth, 0, itemSize.Width + scrollPanelSize, size.Height);
 				int height = itemSize.Height;
-				int num4 = 0;
+				int y = 0;
 				for (int j = 0; j < count - 1; j++)
 				{
-					list.Add(new Rectangle(0, num4, itemSize.Width, height));
-					num4 += height;
+					list.Add(new Rectangle(0, y, itemSize.Width, height));
+					y += height;
 				}
 			}
 			return list.ToArray();
@@ -343,39 +343,39 @@ namespace DaldeRix.Skins
 
 		private static Rectangle[] GetRectanglesTable(Size size, int count, int addX, int addY, double ratio)
 		{
-			Size size2 = Size.Empty;
-			int num = 0;
-			int num2 = 0;
+			Size bestItemSize = Size.Empty;
+			int cols = 0;
+			int rows = 0;
 			for (int i = 1; i <= count; i++)
 			{
 				// For i columns this many rows are needed to hold every item. Example: count 7, i
 				// 3 gives 3 rows.
-				int num3 = (int)Math.Ceiling(count / (double)i);
-				Size itemSizeForTable = MultiVideoControl.GetItemSizeForTable(size, i, num3, addX, addY, ratio);
-				if (size2.Width < itemSizeForTable.Width && (num3 != num2 || i < num))
+				int rowsNeeded = (int)Math.Ceiling(count / (double)i);
+				Size itemSizeForTable = MultiVideoControl.GetItemSizeForTable(size, i, rowsNeeded, addX, addY, ratio);
+				if (bestItemSize.Width < itemSizeForTable.Width && (rowsNeeded != rows || i < cols))
 				{
-					size2 = itemSizeForTable;
-					num = i;
-					num2 = num3;
+					bestItemSize = itemSizeForTable;
+					cols = i;
+					rows = rowsNeeded;
 				}
 			}
 			List<Rectangle> list = new List<Rectangle>(count);
-			int num4 = 0;
-			for (int j = 0; j < num2; j++)
+			int y = 0;
+			for (int j = 0; j < rows; j++)
 			{
 				// Each row takes an equal share of the height still left, so the rounding
 				// remainder goes to the last rows. Example: height 100 in 3 rows gives 33, 33, 34.
-				int num5 = (size.Height - num4) / (num2 - j);
-				int num6 = 0;
-				for (int k = 0; k < num; k++)
+				int rowHeight = (size.Height - y) / (rows - j);
+				int x = 0;
+				for (int k = 0; k < cols; k++)
 				{
 					// Columns split the remaining width the same way, so the cells in a row always
 					// add up to the full width.
-					int num7 = (size.Width - num6) / (num - k);
-					list.Add(new Rectangle(num6, num4, num7, num5));
-					num6 += num7;
+					int cellWidth = (size.Width - x) / (cols - k);
+					list.Add(new Rectangle(x, y, cellWidth, rowHeight));
+					x += cellWidth;
 				}
-				num4 += num5;
+				y += rowHeight;
 			}
 			return list.ToArray();
 		}
@@ -495,22 +495,22 @@ namespace DaldeRix.Skins
 
 		private void ReinitializeRectanglesOneMain()
 		{
-			Rectangle rectangle;
-			Rectangle rectangle2;
-			Rectangle[] rectanglesOneMain = MultiVideoControl.GetRectanglesOneMain(base.Size, this.ItemSize, this.ScrollPanelSize, this._items.Count, this.Style.PanelAddX, this.Style.PanelAddY, this.Style.PanelRetio, out rectangle, out rectangle2);
+			Rectangle selectedRectangle;
+			Rectangle panelRect;
+			Rectangle[] rectanglesOneMain = MultiVideoControl.GetRectanglesOneMain(base.Size, this.ItemSize, this.ScrollPanelSize, this._items.Count, this.Style.PanelAddX, this.Style.PanelAddY, this.Style.PanelRetio, out selectedRectangle, out panelRect);
 			if (this._oneMainPanel == null)
 			{
 				this._oneMainPanel = new SkinPanel();
 				this._oneMainPanel.BackColor = Color.Transparent;
 			}
-			else if ((rectangle2.Top != 0 && this._oneMainPanel.Top == 0) || (rectangle2.Left != 0 && this._oneMainPanel.Left == 0))
+			else if ((panelRect.Top != 0 && this._oneMainPanel.Top == 0) || (panelRect.Left != 0 && this._oneMainPanel.Left == 0))
 			{
 				this._oneMainPanel.AutoScroll = false;
 			}
 			this._oneMainPanel.AutoScroll = true;
-			this._oneMainPanel.Bounds = rectangle2;
+			this._oneMainPanel.Bounds = panelRect;
 			this._oneMainPanel.Parent = this;
-			if (rectangle2.Top == 0)
+			if (panelRect.Top == 0)
 			{
 				this._oneMainPanel.Anchor = (AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Right);
 			}
@@ -518,26 +518,26 @@ namespace DaldeRix.Skins
 			{
 				this._oneMainPanel.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
 			}
-			int num = 0;
+			int slot = 0;
 			foreach (MultiVideoItemControl multiVideoItemControl in this._items)
 			{
 				bool selected = multiVideoItemControl.Selected;
 				// The selected item takes the main rectangle, and only unselected items use strip
-				// slots. For that reason num does not advance for the selected item. Items beyond
+				// slots. For that reason slot does not advance for the selected item. Items beyond
 				// the available slots are hidden.
-				if (num < rectanglesOneMain.Length || selected)
+				if (slot < rectanglesOneMain.Length || selected)
 				{
 					// The item is hidden while its bounds and parent change and shown again
 					// afterwards, so it is not drawn part-way through the move.
 					multiVideoItemControl.Visible = false;
 					if (selected)
 					{
-						multiVideoItemControl.Bounds = rectangle;
+						multiVideoItemControl.Bounds = selectedRectangle;
 						multiVideoItemControl.Parent = this;
 					}
 					else
 					{
-						multiVideoItemControl.Bounds = rectanglesOneMain[num];
+						multiVideoItemControl.Bounds = rectanglesOneMain[slot];
 						multiVideoItemControl.Parent = this._oneMainPanel;
 					}
 					multiVideoItemControl.Visible = true;
@@ -548,7 +548,7 @@ namespace DaldeRix.Skins
 				}
 				if (!selected)
 				{
-					num++;
+					slot++;
 				}
 			}
 		}
@@ -562,20 +562,20 @@ namespace DaldeRix.Skins
 				this._oneMainPanel.Parent = null;
 			}
 			Rectangle[] rectanglesTable = MultiVideoControl.GetRectanglesTable(base.Size, this._items.Count, this.Style.PanelAddX, this.Style.PanelAddY, this.Style.PanelRetio);
-			int num = 0;
+			int slot = 0;
 			foreach (MultiVideoItemControl multiVideoItemControl in this._items)
 			{
 				multiVideoItemControl.Parent = this;
-				if (num < rectanglesTable.Length)
+				if (slot < rectanglesTable.Length)
 				{
-					multiVideoItemControl.Bounds = rectanglesTable[num];
+					multiVideoItemControl.Bounds = rectanglesTable[slot];
 					multiVideoItemControl.Visible = true;
 				}
 				else
 				{
 					multiVideoItemControl.Visible = false;
 				}
-				num++;
+				slot++;
 			}
 		}
 
