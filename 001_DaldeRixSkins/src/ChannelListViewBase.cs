@@ -464,16 +464,16 @@ namespace DaldeRix.Skins
     {
       if (ExpandMode != ExpandMode.OnlyOne)
         return;
-      bool flag = false;
+      bool collapsed = false;
       foreach (ChannelNode channelNode in Nodes.GetAllLoadedItems())
       {
         if (channelNode != expandedNode && channelNode.IsExpanded)
         {
-          flag = true;
+          collapsed = true;
           channelNode.CollapseInternal();
         }
       }
-      if (!flag)
+      if (!collapsed)
         return;
       ResetVisibleNodes();
     }
@@ -536,16 +536,16 @@ namespace DaldeRix.Skins
       if (e.Node != Root)
       {
         int nodeHeight = GetNodeHeight(e.Node);
-        int num1 = e.Node.Nodes.Count * GetChannelHeight();
-        int num2 = nodeHeight + num1;
-        int num3 = ClientSize.Height - Padding.Top - Padding.Bottom;
+        int channelsHeight = e.Node.Nodes.Count * GetChannelHeight();
+        int blockHeight = nodeHeight + channelsHeight;
+        int viewportHeight = ClientSize.Height - Padding.Top - Padding.Bottom;
         int minHeight;
         int maxHeight;
         GetMinAndMaxHeight(out minHeight, out maxHeight);
         // If the folder row plus all of its channels is taller than the viewport, the folder is
         // pinned to the top. Otherwise the view only scrolls as far as needed to show the whole
         // expanded block.
-        if (num2 >= num3)
+        if (blockHeight >= viewportHeight)
         {
           SetFirstVisibleNode(e.Node, GetDefaultFirstVisibleNodeBounds(e.Node, false));
         }
@@ -553,21 +553,21 @@ namespace DaldeRix.Skins
         {
           Rectangle rect;
           ChannelNode firstVisibleNodePrivate = GetFirstVisibleNodePrivate(out rect, false);
-          // num4 is the folder's current top relative to the anchor. For example, with the anchor
-          // at y 0 and the folder 250 pixels below it, a 120-pixel block would end at 370, past a
-          // bottom of 300.
-          int num4 = GetDistance(firstVisibleNodePrivate, e.Node) + rect.Y;
-          int num5 = Height - Padding.Bottom;
-          if (num4 + num2 > num5)
+          // folderTop is the folder's current top relative to the anchor. For example, with the
+          // anchor at y 0 and the folder 250 pixels below it, a 120-pixel block would end at 370,
+          // past a bottom of 300.
+          int folderTop = GetDistance(firstVisibleNodePrivate, e.Node) + rect.Y;
+          int bottom = Height - Padding.Bottom;
+          if (folderTop + blockHeight > bottom)
           {
             rect = GetDefaultFirstVisibleNodeBounds(e.Node, false);
-            rect.Y = num4;
+            rect.Y = folderTop;
             // Lowers the folder's target y by the heights of the rows above it, starting at the
             // anchor, until the block fits or the folder itself is reached. The folder then
             // becomes the new anchor at that y. In the example, two 40-pixel rows lift the folder
             // to y 170 and the block ends at 290.
             for (ChannelNode node = firstVisibleNodePrivate;
-              !(node == e.Node) && rect.Y + num2 > num5;
+              !(node == e.Node) && rect.Y + blockHeight > bottom;
               node = GetNextVisibleNode(node))
             {
               rect.Y -= GetNodeHeight(node);
@@ -644,18 +644,17 @@ namespace DaldeRix.Skins
       {
         if (node1.Parent == null)
         {
-          int num1 = 0;
+          int distance = 0;
           int index = node1.Index;
           while (index < node2.Index)
           {
             ChannelNode node = Nodes[index];
-            int num2 = num1 + GetNodeHeight(node);
+            distance += GetNodeHeight(node);
             if (node.IsExpanded)
-              num2 += node.Nodes.Count * GetChannelHeight();
+              distance += node.Nodes.Count * GetChannelHeight();
             ++index;
-            num1 = num2;
           }
-          return num1;
+          return distance;
         }
         return (node2.Index - node1.Index) * GetChannelHeight();
       }
@@ -698,14 +697,14 @@ namespace DaldeRix.Skins
     {
       if (node == null)
         return Rectangle.Empty;
-      int num = 0;
+      int width = 0;
       if (correctWidth)
       {
         Rectangle contentBounds = ContentBounds;
         if (contentBounds != Rectangle.Empty)
-          num = contentBounds.Width;
+          width = contentBounds.Width;
       }
-      return new Rectangle(Padding.Left, Padding.Top, num, GetNodeHeight(node));
+      return new Rectangle(Padding.Left, Padding.Top, width, GetNodeHeight(node));
     }
 
     private int GetChannelHeight()
@@ -805,22 +804,22 @@ namespace DaldeRix.Skins
       }
       ChannelNode node1 = channelNodeRectList[0].Node;
       valueNodeNumber = 0;
-      int num1 = 0;
+      int rowCount = 0;
       for (int index = 0; index < Nodes.Count; ++index)
       {
         ChannelNode loadedItem = Nodes.GetLoadedItem(index);
         if (loadedItem != null && node1 != null && valueNodeNumber == 0)
         {
           if (loadedItem == node1)
-            valueNodeNumber = num1;
+            valueNodeNumber = rowCount;
           else if (node1.Parent == loadedItem)
-            valueNodeNumber = num1 + node1.Index + 1;
+            valueNodeNumber = rowCount + node1.Index + 1;
         }
         if (loadedItem != null && loadedItem.IsExpanded)
-          num1 += loadedItem.Nodes.Count;
-        ++num1;
+          rowCount += loadedItem.Nodes.Count;
+        ++rowCount;
       }
-      return num1;
+      return rowCount;
     }
 
     protected ChannelNode GetFirstVisibleNode(out Rectangle rect)
@@ -986,20 +985,20 @@ namespace DaldeRix.Skins
           {
             ChannelNodeRect channelNodeRect1 = _visibleNodes[0];
             ChannelNodeRect channelNodeRect2 = _visibleNodes[_visibleNodes.Count - 1];
-            int num = 0;
+            int shift = 0;
             node = channelNodeRect1.Node;
             bounds = channelNodeRect1.Bounds;
             // Walks backwards while the last row plus the accumulated shift plus one more row
             // still ends above the bottom line. For example, with the bottom line at 300, the last
-            // row ending at 220 and 40-pixel rows, two earlier rows are added and num becomes 80.
-            while (channelNodeRect2.Bounds.Bottom + num + bounds.Height < BottomLine)
+            // row ending at 220 and 40-pixel rows, two earlier rows are added and shift becomes 80.
+            while (channelNodeRect2.Bounds.Bottom + shift + bounds.Height < BottomLine)
             {
               ChannelNode prevVisibleNode = GetPrevVisibleNode(node);
               if (prevVisibleNode != null)
               {
                 node = prevVisibleNode;
                 int nodeHeight = GetNodeHeight(node);
-                num += nodeHeight;
+                shift += nodeHeight;
                 bounds = new Rectangle(bounds.X, bounds.Y - nodeHeight, bounds.Width, nodeHeight);
                 _visibleNodes.Insert(0, new ChannelNodeRect(node, bounds));
               }
@@ -1007,29 +1006,20 @@ namespace DaldeRix.Skins
               {
                 // With no earlier row left, the shift is capped so the first row lands exactly on
                 // the top padding instead of being pushed further down.
-                if (bounds.Bottom + num >= Padding.Top)
+                if (bounds.Bottom + shift >= Padding.Top)
                 {
-                  num = Padding.Top - bounds.Y;
+                  shift = Padding.Top - bounds.Y;
                   break;
                 }
-                num += bounds.Height;
+                shift += bounds.Height;
               }
             }
-            if (num > 0)
+            if (shift > 0)
             {
               foreach (ChannelNodeRect visibleNode in _visibleNodes)
               {
-                ChannelNodeRect channelNodeRect3 = visibleNode;
                 Rectangle bounds1 = visibleNode.Bounds;
-                int x = bounds1.X;
-                bounds1 = visibleNode.Bounds;
-                int y = bounds1.Y + num;
-                bounds1 = visibleNode.Bounds;
-                int width = bounds1.Width;
-                bounds1 = visibleNode.Bounds;
-                int height = bounds1.Height;
-                Rectangle rectangle = new Rectangle(x, y, width, height);
-                channelNodeRect3.Bounds = rectangle;
+                visibleNode.Bounds = new Rectangle(bounds1.X, bounds1.Y + shift, bounds1.Width, bounds1.Height);
               }
             }
             // Rows that end at or above the top line, or start at or below the bottom line, are
@@ -1061,16 +1051,8 @@ namespace DaldeRix.Skins
             {
               if (visibleNode != null)
               {
-                ChannelNodeRect channelNodeRect = visibleNode;
                 Rectangle bounds = visibleNode.Bounds;
-                int x = bounds.X;
-                bounds = visibleNode.Bounds;
-                int y = bounds.Y;
-                int width = contentBounds.Width;
-                bounds = visibleNode.Bounds;
-                int height = bounds.Height;
-                Rectangle rectangle = new Rectangle(x, y, width, height);
-                channelNodeRect.Bounds = rectangle;
+                visibleNode.Bounds = new Rectangle(bounds.X, bounds.Y, contentBounds.Width, bounds.Height);
               }
             }
           }
@@ -1148,8 +1130,8 @@ namespace DaldeRix.Skins
       // the client area.
       IntPtr hdc = Winapi.GetWindowDC(Handle);
       Graphics graphics = Graphics.FromHdc(hdc);
-      int num = 1;
-      ControlPaint.DrawBorder(graphics, new Rectangle(0, 0, Width, Height), BorderColor, num, ButtonBorderStyle.Solid, BorderColor, num, ButtonBorderStyle.Solid, BorderColor, num, ButtonBorderStyle.Solid, BorderColor, num, ButtonBorderStyle.Solid);
+      int borderWidth = 1;
+      ControlPaint.DrawBorder(graphics, new Rectangle(0, 0, Width, Height), BorderColor, borderWidth, ButtonBorderStyle.Solid, BorderColor, borderWidth, ButtonBorderStyle.Solid, BorderColor, borderWidth, ButtonBorderStyle.Solid, BorderColor, borderWidth, ButtonBorderStyle.Solid);
       graphics.Dispose();
       Winapi.ReleaseDC(Handle, hdc);
     }
@@ -1304,12 +1286,12 @@ namespace DaldeRix.Skins
         int minHeight;
         int maxHeight;
         GetMinAndMaxHeight(out minHeight, out maxHeight);
-        double num1 = (double) (BottomLine - TopLine) / (double) maxHeight;
+        double page = (double) (BottomLine - TopLine) / maxHeight;
         // Scales the first fully visible row number into the scroll range. For example, 50 rows, a
         // 400-pixel viewport with 40-pixel rows (page 10), 8 fully visible rows and the first at
         // row 21 give (50 - 10) / (50 - 8) * 21 = 20.
-        double num2 = (expendedNodesCount - num1) / (expendedNodesCount - length) * valueNodeNumber;
-        scrollBarValue = new ScrollBarValue(expendedNodesCount, 0.0, num2, num1);
+        double value = (expendedNodesCount - page) / (expendedNodesCount - length) * valueNodeNumber;
+        scrollBarValue = new ScrollBarValue(expendedNodesCount, 0.0, value, page);
       }
       else
         scrollBarValue = ScrollBarValue.Empty;
@@ -1332,28 +1314,24 @@ namespace DaldeRix.Skins
             int minHeight;
             int maxHeight;
             GetMinAndMaxHeight(out minHeight, out maxHeight);
-            Size clientSize = ClientSize;
-            Padding padding = Padding;
-            int height = clientSize.Height - padding.Top;
-            padding = Padding;
-            int num1 = height - padding.Bottom;
+            int viewportHeight = ClientSize.Height - Padding.Top - Padding.Bottom;
             // The quick bounds use the tallest and shortest row heights. Only when the count falls
             // between them are the actual rows walked until their total height passes the
             // viewport.
-            if (maxHeight * nodesCount < num1)
+            if (maxHeight * nodesCount < viewportHeight)
               return false;
-            if (minHeight * nodesCount > num1)
+            if (minHeight * nodesCount > viewportHeight)
               return true;
             ChannelNode node = Nodes[0];
-            int num2 = 0;
-            int num3 = 0;
-            while (node != null && num2 <= num1 && num3 <= nodesCount)
+            int rowsHeight = 0;
+            int rowCount = 0;
+            while (node != null && rowsHeight <= viewportHeight && rowCount <= nodesCount)
             {
-              num2 += GetNodeHeight(node);
+              rowsHeight += GetNodeHeight(node);
               node = GetNextVisibleNode(node);
-              ++num3;
+              ++rowCount;
             }
-            return num2 > num1 || num3 > nodesCount;
+            return rowsHeight > viewportHeight || rowCount > nodesCount;
           }
           return false;
         case ScrollBarVisibility.Never:
@@ -1392,15 +1370,15 @@ namespace DaldeRix.Skins
     {
       // Subscribers and repaint run once per tick, and only if at least one painted node reported
       // an update.
-      bool flag = false;
+      bool updated = false;
       foreach (ChannelNode lastPaintedNode in LastPaintedNodes)
       {
         UpdateChannelInfoEventArgs e1 = new UpdateChannelInfoEventArgs(lastPaintedNode);
         OnUpdateNode(e1);
         if (e1.Updated)
-          flag = true;
+          updated = true;
       }
-      if (!flag)
+      if (!updated)
         return;
       OnVisibleNodesUpdated(EventArgs.Empty);
     }
