@@ -69,43 +69,43 @@ namespace DaldeRix.Skins
                 IntPtr hDC = Winapi.CreateCompatibleDC(ctrlDC);
                 // Base DrawText format flags, with single-line, end-ellipsis and the alignment
                 // bits ORed in below. Alignment values not listed keep the base flags unchanged.
-                int num = 8208;
+                int format = 8208;
                 if (!multyLines)
                 {
-                    num |= 32;
+                    format |= 32;
                 }
                 if (autoEllips)
                 {
-                    num |= 32768;
+                    format |= 32768;
                 }
                 switch (textAlignment)
                 {
                     case ContentAlignment.TopLeft:
-                        num |= 0;
+                        format |= 0;
                         break;
                     case ContentAlignment.TopCenter:
-                        num |= 1;
+                        format |= 1;
                         break;
                     case ContentAlignment.TopRight:
-                        num |= 2;
+                        format |= 2;
                         break;
                     case ContentAlignment.MiddleLeft:
-                        num |= 4;
+                        format |= 4;
                         break;
                     case ContentAlignment.MiddleCenter:
-                        num |= 5;
+                        format |= 5;
                         break;
                     case ContentAlignment.MiddleRight:
-                        num |= 6;
+                        format |= 6;
                         break;
                     case ContentAlignment.BottomLeft:
-                        num |= 8;
+                        format |= 8;
                         break;
                     case ContentAlignment.BottomCenter:
-                        num |= 9;
+                        format |= 9;
                         break;
                     case ContentAlignment.BottomRight:
-                        num |= 10;
+                        format |= 10;
                         break;
                 }
                 Winapi.BITMAPINFO structure = default(Winapi.BITMAPINFO);
@@ -138,7 +138,7 @@ namespace DaldeRix.Skins
                         // COLORREF layout is 0x00BBGGRR, so red goes in the low byte; for example,
                         // R=1, G=2, B=3 gives 0x030201.
                         dttopts.crText = ((uint)((int)textColor.B << 16) + ((uint)textColor.G << 8) + (uint)textColor.R);
-                        Winapi.DrawThemeTextEx(visualStyleRenderer.Handle, hDC, 0, 0, text, -1, num, ref rect2, ref dttopts);
+                        Winapi.DrawThemeTextEx(visualStyleRenderer.Handle, hDC, 0, 0, text, -1, format, ref rect2, ref dttopts);
                         Winapi.AlphaBlend(ctrlDC, rect.left, rect.top, rect.right - rect.left, rect.bottom - rect.top, hDC, 0, 0, rect.right - rect.left, rect.bottom - rect.top, blendfunc);
                         Winapi.SelectObject(hDC, zero);
                         Winapi.SelectObject(hDC, hObject2);

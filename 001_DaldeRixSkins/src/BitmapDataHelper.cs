@@ -16,10 +16,10 @@ namespace DaldeRix.Skins
             bd = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, bitmap.PixelFormat);
             // Abs(Stride) handles bottom-up bitmaps with negative stride. The array covers row
             // padding, so its size can exceed width*height*bpp.
-            int num = Math.Abs(bd.Stride) * bd.Height;
-            byte[] array = new byte[num];
-            Marshal.Copy(bd.Scan0, array, 0, num);
-            return array;
+            int length = Math.Abs(bd.Stride) * bd.Height;
+            byte[] bytes = new byte[length];
+            Marshal.Copy(bd.Scan0, bytes, 0, length);
+            return bytes;
         }
 
         public static byte[] LockBitsForWrite(Bitmap bitmap, out BitmapData bd)
@@ -35,27 +35,27 @@ namespace DaldeRix.Skins
         /// </summary>
         public static void SetColor(byte[] argb, int width, int height, byte a, byte r, byte g, byte b, int x, int y)
         {
-            int num = (width * y + x) * 4;
-            if (num < 0 || num + 3 >= argb.Length)
+            int offset = (width * y + x) * 4;
+            if (offset < 0 || offset + 3 >= argb.Length)
             {
                 return;
             }
-            argb[num] = b;
-            argb[num + 1] = g;
-            argb[num + 2] = r;
-            argb[num + 3] = a;
+            argb[offset] = b;
+            argb[offset + 1] = g;
+            argb[offset + 2] = r;
+            argb[offset + 3] = a;
         }
         public static void SetColor(byte[] destArgb, byte[] srcArgb, int width, int height, int x, int y)
         {
-            int num = (width * y + x) * 4;
-            if (num < 0 || num + 3 >= destArgb.Length)
+            int offset = (width * y + x) * 4;
+            if (offset < 0 || offset + 3 >= destArgb.Length)
             {
                 return;
             }
-            destArgb[num] = srcArgb[num];
-            destArgb[num + 1] = srcArgb[num + 1];
-            destArgb[num + 2] = srcArgb[num + 2];
-            destArgb[num + 3] = srcArgb[num + 3];
+            destArgb[offset] = srcArgb[offset];
+            destArgb[offset + 1] = srcArgb[offset + 1];
+            destArgb[offset + 2] = srcArgb[offset + 2];
+            destArgb[offset + 3] = srcArgb[offset + 3];
         }
         public static void UnlockBits(Bitmap bitmap, BitmapData bd, byte[] argb)
         {

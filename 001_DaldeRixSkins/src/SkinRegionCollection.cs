@@ -93,12 +93,12 @@ namespace DaldeRix.Skins
 		public static SkinRegionCollection Creatorectangle(int width, int height)
 		{
 			SkinRegionCollection result = new SkinRegionCollection(width, height);
-			// A full-size rectangle anchored on all sides. Fitting it to the same size only
+			// A full-size region anchored on all sides. Fitting it to the same size only
 			// records the parent size, so it stretches with later resizes.
-			SkinRegion rectangle = new SkinRegion(0, 0, width, height);
-			rectangle.ChangeParentSize(width, height);
-			rectangle.Changed += new SkinRergionChangedEventHandler(result.SkinRegion_Changed);
-			result._list.Add(rectangle);
+			SkinRegion region = new SkinRegion(0, 0, width, height);
+			region.ChangeParentSize(width, height);
+			region.Changed += new SkinRergionChangedEventHandler(result.SkinRegion_Changed);
+			result._list.Add(region);
 			return result;
 		}
 		#endregion
