@@ -132,12 +132,12 @@ namespace ElmeVex
 
             // The top entry is the current channel, so it is left out and the rest are listed
             // newest first.
-            int i, num = (isback ? m_BackCount : m_ForwardCount) - 1;
-            CChannelID[] array = (isback ? m_BackArray : m_ForwardArray);
+            int i, count = (isback ? m_BackCount : m_ForwardCount) - 1;
+            CChannelID[] ids = (isback ? m_BackArray : m_ForwardArray);
 
-            for (i = 0; i < num; i++)
+            for (i = 0; i < count; i++)
             {
-                CChannel ch = ChannelList.List.FindChannel(array[num - i - 1]);
+                CChannel ch = ChannelList.List.FindChannel(ids[count - i - 1]);
 
                 if (ch != null)
                 {

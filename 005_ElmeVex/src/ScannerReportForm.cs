@@ -63,15 +63,15 @@ namespace ElmeVex
 					item.SubItems.Add(ch.m_ProviderName);
 				}
 			}
-			foreach (CChannel ch2 in m_OldChannels)
+			foreach (CChannel ch in m_OldChannels)
 			{
-				if (ch2.m_ScannerTag == CChannel.EScannerTag.Lost)
+				if (ch.m_ScannerTag == CChannel.EScannerTag.Lost)
 				{
-					ListViewItem item2 = ListLostChannels.Items.Add(ch2.m_Caption);
-					item2.ImageIndex = (int)ch2.GetImageIndex();
-					item2.SubItems.Add(ch2.m_ProviderName);
+					ListViewItem item = ListLostChannels.Items.Add(ch.m_Caption);
+					item.ImageIndex = (int)ch.GetImageIndex();
+					item.SubItems.Add(ch.m_ProviderName);
 					// The channel is kept on the item so the OK handler can reach it.
-					item2.Tag = ch2;
+					item.Tag = ch;
 				}
 			}
 			// With nothing new to show, the dialog opens on the lost tab, which is the second

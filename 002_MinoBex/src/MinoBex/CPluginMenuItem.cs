@@ -25,16 +25,12 @@ namespace MinoBex
         /// </summary>
         public unsafe static CPluginMenuItem GetPluginsMenuTree() {
             CPluginMenuItem item = null;
-            CPluginMenuItem item2;
             HMENU__* menu = Module1.Engine_GetPluginsMenu();
-            if (menu == null) {
-                item2 = null;
-            }else {
+            if (menu != null) {
                 item = new CPluginMenuItem();
                 item.FromHMenu(menu);
-                item2 = item;
             }
-            return item2;
+            return item;
         }
 
         /// <summary>
