@@ -973,15 +973,15 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Initialization is needed when the first check passes while ck is still false, or when the
-	/// second check passes while cn is false and the native startup state is still at its default
-	/// value.
+	/// Initialization is needed when the first check passes while perProcessInitialized is still
+	/// false, or when the second check passes while nativeInitialized is false and the native
+	/// startup state is still at its default value.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInitializationNeeded()
 	{
 		int num;
-		if ((ix() && !ck) || (iy() && !cn && __native_startup_state == default(__enative_startup_state)))
+		if ((HasPerProcessInitializers() && !perProcessInitialized) || (HasNativeInitializers() && !nativeInitialized && __native_startup_state == default(__enative_startup_state)))
 		{
 			num = 1;
 		}
@@ -1028,13 +1028,13 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The message is stored before the call so that a failure inside ja() is reported with text
-	/// naming the default-appdomain step.
+	/// The message is stored before the call so that a failure inside
+	/// InitializeDefaultDomainNative() is reported with text naming the default-appdomain step.
 	/// </summary>
 	internal unsafe static void InitializeDefaultDomain(d.LanguageSupport* b)
 	{
 		StringRootAssign((f*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		ja();
+		InitializeDefaultDomainNative();
 	}
 
 	/// <summary>
@@ -1054,20 +1054,21 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Runs the native exit callbacks first, then clears ck. The _cexit path runs only if cs was
-	/// set, and it resets the startup state and cs so that a later startup begins from scratch.
+	/// Runs the native exit callbacks first, then clears perProcessInitialized. The _cexit path
+	/// runs only if nativeStartedFromCctor was set, and it resets the startup state and
+	/// nativeStartedFromCctor so that a later startup begins from scratch.
 	/// </summary>
 	internal unsafe static int NativeExitCallback(void* cookie)
 	{
 		_exit_callback();
-		ck = false;
-		if (cs)
+		perProcessInitialized = false;
+		if (nativeStartedFromCctor)
 		{
 			_cexit();
 			__native_startup_state = default(__enative_startup_state);
-			cs = false;
+			nativeStartedFromCctor = false;
 		}
-		cn = false;
+		nativeInitialized = false;
 		return 0;
 	}
 
@@ -1083,13 +1084,14 @@ internal partial class Module1
 		// exactly one caller proceed even if the unload event fires more than once.
 		if (domainEntered != 0 && Interlocked.Exchange(ref uninitializeStarted, 1) == 0)
 		{
-			// co counts live module instances. Only the caller whose decrement brings it to 0 runs
-			// jr(), so shared teardown happens once, after the last user is gone.
-			bool flag = Interlocked.Decrement(ref co) == 0;
+			// liveModuleCount counts live module instances. Only the caller whose decrement brings
+			// it to 0 runs UninitializeDefaultDomain(), so shared teardown happens once, after the
+			// last user is gone.
+			bool flag = Interlocked.Decrement(ref liveModuleCount) == 0;
 			_app_exit_callback();
 			if (flag)
 			{
-				jr();
+				UninitializeDefaultDomain();
 			}
 		}
 	}
@@ -1106,11 +1108,11 @@ internal partial class Module1
 		{
 			// The decrement result is captured before the app exit callbacks run, so whether this
 			// is the last reference does not depend on what those callbacks do.
-			bool num = Interlocked.Decrement(ref co) == 0;
+			bool num = Interlocked.Decrement(ref liveModuleCount) == 0;
 			RunAppExitCallbacks();
 			if (num)
 			{
-				jr();
+				UninitializeDefaultDomain();
 			}
 		}
 		catch (Exception ex)
@@ -1124,8 +1126,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Increments co inside a finally block of a constrained region, so the counter and flag cannot
-	/// be left out of step by an asynchronous abort between them.
+	/// Increments liveModuleCount inside a finally block of a constrained region, so the counter
+	/// and flag cannot be left out of step by an asynchronous abort between them.
 	/// </summary>
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
@@ -1144,15 +1146,15 @@ internal partial class Module1
 			}
 			finally
 			{
-				Interlocked.Increment(ref co);
+				Interlocked.Increment(ref liveModuleCount);
 				flag = true;
 			}
-			jo(b);
+			InitializeLanguageSupportRest(b);
 		}
 		catch (Exception ex)
 		{
-			// Cleanup runs only if co was incremented; otherwise the decrement would push the
-			// count below the number of real users.
+			// Cleanup runs only if liveModuleCount was incremented; otherwise the decrement would
+			// push the count below the number of real users.
 			if (flag)
 			{
 				Cleanup(b, ex);
@@ -1246,7 +1248,7 @@ internal partial class Module1
 	internal static bool IsLockCreated()
 	{
 		int num;
-		if (kd() == null)
+		if (GetLockObject() == null)
 		{
 			num = 0;
 		}
@@ -1268,7 +1270,7 @@ internal partial class Module1
 		{
 			object value = new object();
 			lockHandle = null;
-			kc(value);
+			SetLockObject(value);
 			lockRefCount = 0;
 		}
 		lockRefCount++;
@@ -1285,7 +1287,7 @@ internal partial class Module1
 		bool result = false;
 		if (IsLockCreated())
 		{
-			Monitor.Enter(kd());
+			Monitor.Enter(GetLockObject());
 			result = true;
 		}
 		return result;
@@ -1298,7 +1300,7 @@ internal partial class Module1
 		bool result = false;
 		if (IsLockCreated())
 		{
-			Monitor.Exit(kd());
+			Monitor.Exit(GetLockObject());
 			result = true;
 		}
 		return result;
@@ -1313,8 +1315,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The lock is released through ke() when the count reaches exactly 0. An extra remove past 0
-	/// drives the count negative and never releases it again.
+	/// The lock is released through ReleaseLockObject() when the count reaches exactly 0. An extra
+	/// remove past 0 drives the count negative and never releases it again.
 	/// </summary>
 	[DebuggerStepThrough]
 	internal static void RemoveLockReference()
@@ -1322,7 +1324,7 @@ internal partial class Module1
 		lockRefCount--;
 		if (lockRefCount == 0)
 		{
-			ke();
+			ReleaseLockObject();
 		}
 	}
 
@@ -1340,9 +1342,9 @@ internal partial class Module1
 			// The buffer is stored encoded and must be decoded before use. It is allocated with
 			// AllocHGlobal, so it must be released through the matching free.
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			da = (delegate*<void>*)(void*)_encode_pointer(intPtr.ToPointer());
-			db = da;
-			cz = 32uL;
+			__onexitbegin_m = (delegate*<void>*)(void*)_encode_pointer(intPtr.ToPointer());
+			__onexitend_m = __onexitbegin_m;
+			__exit_list_size = 32uL;
 			result = 1;
 		}
 		return result;
@@ -1578,27 +1580,27 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The returned count comes from lr, which fills result_list; the buffer must be large enough
-	/// for the whole list.
+	/// The returned count comes from FillChannelList, which fills result_list; the buffer must be
+	/// large enough for the whole list.
 	/// </summary>
 	internal unsafe static int GetAllChannelsCallback(CFromEngineBackApi* b, TChannel* result_list)
 	{
-		return lr(b, Engine.OnGetChannelList(ESubListType.All), result_list);
+		return FillChannelList(b, Engine.OnGetChannelList(ESubListType.All), result_list);
 	}
 
 	internal unsafe static int GetRadioAndTvChannelsCallback(CFromEngineBackApi* b, TChannel* result_list)
 	{
-		return lr(b, Engine.OnGetChannelList(ESubListType.RadioAndTV), result_list);
+		return FillChannelList(b, Engine.OnGetChannelList(ESubListType.RadioAndTV), result_list);
 	}
 
 	internal unsafe static int GetTransponderChannelsCallback(CFromEngineBackApi* b, TChannel* result_list)
 	{
-		return lr(b, Engine.OnGetChannelList(ESubListType.Transponder), result_list);
+		return FillChannelList(b, Engine.OnGetChannelList(ESubListType.Transponder), result_list);
 	}
 
 	internal unsafe static int GetCurrentListChannelsCallback(CFromEngineBackApi* b, TChannel* result_list)
 	{
-		return lr(b, Engine.OnGetChannelList(ESubListType.CurrentChannelList), result_list);
+		return FillChannelList(b, Engine.OnGetChannelList(ESubListType.CurrentChannelList), result_list);
 	}
 
 	internal unsafe static void CiMenuUpdatedCallback(CFromEngineBackApi* b, long id, SCIMenu* menu)
@@ -1692,7 +1694,7 @@ internal partial class Module1
 
 	internal unsafe static TSetChannelParams* SetChannelParamsConstruct(TSetChannelParams* b)
 	{
-		kq((TChannel*)b);
+		ChannelConstruct((TChannel*)b);
 		return b;
 	}
 
