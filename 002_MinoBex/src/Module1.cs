@@ -920,46 +920,46 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsNativeStartupSafe()
 	{
-		int num;
+		int dllMainReasonRecorded;
 		// uint.MaxValue marks "no reason recorded yet"; any other value means the native entry
 		// point has run at least once.
 		if (__native_dllmain_reason == uint.MaxValue)
 		{
-			num = 0;
+			dllMainReasonRecorded = 0;
 		}
 		else
 		{
-			num = 1;
+			dllMainReasonRecorded = 1;
 		}
-		if ((byte)num == 0)
+		if (dllMainReasonRecorded == 0)
 		{
 			return true;
 		}
-		int num2;
+		int vcclritReasonRecorded;
 		if (__native_vcclrit_reason == uint.MaxValue)
 		{
-			num2 = 0;
+			vcclritReasonRecorded = 0;
 		}
 		else
 		{
-			num2 = 1;
+			vcclritReasonRecorded = 1;
 		}
-		if ((byte)num2 != 0)
+		if (vcclritReasonRecorded != 0)
 		{
 			return true;
 		}
-		int num3;
+		int safe;
 		// Reasons 1 and 0 are the process-attach and process-detach notifications; running managed
 		// startup inside either is reported as unsafe.
 		if ((byte)((__native_dllmain_reason == 1u) ? 1 : 0) == 0 && (byte)((__native_dllmain_reason == 0) ? 1 : 0) == 0)
 		{
-			num3 = 1;
+			safe = 1;
 		}
 		else
 		{
-			num3 = 0;
+			safe = 0;
 		}
-		return (byte)num3 != 0;
+		return safe != 0;
 	}
 
 	/// <summary>
@@ -980,16 +980,16 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool IsInitializationNeeded()
 	{
-		int num;
+		int needed;
 		if ((HasPerProcessInitializers() && !perProcessInitialized) || (HasNativeInitializers() && !nativeInitialized && __native_startup_state == default(__enative_startup_state)))
 		{
-			num = 1;
+			needed = 1;
 		}
 		else
 		{
-			num = 0;
+			needed = 0;
 		}
-		return (byte)num != 0;
+		return needed != 0;
 	}
 
 	internal static void ResetDomainEntered()
@@ -1087,9 +1087,9 @@ internal partial class Module1
 			// liveModuleCount counts live module instances. Only the caller whose decrement brings
 			// it to 0 runs UninitializeDefaultDomain(), so shared teardown happens once, after the
 			// last user is gone.
-			bool flag = Interlocked.Decrement(ref liveModuleCount) == 0;
+			bool lastModule = Interlocked.Decrement(ref liveModuleCount) == 0;
 			_app_exit_callback();
-			if (flag)
+			if (lastModule)
 			{
 				UninitializeDefaultDomain();
 			}
@@ -1108,9 +1108,9 @@ internal partial class Module1
 		{
 			// The decrement result is captured before the app exit callbacks run, so whether this
 			// is the last reference does not depend on what those callbacks do.
-			bool num = Interlocked.Decrement(ref liveModuleCount) == 0;
+			bool lastModule = Interlocked.Decrement(ref liveModuleCount) == 0;
 			RunAppExitCallbacks();
-			if (num)
+			if (lastModule)
 			{
 				UninitializeDefaultDomain();
 			}
@@ -1133,7 +1133,7 @@ internal partial class Module1
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
 	internal unsafe static void Initialize(d.LanguageSupport* b)
 	{
-		bool flag = false;
+		bool counted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
@@ -1147,7 +1147,7 @@ internal partial class Module1
 			finally
 			{
 				Interlocked.Increment(ref liveModuleCount);
-				flag = true;
+				counted = true;
 			}
 			InitializeLanguageSupportRest(b);
 		}
@@ -1155,7 +1155,7 @@ internal partial class Module1
 		{
 			// Cleanup runs only if liveModuleCount was incremented; otherwise the decrement would
 			// push the count below the number of real users.
-			if (flag)
+			if (counted)
 			{
 				Cleanup(b, ex);
 			}
@@ -1165,7 +1165,7 @@ internal partial class Module1
 		}
 		catch
 		{
-			if (flag)
+			if (counted)
 			{
 				Cleanup(b, null);
 			}
@@ -1247,16 +1247,16 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static bool IsLockCreated()
 	{
-		int num;
+		int created;
 		if (GetLockObject() == null)
 		{
-			num = 0;
+			created = 0;
 		}
 		else
 		{
-			num = 1;
+			created = 1;
 		}
-		return (byte)num != 0;
+		return created != 0;
 	}
 
 	/// <summary>
@@ -1335,9 +1335,8 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_m()
 	{
-		bool flag = true;
 		int result = 0;
-		if (InitializeLock() == flag)
+		if (InitializeLock())
 		{
 			// The buffer is stored encoded and must be decoded before use. It is allocated with
 			// AllocHGlobal, so it must be released through the matching free.
@@ -1357,8 +1356,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static int _initatexit_app_domain()
 	{
-		bool flag = true;
-		if (InitializeLock() == flag)
+		if (InitializeLock())
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
 			__onexitbegin_app_domain = (delegate*<void>*)(void*)_encode_pointer(intPtr.ToPointer());
@@ -1670,25 +1668,25 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void ScannerEventCallback(CFromEngineBackApi* b, void* from, [MarshalAs(UnmanagedType.U1)] bool after_lock)
 	{
-		object[] array = null;
+		object[] args = null;
 		if (Engine.OnScannerEvent != null && Engine.m_pSyncControl != null)
 		{
-			array = new object[1];
-			array[0] = after_lock;
-			Engine.m_pSyncControl.SyncController_BeginInvoke(Engine.OnScannerEvent, array);
+			args = new object[1];
+			args[0] = after_lock;
+			Engine.m_pSyncControl.SyncController_BeginInvoke(Engine.OnScannerEvent, args);
 		}
 	}
 
 	internal unsafe static void TimeShiftOverfillCallback(CFromEngineBackApi* b, long id)
 	{
-		object[] array = null;
+		object[] args = null;
 		if (Engine.OnTimeShiftOverfill != null && Engine.m_pSyncControl != null)
 		{
-			array = new object[1]
+			args = new object[1]
 			{
 				new CGraph(id)
 			};
-			Engine.m_pSyncControl.SyncController_BeginInvoke(Engine.OnTimeShiftOverfill, array);
+			Engine.m_pSyncControl.SyncController_BeginInvoke(Engine.OnTimeShiftOverfill, args);
 		}
 	}
 
@@ -1704,17 +1702,16 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int IsNonPopupWindow(HWND__* hwnd, long lParam)
 	{
-		int num;
+		int nonPopup;
 		if ((GetWindowLongW(hwnd, -16) & int.MinValue) == 0)
 		{
-			num = 1;
+			nonPopup = 1;
 		}
 		else
 		{
-			num = 0;
+			nonPopup = 0;
 		}
-		int num2 = num;
-		return num2;
+		return nonPopup;
 	}
 
 	internal unsafe static int GetObject(void* h, int c, void* pv)
