@@ -243,7 +243,7 @@ namespace DaldeRix.Skins
                         object o = null;
 
                         if (obj is Control)
-                            o = (Winapi.GetWindowLong(((Control)obj).Handle, -16) & 0x10000000ul) != 0ul;
+                            o = (Winapi.GetWindowLong(((Control)obj).Handle, Winapi.GWL_STYLE) & Winapi.WS_VISIBLE) != 0;
                         else if (obj is ToolStripItem)
                             o = ((ToolStripItem)obj).Available;
 
