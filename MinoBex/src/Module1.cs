@@ -10,16 +10,16 @@ using MinoBex;
 internal partial class Module1
 {
 	[FixedAddressValueType]
-	internal static d.Progress.State initStateVtables;
+	internal static CrtImplementationDetails.Progress.State initStateVtables;
 
 	[FixedAddressValueType]
 	internal static bool isDefaultDomain;
 
 	[FixedAddressValueType]
-	internal static d.Progress.State initStateNative;
+	internal static CrtImplementationDetails.Progress.State initStateNative;
 
 	[FixedAddressValueType]
-	internal static d.Progress.State initStatePerProcess;
+	internal static CrtImplementationDetails.Progress.State initStatePerProcess;
 
 	[FixedAddressValueType]
 	internal static int uninitializeStarted;
@@ -28,7 +28,7 @@ internal partial class Module1
 	internal static int domainEntered;
 
 	[FixedAddressValueType]
-	internal static d.Progress.State initStatePerAppDomain;
+	internal static CrtImplementationDetails.Progress.State initStatePerAppDomain;
 
 	[FixedAddressValueType]
 	internal static ulong __exit_list_size_app_domain;
@@ -1009,31 +1009,31 @@ internal partial class Module1
 
 	internal static void ResetInitStateVtables()
 	{
-		initStateVtables = default(d.Progress.State);
+		initStateVtables = default(CrtImplementationDetails.Progress.State);
 	}
 
 	internal static void ResetInitStatePerProcess()
 	{
-		initStatePerProcess = default(d.Progress.State);
+		initStatePerProcess = default(CrtImplementationDetails.Progress.State);
 	}
 
 	internal static void ResetInitStatePerAppDomain()
 	{
-		initStatePerAppDomain = default(d.Progress.State);
+		initStatePerAppDomain = default(CrtImplementationDetails.Progress.State);
 	}
 
 	internal static void ResetInitStateNative()
 	{
-		initStateNative = default(d.Progress.State);
+		initStateNative = default(CrtImplementationDetails.Progress.State);
 	}
 
 	/// <summary>
 	/// The message is stored before the call so that a failure inside
 	/// InitializeDefaultDomainNative() is reported with text naming the default-appdomain step.
 	/// </summary>
-	internal unsafe static void InitializeDefaultDomain(d.LanguageSupport* b)
+	internal unsafe static void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* b)
 	{
-		StringRootAssign((f*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		StringRootAssign((StringRoot*)b, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		InitializeDefaultDomainNative();
 	}
 
@@ -1042,9 +1042,9 @@ internal partial class Module1
 	/// error points at unload-event registration.
 	/// </summary>
 	[DebuggerStepThrough]
-	internal unsafe static void RegisterForUnloadEvents(d.LanguageSupport* b)
+	internal unsafe static void RegisterForUnloadEvents(CrtImplementationDetails.LanguageSupport* b)
 	{
-		StringRootAssign((f*)b, "The C++ module failed to load during registration for the unload events.\n");
+		StringRootAssign((StringRoot*)b, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(new EventHandler(DomainUnload));
 	}
 
@@ -1102,7 +1102,7 @@ internal partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal unsafe static void Cleanup(d.LanguageSupport* b, Exception innerException)
+	internal unsafe static void Cleanup(CrtImplementationDetails.LanguageSupport* b, Exception innerException)
 	{
 		try
 		{
@@ -1131,13 +1131,13 @@ internal partial class Module1
 	/// </summary>
 	[DebuggerStepThrough]
 	[ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-	internal unsafe static void Initialize(d.LanguageSupport* b)
+	internal unsafe static void Initialize(CrtImplementationDetails.LanguageSupport* b)
 	{
 		bool counted = false;
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			StringRootAssign((f*)b, "The C++ module failed to load.\n");
+			StringRootAssign((StringRoot*)b, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			// The empty try exists only so that its finally runs as a constrained region that
 			// cannot be interrupted.
@@ -1161,7 +1161,7 @@ internal partial class Module1
 			}
 			// Whatever message was last stored in the string root names the step that failed,
 			// because each step overwrites it before running.
-			ThrowModuleLoadException(StringRootGet((f*)b), ex);
+			ThrowModuleLoadException(StringRootGet((StringRoot*)b), ex);
 		}
 		catch
 		{
@@ -1169,19 +1169,19 @@ internal partial class Module1
 			{
 				Cleanup(b, null);
 			}
-			ThrowModuleLoadException(StringRootGet((f*)b), null);
+			ThrowModuleLoadException(StringRootGet((StringRoot*)b), null);
 		}
 	}
 
-	internal unsafe static d.LanguageSupport* LanguageSupportConstruct(d.LanguageSupport* b)
+	internal unsafe static CrtImplementationDetails.LanguageSupport* LanguageSupportConstruct(CrtImplementationDetails.LanguageSupport* b)
 	{
-		StringRootConstruct((f*)b);
+		StringRootConstruct((StringRoot*)b);
 		return b;
 	}
 
-	internal unsafe static void LanguageSupportDestruct(d.LanguageSupport* b)
+	internal unsafe static void LanguageSupportDestruct(CrtImplementationDetails.LanguageSupport* b)
 	{
-		StringRootDestruct((f*)b);
+		StringRootDestruct((StringRoot*)b);
 	}
 
 	/// <summary>
@@ -1189,7 +1189,7 @@ internal partial class Module1
 	/// the target and never reallocate the handle.
 	/// </summary>
 	[DebuggerStepThrough]
-	internal unsafe static f* StringRootConstruct(f* b)
+	internal unsafe static StringRoot* StringRootConstruct(StringRoot* b)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(long*)b = value.ToInt64();
@@ -1201,7 +1201,7 @@ internal partial class Module1
 	/// afterwards, would act on a freed or zero handle.
 	/// </summary>
 	[DebuggerStepThrough]
-	internal unsafe static void StringRootDestruct(f* b)
+	internal unsafe static void StringRootDestruct(StringRoot* b)
 	{
 		IntPtr value = new IntPtr(*(long*)b);
 		((GCHandle)value).Free();
@@ -1213,7 +1213,7 @@ internal partial class Module1
 	/// there.
 	/// </summary>
 	[DebuggerStepThrough]
-	internal unsafe static f* StringRootAssign(f* b, string t)
+	internal unsafe static StringRoot* StringRootAssign(StringRoot* b, string t)
 	{
 		IntPtr value = new IntPtr(*(long*)b);
 		GCHandle gCHandle = (GCHandle)value;
@@ -1221,7 +1221,7 @@ internal partial class Module1
 		return b;
 	}
 
-	internal unsafe static string StringRootGet(f* b)
+	internal unsafe static string StringRootGet(StringRoot* b)
 	{
 		IntPtr value = new IntPtr(*(long*)b);
 		GCHandle gCHandle = (GCHandle)value;
@@ -1369,7 +1369,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static ModuleHandle GetThisModuleHandle()
 	{
-		return typeof(d.ThisModule).Module.ModuleHandle;
+		return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
 	}
 
 	/// <summary>
@@ -1409,7 +1409,7 @@ internal partial class Module1
 	/// The 1500 passed to _strlwr_s is the buffer size in bytes. The buffer must really be at least
 	/// that large, or the call can write past its end.
 	/// </summary>
-	internal unsafe static int ToLowerAnsi(a.aa* _String)
+	internal unsafe static int ToLowerAnsi(TextBuffers.Ansi1500* _String)
 	{
 		return _strlwr_s((sbyte*)_String, 1500uL);
 	}
@@ -1732,7 +1732,7 @@ internal partial class Module1
 	/// The 200 is the capacity in characters. A longer source makes wcscpy_s fail rather than
 	/// truncate.
 	/// </summary>
-	internal unsafe static int CopyStringBuffer(a.ae* _Dest, char* _Source)
+	internal unsafe static int CopyStringBuffer(TextBuffers.Wide200* _Dest, char* _Source)
 	{
 		return wcscpy_s((char*)_Dest, 200uL, _Source);
 	}

@@ -41,7 +41,7 @@ internal partial class Module1
 	{
 	}
 
-	internal unsafe static void InitializeLanguageSupportRest(d.LanguageSupport* b)
+	internal unsafe static void InitializeLanguageSupportRest(CrtImplementationDetails.LanguageSupport* b)
 	{
 	}
 

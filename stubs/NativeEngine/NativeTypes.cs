@@ -1,6 +1,6 @@
 // Stand-in for the native half of the mixed-mode MinoBex assembly: the engine's parameter structs and
 // enums (its C++ headers), the Win32 and C runtime types that Module1's imports name, and the C++/CLI
-// start-up types the decompiler renamed (d, f, a). Native structs are blittable: strings the engine
+// start-up types (CrtImplementationDetails, StringRoot, TextBuffers). Native structs are blittable: strings the engine
 // returns or that live only during a call are zero-terminated char*, strings filled into a caller's
 // buffer are fixed char arrays, and a channel, DiSEqC item or settings object crosses as a GCHandle
 // (IntPtr) to the managed object. Lists: a call with a null buffer returns the count, a call with a
@@ -385,27 +385,27 @@ internal unsafe struct tagMENUITEMINFOW
     public void* hbmpItem;
 }
 
-// C++/CLI start-up types (<CrtImplementationDetails>), under the decompiler's names.
+// C++/CLI start-up types (<CrtImplementationDetails>).
 internal enum __enative_startup_state { __uninitialized = 0, __initializing = 1, __initialized = 2 }
 
-internal struct d
+internal struct CrtImplementationDetails
 {
     internal struct Progress
     {
         internal enum State { NotStarted = 0, Started = 1, Completed = 2 }
     }
 
-    /// <summary>Starts with the GCHandle slot (f) that holds the current load-error message.</summary>
-    internal struct LanguageSupport { public f m_Message; }
+    /// <summary>Starts with the GCHandle slot (StringRoot) that holds the current load-error message.</summary>
+    internal struct LanguageSupport { public StringRoot m_Message; }
 
     internal struct ThisModule { }
 }
 
 /// <summary>An 8-byte GCHandle slot.</summary>
-internal struct f { public long m_Handle; }
+internal struct StringRoot { public long m_Handle; }
 
-internal struct a
+internal struct TextBuffers
 {
-    internal unsafe struct aa { public fixed sbyte m_Text[1500]; }
-    internal unsafe struct ae { public fixed char m_Text[200]; }
+    internal unsafe struct Ansi1500 { public fixed sbyte m_Text[1500]; }
+    internal unsafe struct Wide200 { public fixed char m_Text[200]; }
 }
