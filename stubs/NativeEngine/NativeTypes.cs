@@ -1,6 +1,7 @@
 // Stand-in for the native half of the mixed-mode MinoBex assembly: the engine's parameter structs and
 // enums (its C++ headers), the Win32 and C runtime types that Module1's imports name, and the C++/CLI
-// start-up types (CrtImplementationDetails, StringRoot, TextBuffers). Native structs are blittable: strings the engine
+// start-up types (CrtImplementationDetails, StringRoot, TextBuffers).
+// Native structs are blittable: strings the engine
 // returns or that live only during a call are zero-terminated char*, strings filled into a caller's
 // buffer are fixed char arrays, and a channel, DiSEqC item or settings object crosses as a GCHandle
 // (IntPtr) to the managed object. Lists: a call with a null buffer returns the count, a call with a
