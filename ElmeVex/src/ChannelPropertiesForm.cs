@@ -758,6 +758,12 @@ namespace ElmeVex
 		}
 		private void SplitStreams()
 		{
+			m_AudioPids.Clear();
+			m_SubtilePids.Clear();
+			m_OtherPids.Clear();
+			CaListView.Items.Clear();
+			m_CurrentAudio = -1;
+			m_CurrentSubtile = -1;
 			// This splits the channel's combined stream array into separate audio, subtitle and
 			// other lists. The selected audio and subtitle positions are translated from array
 			// indices to indices within each list, the reverse of what GetPropertiesFromForm does.
@@ -872,16 +878,27 @@ namespace ElmeVex
 			PutPropertiesToForm();
 
 		}
-		private void OKButton_Click(object sender, EventArgs e)
+		/// <summary>
+		/// Reads the form into the channel; a field that is no number is reported and gives false.
+		/// </summary>
+		private bool ReadPropertiesFromForm()
 		{
 			try
 			{
 				GetPropertiesFromForm();
+				return true;
 			}
 			catch (FormatException)
 			{
-				DialogResult = DialogResult.None;
 				MessageBox.Show(this, "Please enter a valid number.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return false;
+			}
+		}
+		private void OKButton_Click(object sender, EventArgs e)
+		{
+			if (!ReadPropertiesFromForm())
+			{
+				DialogResult = DialogResult.None;
 				return;
 			}
 			m_OldChannel.Assign(m_Channel, true);
@@ -996,15 +1013,8 @@ namespace ElmeVex
 
 			// The whole form is read back before notifying plugins, so they see every pending edit
 			// and not just the new ECM PID.
-			try
-			{
-				GetPropertiesFromForm();
-			}
-			catch (FormatException)
-			{
-				MessageBox.Show(this, "Please enter a valid number.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			if (!ReadPropertiesFromForm())
 				return;
-			}
 			Modules.UpdateChannelForPlugins(m_Channel);
 		}
 
@@ -1046,12 +1056,6 @@ namespace ElmeVex
 			if (Scanner.ScanTrasponder(TpInfo, Channels))
 			{
 				m_Channel.Assign((CChannel)Channels[0], true);
-				m_AudioPids.Clear();
-				m_SubtilePids.Clear();
-				m_OtherPids.Clear();
-				CaListView.Items.Clear();
-				m_CurrentAudio = -1;
-				m_CurrentSubtile = -1;
 				SplitStreams();
 				PutPropertiesToForm();
 			}
