@@ -779,9 +779,6 @@ namespace XSkinEditor
           if ((cmNode.Component is Control) && !(cmNode.Component is SkinContextMenuStrip) && (ctrlskin.Controls.GetSkinObject(cmNode.Name) == null))
           {
             removeList.Add(cmNode);
-            // At most one child without a matching skin is dropped per call, because of this
-            // break.
-            break;
           }
         }
 
