@@ -18,6 +18,7 @@ namespace ElmeVex
         }
         CAction m_Action;
         EWaitMode m_Mode;
+        Timer m_ClickTimer = new Timer();
 
         /// <summary>
         /// act must be a CAction, or the cast throws. MouseWheel is not wired in the designer, so
@@ -30,6 +31,9 @@ namespace ElmeVex
             m_Mode = mode;
             CActionList.list.OnSendRemoteControlKey += new CActionList.COnRemoteControlKey(OnSendRemoteControlKeyProc);
             FormClosed += delegate { CActionList.list.OnSendRemoteControlKey -= new CActionList.COnRemoteControlKey(OnSendRemoteControlKeyProc); };
+            FormClosed += delegate { m_ClickTimer.Stop(); };
+            m_ClickTimer.Interval = SystemInformation.DoubleClickTime;
+            m_ClickTimer.Tick += delegate { m_ClickTimer.Stop(); DialogResult = DialogResult.OK; Close(); };
             this.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.ControlWaitKeyForm_MouseWheel);
             
         }
@@ -104,6 +108,14 @@ namespace ElmeVex
                 if (key != CMouseKey.EKeys.None)
                 {
                     m_Action.m_MouseKey.m_Key = key;
+                    m_ClickTimer.Stop();
+                    // A single click closes the dialog only when no second click follows within
+                    // the double-click time, so that a double click can still be bound.
+                    if (e.Clicks == 1)
+                    {
+                        m_ClickTimer.Start();
+                        return;
+                    }
                     DialogResult = DialogResult.OK;
                     Close();
                 

@@ -721,6 +721,13 @@ namespace ElmeVex.Tests
 			Action<Form> waitKey = d => Viewer.Call(d, "OnKeyDown", new KeyEventArgs(Keys.F7));
 			Action<Form> waitRemote = d => CActionList.list.SendRemoteControlKey("Blue");
 			Action<Form> waitMouse = d => Viewer.Call(d, "OnMouseClick", new MouseEventArgs(MouseButtons.XButton1, 1, 5, 5, 0));
+			// The second click of a double click reaches the dialog only while it is still open.
+			Action<Form> waitMouseDouble = d =>
+			{
+				waitMouse(d);
+				if (d.DialogResult == DialogResult.None)
+					Viewer.Call(d, "OnMouseDoubleClick", new MouseEventArgs(MouseButtons.XButton1, 2, 5, 5, 0));
+			};
 			Viewer.Answering(() => Viewer.Click(f, "controlsToolStripMenuItem"), d =>
 			{
 				ListView list = (ListView)Viewer.Find(d, "listView1");
@@ -733,8 +740,10 @@ namespace ElmeVex.Tests
 			{
 				foreach (string button in new string[] { "KeyButton", "RcKeyButton", "MouseKeyButton" })
 					Viewer.Press(p, button);
+				Assert.Equal(CMouseKey.EKeys.XButton1Dbl, Viewer.Get<CAction>(p, "m_Action").m_MouseKey.m_Key);
+				Viewer.Press(p, "MouseKeyButton");
 				Viewer.Press(p, "OK");
-			}, waitKey, waitRemote, waitMouse);
+			}, waitKey, waitRemote, waitMouseDouble, waitMouse);
 			// Later codes run their own actions, and leave this binding as it is.
 			CActionList.list.SendRemoteControlKey("Red");
 			Assert.Equal("Blue", CActionList.list.FindByAlias("WindowMode").m_RcKey);
