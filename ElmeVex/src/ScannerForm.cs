@@ -228,8 +228,11 @@ namespace ElmeVex
 
 		private void ScannerForm_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
-			// Runs on every close, after the worker has either finished or been joined by a
-			// button.
+			// Runs on every close. The worker is stopped and joined here too, as the buttons do,
+			// so that the close box never destroys the environment while it still scans.
+			m_bTerminating = true;
+			m_Scanner.Terminate();
+			m_Thread.Join();
 			m_Scanner.DestroyEnvironment();
 		}
 
